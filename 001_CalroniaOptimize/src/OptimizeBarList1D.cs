@@ -1,0 +1,53 @@
+namespace Calronia.Optimize
+{
+	using System.Collections;
+	using System.Collections.Generic;
+    using System.Windows.Forms;
+
+    public class OptimizeBarList1D : IEnumerable
+	{
+		private List<Bar1D> m_SheetList;
+
+		public OptimizeBarList1D()
+		{
+			m_SheetList = new List<Bar1D>();
+		}
+
+		public void Add(Bar1D sheet)
+		{
+			m_SheetList.Add(sheet);
+		}
+
+        public override string ToString()
+        {
+            return Material;
+        }
+
+        /// <summary>
+        /// Read from the first bar only, which assumes all bars share one material; with no bars it
+        /// returns an empty string.
+        /// </summary>
+        public string Material
+        {
+            get
+            {
+                if (m_SheetList.Count > 0)
+                {
+                    return m_SheetList[0].RawMaterial.Material;
+                }
+                return string.Empty;
+                
+            }
+        }
+
+        public IEnumerator GetEnumerator()
+		{
+			return (IEnumerator)m_SheetList.GetEnumerator();
+		}
+
+		public List<Bar1D> List
+		{
+			get { return m_SheetList; }
+		}
+	}
+}
