@@ -102,11 +102,11 @@ namespace Calronia.Optimize
         }
 
         /// <summary>
-        /// Calls itself, so enumerating this object ends in a StackOverflowException.
+        /// Enumerating the summary walks through the parts of its sheet.
         /// </summary>
         public IEnumerator GetEnumerator()
         {
-            return GetEnumerator();
+            return Sheet.GetEnumerator();
         }
     }
 

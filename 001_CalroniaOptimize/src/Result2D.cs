@@ -79,6 +79,7 @@ namespace Calronia.Optimize
                 // Sheet2D.CuttingLength is already divided by 1000 and rounded to two decimals, so
                 // this sum is built from rounded values.
                 oSummary.CuttingLength = oSummary.CuttingLength + (decimal)OptimizeSheetList.List[i].CuttingLength;
+                oSummary.NetUsage = oSummary.NetUsage + (decimal)OptimizeSheetList.List[i].SurfaceCovered;
                 oSummary.PartsOptimized += OptimizeSheetList.List[i].OptimizePartList.List.Count;
                 // This is the total count of unplaced parts, assigned the same to every group.
                 oSummary.PartsNotOptimized = this.PartListNotOptimized.List.Count;
@@ -87,8 +88,7 @@ namespace Calronia.Optimize
             decimal cuttingTime = 0;
             for (int i = 0; i < summary.Count; i++)
             {
-                // NetUsage is never added up in this method, so this division keeps whatever value
-                // the summary object started with.
+                // The summed surface covered of the group becomes its average per sheet.
                 summary[i].NetUsage = summary[i].NetUsage / summary[i].Quantity;
                 if (m_CostPriceSettings != null)
                 {

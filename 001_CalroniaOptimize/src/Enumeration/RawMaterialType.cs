@@ -9,6 +9,7 @@ namespace Calronia.Optimize.Enumeration
         SheetWood = 1,
         SheetMetal = 2,
         SheetPlastic = 3,
+        Profile = 4,
     }
 
 }
