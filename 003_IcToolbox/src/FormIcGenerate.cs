@@ -381,8 +381,7 @@ namespace IcToolbox
                     }
                 }
 
-                // Holds the latest three lines from CreateCsvRow; it is declared outside the loop
-                // and only replaced for active elements.
+                // Holds the three lines from CreateCsvRow for the current element.
                 string[] columnList = new string[3];
                 columnList[0] = string.Empty;
                 columnList[1] = string.Empty;
@@ -414,13 +413,13 @@ namespace IcToolbox
                             {
                                 // Create CSV Create columns
                                 columnList = this.CreateCsvRow(ZArray[i], product, project, cncBarcodePropertiesFileInfo);
-                            }
 
-                            // Empty slots are skipped, so an element without a cutting or purchase
-                            // parameter adds no line to that list.
-                            if (!string.IsNullOrEmpty(columnList[0])) { progressColumnsBuilderValuesCutting.AppendLine(columnList[0]); }
-                            if (!string.IsNullOrEmpty(columnList[1])) { progressColumnsBuilderValuesPurchase.AppendLine(columnList[1]); }
-                            if (!string.IsNullOrEmpty(columnList[2])) { progressColumnsBuilderValuesProteus.AppendLine(columnList[2]); }
+                                // Empty slots are skipped, so an element without a cutting or purchase
+                                // parameter adds no line to that list.
+                                if (!string.IsNullOrEmpty(columnList[0])) { progressColumnsBuilderValuesCutting.AppendLine(columnList[0]); }
+                                if (!string.IsNullOrEmpty(columnList[1])) { progressColumnsBuilderValuesPurchase.AppendLine(columnList[1]); }
+                                if (!string.IsNullOrEmpty(columnList[2])) { progressColumnsBuilderValuesProteus.AppendLine(columnList[2]); }
+                            }
                         }
                     }
                     catch (System.Exception)
@@ -512,10 +511,10 @@ namespace IcToolbox
                     }
 
                     // Create Proteus folder
-                    if (chkPurchase.Checked || chkCutting.Checked)
+                    if ((chkPurchase.Checked || chkCutting.Checked) && m_CommonConfiguration.ProteusConfiguration != null)
                     {
-                        // The Proteus folder is created for any cutting or purchase run, whether
-                        // or not a ProteusConfiguration is present.
+                        // The Proteus folder is created for a cutting or purchase run when a
+                        // ProteusConfiguration is present.
                         if (!Directory.Exists(fullPathProteus))
                         {
                             Directory.CreateDirectory(fullPathProteus);
@@ -561,10 +560,9 @@ namespace IcToolbox
                     }
 
                     // Delete Proteus file
-                    if (chkCutting.Checked || chkPurchase.Checked)
+                    if ((chkCutting.Checked || chkPurchase.Checked) && m_CommonConfiguration.ProteusConfiguration != null)
                     {
-                        // The Proteus file is removed on any cutting or purchase run, even when no
-                        // new one will be written because ProteusConfiguration is null.
+                        // The old Proteus file is removed before the new one is written.
                         if (File.Exists(folderpathProteus))
                         {
                             File.Delete(folderpathProteus);
@@ -615,8 +613,7 @@ namespace IcToolbox
                     // Create Proteus export file
                     if (chkCutting.Checked || chkPurchase.Checked)
                     {
-                        // The Proteus file is written only with a ProteusConfiguration, although
-                        // its folder and old file were handled above.
+                        // The Proteus file is written only with a ProteusConfiguration.
                         if (m_CommonConfiguration.ProteusConfiguration != null)
                         {
                             using (FileStream fs = File.Create(folderpathProteus))
@@ -905,8 +902,8 @@ namespace IcToolbox
                         while (fooElement != null)
                         {
                             // The walk up the parents stops at the first element of type
-                            // IZTypeElement, so inactivity above that level is not checked.
-                            if (fooElement.Type == eZElementType.IZTypeElement) { break; }
+                            // eZElementType_Document, so inactivity above that level is not checked.
+                            if (fooElement.Type == eZElementType.eZElementType_Document) { break; }
                             if (fooElement.GetStateStatus(eZElementState.IZStateInactive))
                             {
                                 // Only one is subtracted per copy, and the break ends the walk at
@@ -947,7 +944,7 @@ namespace IcToolbox
             IZElement parentElement = izElement.GetParent();
 
             // Check if part is child of an assembly
-            if (parentElement != null && (parentElement.Type == eZElementType.IZTypeAssemblyDoc))
+            if (parentElement != null && (parentElement.Type == eZElementType.eZElementType_Assembly))
             {
                 sawTemplate = Utility.GetCustomParameter(parentElement, IcToolbox.Enumeration.Processes.ictb_SawTemplate.ToString());
                 sawTemplate = string.IsNullOrEmpty(this.m_CommonConfiguration.IcToolboxConfiguration.ReplaceCRLF) ? sawTemplate : sawTemplate.Replace("\r\n", this.m_CommonConfiguration.IcToolboxConfiguration.ReplaceCRLF);
@@ -1008,7 +1005,7 @@ namespace IcToolbox
 
             // BOM description and part number come only from assembly or part documents; other
             // element types leave both empty.
-            if (izElement.Type == eZElementType.IZTypeAssemblyDoc)
+            if (izElement.Type == eZElementType.eZElementType_Assembly)
             {
                 IZAssembly z = izElement as IZAssembly;
 
@@ -1018,7 +1015,7 @@ namespace IcToolbox
                     partNumber = z.BOMPartNumber;
                 }
             }
-            else if (izElement.Type == eZElementType.IZTypePartDoc)
+            else if (izElement.Type == eZElementType.eZElementType_Part)
             {
                 IZPart z = izElement as IZPart;
 

@@ -22,8 +22,8 @@ namespace IcToolbox
                 // A part document always triggers a refresh. An assembly triggers one only when it
                 // differs by name from the current document, so reactivating the same assembly
                 // does nothing.
-                if (izDoc.Type == eZDocType.ZDOC_PART ||
-                    (izDoc.Type == eZDocType.ZDOC_ASSEMBLY && m_currentDoc != null && m_currentDoc.Name != izDoc.Name))
+                if (izDoc.Type == eZDocType.eZDocType_SceneDoc ||
+                    (izDoc.Type == eZDocType.eZDocType_Assembly && m_currentDoc != null && m_currentDoc.Name != izDoc.Name))
                 {
                     if (m_LogDebugEvents)
                     {
@@ -93,7 +93,7 @@ namespace IcToolbox
                 return; 
             }
             // Non-part documents just reset the buttons and never read the selection.
-            if (izDoc.Type != eZDocType.ZDOC_PART)
+            if (izDoc.Type != eZDocType.eZDocType_SceneDoc)
             {
                 UpdateFormButtons(true);
                 return;
@@ -429,7 +429,7 @@ namespace IcToolbox
                 {
                     string izMaterial = cmbMaterial.SelectedItem.ToString();
                     Custom.MaterialItem sourceMaterialItem = (Custom.MaterialItem)cmbMaterial.SelectedItem;
-                    OKEQuery.OKEQuery.OikemaElementType oikemaElementType = OKEQuery.OKEQuery.OikemaElementType.GENERIC;
+                    OKEQuery.OKEQuery.OikemaElementType oikemaElementType = OKEQuery.OKEQuery.OikemaElementType.OIKEMA_NONE;
                     try
                     {
                         oikemaElementType = m_OKEQuery.getOikemaElementType(izElement);
@@ -445,9 +445,9 @@ namespace IcToolbox
                     }
                     // Only library panel types get their material updated; generic elements keep
                     // only the custom parameters.
-                    if (oikemaElementType == OKEQuery.OKEQuery.OikemaElementType.PANEL || oikemaElementType == OKEQuery.OKEQuery.OikemaElementType.PARTPANEL)
+                    if (oikemaElementType == OKEQuery.OKEQuery.OikemaElementType.OIKEMA_PANEL || oikemaElementType == OKEQuery.OKEQuery.OikemaElementType.OIKEMA_SIDE)
                     {
-                        Utilities.OKEUtility.UpdateParaflexMaterial(m_OKEQuery, m_CommonConfiguration, izElement, sourceMaterialItem);
+                        Utilities.OKEUtility.UpdateParaflexMaterial(m_OKEQuery, m_CommonConfiguration, izElement, sourceMaterialItem, null, false);
                     }
                 }
                 // Edgingband add in switch Length / Width
@@ -654,12 +654,12 @@ namespace IcToolbox
                 if (chkCutting.Checked)
                 {
                     // Attribute material
-                    if (izElement.Type == eZElementType.ZTYPE_ASSEMBLY)
+                    if (izElement.Type == eZElementType.eZElementType_Assembly)
                     {
                         ((IZAssembly)izElement).BOMDescription = material;
                         ((IZAssemblyProperty)izElement).SetMaterialName(material, false);
                     }
-                    else if (izElement.Type == eZElementType.ZTYPE_PART || izElement.Type == eZElementType.ZTYPE_UNIQUE)
+                    else if (izElement.Type == eZElementType.eZElementType_Part || izElement.Type == eZElementType.ZTYPE_UNIQUE)
                     {
                         ((IZPart)izElement).BOMDescription = material;
                         ((IZPartProperty)izElement).SetMaterialName(material, false);
@@ -680,7 +680,7 @@ namespace IcToolbox
                     Utilities.Utility.SetCustomParameter(izElement, Enumeration.Material.ictb_GrainLaminateBottom.ToString(), grainLaminateBot);
                     if (m_CommonConfiguration.IcToolboxConfiguration.ParaflexProIntegrationEnabled)
                     {
-                        OKEQuery.OKEQuery.OikemaElementType oikemaElementType = OKEQuery.OKEQuery.OikemaElementType.GENERIC;
+                        OKEQuery.OKEQuery.OikemaElementType oikemaElementType = OKEQuery.OKEQuery.OikemaElementType.OIKEMA_NONE;
                         try
                         {
                             oikemaElementType = m_OKEQuery.getOikemaElementType(izElement);
@@ -693,17 +693,17 @@ namespace IcToolbox
                             // keep their previous material parameters.
                             break;
                         }
-                        if (oikemaElementType == OKEQuery.OKEQuery.OikemaElementType.PANEL || oikemaElementType == OKEQuery.OKEQuery.OikemaElementType.PARTPANEL)
+                        if (oikemaElementType == OKEQuery.OKEQuery.OikemaElementType.OIKEMA_PANEL || oikemaElementType == OKEQuery.OKEQuery.OikemaElementType.OIKEMA_SIDE)
                         {
                             // When laminating, the library panel takes the top laminate material,
                             // and falls back to the core material if no top laminate is chosen.
                             if (chkLaminate.Checked && materialTopItem != null)
                             {
-                                Utilities.OKEUtility.UpdateParaflexMaterial(m_OKEQuery, m_CommonConfiguration, izElement, materialTopItem);
+                                Utilities.OKEUtility.UpdateParaflexMaterial(m_OKEQuery, m_CommonConfiguration, izElement, materialTopItem, null, false);
                             }
                             else
                             {
-                                Utilities.OKEUtility.UpdateParaflexMaterial(m_OKEQuery, m_CommonConfiguration, izElement, materialItem);
+                                Utilities.OKEUtility.UpdateParaflexMaterial(m_OKEQuery, m_CommonConfiguration, izElement, materialItem, null, false);
                             }
                             // The thickness comes from the core material even when a laminate
                             // drives the library material; zero or negative thickness leaves the
@@ -718,12 +718,12 @@ namespace IcToolbox
                 else
                 {
                     // Attribute material
-                    if (izElement.Type == eZElementType.ZTYPE_ASSEMBLY)
+                    if (izElement.Type == eZElementType.eZElementType_Assembly)
                     {
                         ((IZAssembly)izElement).BOMDescription = string.Empty;
                         ((IZAssemblyProperty)izElement).SetMaterialName(string.Empty, false);
                     }
-                    else if (izElement.Type == eZElementType.ZTYPE_PART || izElement.Type == eZElementType.ZTYPE_UNIQUE)
+                    else if (izElement.Type == eZElementType.eZElementType_Part || izElement.Type == eZElementType.ZTYPE_UNIQUE)
                     {
                         ((IZPart)izElement).BOMDescription = string.Empty;
                         ((IZPartProperty)izElement).SetMaterialName(string.Empty, false);

@@ -149,14 +149,14 @@ namespace IcToolbox
                         }
                     }
 
-                    OKEQuery.OKEQuery.OikemaElementType cabType = OKEQuery.OKEQuery.OikemaElementType.Default;
+                    OKEQuery.OKEQuery.OikemaElementType cabType = OKEQuery.OKEQuery.OikemaElementType.OIKEMA_NONE;
                     cabType = m_OKEQuery.getOikemaElementType(izElement);
 
                     // Only OKE cabinets and parts are pushed to ParaFlex. Other element types keep
                     // the edge parameters but get no material update.
-                    if (cabType == OKEQuery.OKEQuery.OikemaElementType.OikemaCabinet || cabType == OKEQuery.OKEQuery.OikemaElementType.OikemaPart)
+                    if (cabType == OKEQuery.OKEQuery.OikemaElementType.OikemaCabinet || cabType == OKEQuery.OKEQuery.OikemaElementType.OIKEMA_SIDE)
                     {
-                        OKEUtility.UpdateParaflexMaterial(m_OKEQuery, m_CommonConfiguration, izElement, mi);
+                        OKEUtility.UpdateParaflexMaterial(m_OKEQuery, m_CommonConfiguration, izElement, mi, null, false);
                     }
                 }
             }
@@ -259,12 +259,12 @@ namespace IcToolbox
                         }
                     }
 
-                    OKEQuery.OKEQuery.OikemaElementType cabType = OKEQuery.OKEQuery.OikemaElementType.Default;
+                    OKEQuery.OKEQuery.OikemaElementType cabType = OKEQuery.OKEQuery.OikemaElementType.OIKEMA_NONE;
                     cabType = m_OKEQuery.getOikemaElementType(izElement);
 
-                    if (cabType == OKEQuery.OKEQuery.OikemaElementType.OikemaCabinet || cabType == OKEQuery.OKEQuery.OikemaElementType.OikemaPart)
+                    if (cabType == OKEQuery.OKEQuery.OikemaElementType.OikemaCabinet || cabType == OKEQuery.OKEQuery.OikemaElementType.OIKEMA_SIDE)
                     {
-                        OKEUtility.UpdateParaflexMaterial(m_OKEQuery, m_CommonConfiguration, izElement, mi);
+                        OKEUtility.UpdateParaflexMaterial(m_OKEQuery, m_CommonConfiguration, izElement, mi, null, false);
                     }
                 }
             }
@@ -539,7 +539,7 @@ namespace IcToolbox
                 return;
             }
 
-            if (IZBaseApp == null && IZBaseApp.ActiveDoc.Type != eZDocType.zdTypePart) // Only works in a part document
+            if (IZBaseApp == null && IZBaseApp.ActiveDoc.Type != eZDocType.eZDocType_SceneDoc) // Only works in a part document
             {
                 return;
             }
@@ -614,7 +614,7 @@ namespace IcToolbox
                 return;
             }
 
-            if (IZBaseApp == null && IZBaseApp.ActiveDoc.Type != eZDocType.zdTypePart) // Only works in a part document
+            if (IZBaseApp == null && IZBaseApp.ActiveDoc.Type != eZDocType.eZDocType_SceneDoc) // Only works in a part document
             {
                 return;
             }
@@ -662,7 +662,7 @@ namespace IcToolbox
                 return;
             }
 
-            if (izElement.Type != eZElementType.zTypeAssembly && izElement.Type != eZElementType.zTypePart)
+            if (izElement.Type != eZElementType.eZElementType_Assembly && izElement.Type != eZElementType.eZElementType_Part)
             {
                 return;
             }
@@ -690,7 +690,7 @@ namespace IcToolbox
                             SetProductLabel(childIzElement, string.Empty);
                         }
 
-                        if (childIzElement.Type == eZElementType.zTypeAssembly)
+                        if (childIzElement.Type == eZElementType.eZElementType_Assembly)
                         {
                             CallRecursiveElement(childIzElement, oldValue, newValue, recursiveType);
                         }
@@ -710,7 +710,7 @@ namespace IcToolbox
                 return;
             }
 
-            if (izElement.Type != eZElementType.zTypeAssembly && izElement.Type != eZElementType.zTypePart)
+            if (izElement.Type != eZElementType.eZElementType_Assembly && izElement.Type != eZElementType.eZElementType_Part)
             {
                 return;
             }
@@ -733,7 +733,7 @@ namespace IcToolbox
                         ApplyBorderTexture(childIzElement);
                     }
 
-                    if (childIzElement.Type == eZElementType.zTypeAssembly)
+                    if (childIzElement.Type == eZElementType.eZElementType_Assembly)
                     {
                         CallRecursiveElement(childIzElement, oldValue, newValue);
                     }
@@ -747,7 +747,7 @@ namespace IcToolbox
         /// </summary>
         void ReplaceEdgeband(IZElement izElement, EdgeBandItem oldValue, EdgeBandItem newValue)
         {
-            if ((izElement != null && izElement.Type == eZElementType.zTypePart) || izElement.Type == eZElementType.zTypeCustom)
+            if ((izElement != null && izElement.Type == eZElementType.eZElementType_Part) || izElement.Type == eZElementType.zTypeCustom)
             {
                 if (oldValue.EdgeBand.Length > 2
                     && oldValue.EdgeBand.Substring(0, 3) == "Id:")

@@ -6,12 +6,9 @@ using interop.ICApiIronCAD;
 using Microsoft.Win32;
 using OKEQuery;
 using IcToolbox.Custom;
-using IcToolbox.DataModel.CustomParameterMaterial;
-using IcToolbox.DataModel.CustomParameterMaterial.Enumeration;
 using IcToolbox.Enumeration;
 using IcToolbox.Properties;
 using IcToolbox.Utilities;
-using izCAD.Wrappers;
 using static IcToolbox.Enumeration.Material;
 
 namespace IcToolbox
@@ -42,7 +39,7 @@ namespace IcToolbox
             string oldMaterial = oldMaterialValue.Material;
             string newMaterial = newMaterialValue.Material;
 
-            if (izElement != null && izElement.Type == eZElementType.Assembly)
+            if (izElement != null && izElement.Type == eZElementType.eZElementType_Assembly)
             {
                 IZAssembly izAssembly = izElement as IZAssembly;
 
@@ -57,7 +54,7 @@ namespace IcToolbox
                 if (materialValue == oldMaterial && !string.IsNullOrEmpty(materialValue))
                     izAssembly.BOMDescription = newMaterial;
             }
-            else if (izElement != null && (izElement.Type == eZElementType.Part ||
+            else if (izElement != null && (izElement.Type == eZElementType.eZElementType_Part ||
                                            izElement.Type == eZElementType.Unknown))
             {
                 IZPart izPart = izElement as IZPart;
@@ -94,8 +91,8 @@ namespace IcToolbox
                     OKEQuery.OKEQuery.OikemaElementType type = 0;
                     type = m_OKEQuery.getOikemaElementType(izElement);
 
-                    if (type == OKEQuery.OKEQuery.OikemaElementType.ePart ||
-                        type == OKEQuery.OKEQuery.OikemaElementType.ePanel)
+                    if (type == OKEQuery.OKEQuery.OikemaElementType.OIKEMA_SIDE ||
+                        type == OKEQuery.OKEQuery.OikemaElementType.OIKEMA_PANEL)
                     {
                         OKEUtility.UpdateParaflexMaterial(
                             m_OKEQuery, m_CommonConfiguration, izElement,
@@ -758,8 +755,8 @@ namespace IcToolbox
                     return;
                 }
 
-                if (type == OKEQuery.OKEQuery.OikemaElementType.ePart ||
-                    type == OKEQuery.OKEQuery.OikemaElementType.ePanel)
+                if (type == OKEQuery.OKEQuery.OikemaElementType.OIKEMA_SIDE ||
+                    type == OKEQuery.OKEQuery.OikemaElementType.OIKEMA_PANEL)
                 {
                     var edgeBand = ((EdgeBandItem)cmbEdgeBandAll.SelectedItem);
                     OKEUtility.UpdateParaflexMaterial(m_OKEQuery,
@@ -800,11 +797,11 @@ namespace IcToolbox
 
         private void FormIcWoodToolbox_KeyDown(object sender, KeyEventArgs e)
         {
-            // Key value 116 is F5, which refreshes the info text. Unlike the other callers, this
-            // one does not guard against UpdateLabelInfo returning null.
+            // Key value 116 is F5, which refreshes the info text; with nothing selected
+            // UpdateLabelInfo returns null and the text is cleared.
             if (e.KeyValue == 116)
             {
-                txtInfo.Text = UpdateLabelInfo().ToString();
+                txtInfo.Text = UpdateLabelInfo()?.ToString() ?? string.Empty;
             }
         }
         #endregion

@@ -6,8 +6,6 @@ namespace IcToolbox
     using System.ComponentModel;
     using System.Drawing.Drawing2D;
     using System.Windows.Forms;
-    using Microsoft.WindowsAPICodePack.Shell;
-    using Microsoft.WindowsAPICodePack.Shell.PropertySystem;
     using System.Xml;
     using System.Linq;
     
@@ -184,6 +182,8 @@ namespace IcToolbox
             this.chkW2.UseVisualStyleBackColor = true;
             this.chkW2.CheckStateChanged += new System.EventHandler(this.ChkW2_CheckStateChanged);
             this.chkW2.Click += new System.EventHandler(this.ChkW2_Click);
+            this.chkW2.MouseHover += new System.EventHandler(this.chkW2_MouseHover);
+            this.chkW2.MouseLeave += new System.EventHandler(this.chkW2_MouseLeave);
             // 
             // chkW1
             // 
@@ -193,6 +193,8 @@ namespace IcToolbox
             this.chkW1.UseVisualStyleBackColor = true;
             this.chkW1.CheckStateChanged += new System.EventHandler(this.ChkW1_CheckStateChanged);
             this.chkW1.Click += new System.EventHandler(this.ChkW1_Click);
+            this.chkW1.MouseHover += new System.EventHandler(this.chkW1_MouseHover);
+            this.chkW1.MouseLeave += new System.EventHandler(this.chkW1_MouseLeave);
             // 
             // chkL2
             // 
@@ -202,6 +204,8 @@ namespace IcToolbox
             this.chkL2.UseVisualStyleBackColor = true;
             this.chkL2.CheckStateChanged += new System.EventHandler(this.ChkL2_CheckStateChanged);
             this.chkL2.Click += new System.EventHandler(this.ChkL2_Click);
+            this.chkL2.MouseHover += new System.EventHandler(this.chkL2_MouseHover);
+            this.chkL2.MouseLeave += new System.EventHandler(this.chkL2_MouseLeave);
             // 
             // chkL1
             // 
@@ -211,6 +215,8 @@ namespace IcToolbox
             this.chkL1.UseVisualStyleBackColor = true;
             this.chkL1.CheckStateChanged += new System.EventHandler(this.ChkL1_CheckStateChanged);
             this.chkL1.Click += new System.EventHandler(this.ChkL1_Click);
+            this.chkL1.MouseHover += new System.EventHandler(this.chkL1_MouseHover);
+            this.chkL1.MouseLeave += new System.EventHandler(this.chkL1_MouseLeave);
             // 
             // cmbEdgeBandAll
             // 

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using IcToolbox.Custom;
 using IcToolbox.Enumeration;
 using IcToolbox.Utilities;
-using IcToolbox.Main;
 using IcToolbox.Properties;
 using OKEQuery;
 

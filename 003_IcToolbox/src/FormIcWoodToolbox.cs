@@ -13,6 +13,8 @@ using IcToolbox.Utilities;
 using IcToolbox.Enumeration;
 using IcToolbox.Custom;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("CalroniaAddin.Tests")]
+
 namespace IcToolbox
 {
   #region public class FormIcWoodToolbox : Form
@@ -144,7 +146,7 @@ namespace IcToolbox
       }
       this.m_LogDebugEvents = this.m_CommonConfiguration.IcToolboxConfiguration.LogDebugEvents;
       // The wait timers are static and shared by every instance of this form, so each constructor
-      // call adds another Tick handler to the same timers.
+      // call adds another Tick handler to the same timers; FormClosing takes them off again.
       FormIcWoodToolbox.m_SwitchTabWaitTimer.Interval = this.m_CommonConfiguration.IcToolboxConfiguration.SwitchTabUpdateDelay;
       FormIcWoodToolbox.m_SwitchTabWaitTimer.Tick += new System.EventHandler(this.M_SwitchTabWaitTimer_Tick);
       // Enabled is read elsewhere as the "a wait is pending" flag, so it must start false.
@@ -195,7 +197,7 @@ namespace IcToolbox
           {
             IZElement topLevel = doc.GetFirstChild();
             // The returned type is not used; the call only checks that the query can be run.
-            int iType = m_OKEQuery.getOikemaElementType(topLevel);
+            int iType = (int)m_OKEQuery.getOikemaElementType(topLevel);
           }
         }
         catch (Exception)
@@ -646,8 +648,9 @@ namespace IcToolbox
       this.chkProductLabel.CheckStateChanged += new System.EventHandler(this.chkProductLabel_CheckStateChanged);
     }
     /// <summary>
-    /// The saw template controls are enabled only when every selected element is a CPanel; an empty
-    /// selection leaves them enabled.
+    /// The saw template controls are enabled only when every selected element is an assembly, the
+    /// parent from which Generate reads the template of its parts; an empty selection leaves them
+    /// enabled.
     /// </summary>
     private void UpdateSawTemplateInfo()
     {
@@ -665,7 +668,7 @@ namespace IcToolbox
       bool multipleSelection = true;
       for (int i = 0; i < elements.Count; i++)
       {
-        if (elements[i].Type != eZElementType.eZElementType__CPanel)
+        if (elements[i].Type != eZElementType.eZElementType_Assembly)
         {
           multipleSelection = false;
           break;

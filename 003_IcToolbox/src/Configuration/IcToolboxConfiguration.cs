@@ -8,7 +8,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.IO;
 using System.Xml;
-using IcToolbox.Matrix;
 
 namespace IcToolbox.Configuration
 {

@@ -50,7 +50,7 @@ namespace IcToolbox.Configuration
       // optimizer that reads them.
       OptimizationLevel = 50;
       RandomSeed = 1;
-      OptimizeType=OptimizeType.OptimizeAndSaveRest;
+      OptimizeType=OptimizeType.GuillotineMultiStage;
 
       // Trim values are set separately for board sheets and sheet metal. The board defaults are 15
       // on each edge and the sheet metal defaults are 5.

@@ -1,4 +1,3 @@
-using Calronia.Optimize.Index;
 using IcToolbox.Configuration;
 using IcToolbox.Enumeration;
 using System;
@@ -160,7 +159,7 @@ namespace IcToolbox.Custom
                 for (int i = 0; i < this.CalculationItemOptimize.Count; i++)
                 {
                     var optimizeSheet = this.CalculationItemOptimize[i].OptimizeSheet;
-                    if (optimizeSheet.RawMaterial.RawMaterialType == OptimizeEnumeration.RawMaterialType.Sheet)
+                    if (optimizeSheet.RawMaterial.RawMaterialType == OptimizeEnumeration.RawMaterialType.SheetWood)
                     {
                         // The setup time is taken from the first Sheet item only and is added once
                         // after the loop. If there are no Sheet items, no setup time is added.
@@ -197,7 +196,7 @@ namespace IcToolbox.Custom
                 decimal cuttingCostsMaterial = 0;
                 for (int i = 0; i < m_CalculationItemOptimize.Count; i++)
                 {
-                    if (m_CalculationItemOptimize[i].OptimizeSheet.RawMaterial.RawMaterialType == OptimizeEnumeration.RawMaterialType.Sheet)
+                    if (m_CalculationItemOptimize[i].OptimizeSheet.RawMaterial.RawMaterialType == OptimizeEnumeration.RawMaterialType.SheetWood)
                     {
                         cuttingCostsMaterial += m_CalculationItemOptimize[i].OptimizeSheet.RawMaterial.Costs;
                     }

@@ -113,7 +113,7 @@ namespace IcToolbox.Custom
         {
             // Type is checked before casting so each cast matches its interface; the null checks
             // guard a failed cast.
-            if (m_IZElement.Type == eZElementType.ztAssembly)
+            if (m_IZElement.Type == eZElementType.eZElementType_Assembly)
             {
                 IZAssembly Assem = m_IZElement as IZAssembly;
                 if (Assem != null)
@@ -122,7 +122,7 @@ namespace IcToolbox.Custom
                     m_BomPartNumber = Assem.BOMPartNumber;
                 }
             }
-            else if (m_IZElement.Type == eZElementType.ztPart)
+            else if (m_IZElement.Type == eZElementType.eZElementType_Part)
             {
                 IZPart Part = m_IZElement as IZPart;
                 if (Part != null)

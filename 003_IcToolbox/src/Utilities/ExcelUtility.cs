@@ -1,7 +1,10 @@
+using IcToolbox.Configuration;
 using Microsoft.Office.Interop.Excel;
 using System;
 using System.Drawing;
+using System.IO;
 using System.Runtime.InteropServices;
+using System.Text;
 using System.Windows.Forms;
 using cSize = System.Drawing.Size;
 
@@ -41,6 +44,42 @@ namespace IcToolbox.Utilities
             get { return m_ExcelApp; }
 
         }
+        #region B.3. Output
+
+        /// <summary>
+        ///     Writes the cutting list into the Excel template, one list line per sheet row and one
+        ///     delimited value per column, and saves it as ExportFileCuttingExcel.
+        /// </summary>
+        /// <param name="cuttingList">The cutting list, start row padding included.</param>
+        /// <param name="commonConfiguration">The configuration.</param>
+        internal void CreateExcelCuttingListOutput(StringBuilder cuttingList, CommonConfiguration commonConfiguration)
+        {
+            // Without Excel the constructor has already shown its warning.
+            if (m_ExcelApp == null)
+                return;
+
+            IcToolboxConfiguration configuration = commonConfiguration.IcToolboxConfiguration;
+            Workbook workbook = m_ExcelApp.Workbooks.Open(configuration.ExcelTemplateFile);
+            Worksheet worksheet = (Worksheet)workbook.ActiveSheet;
+            string[] rows = cuttingList.ToString().Split(new string[] { Environment.NewLine }, StringSplitOptions.None);
+            for (int row = 0; row < rows.Length; row++)
+            {
+                string[] columns = rows[row].Split(new string[] { configuration.CsvDelimiter }, StringSplitOptions.None);
+                for (int column = 0; column < columns.Length; column++)
+                {
+                    if (!string.IsNullOrEmpty(columns[column]))
+                        worksheet.get_Range(ConvertRowColumnIndexToExcelCellName(row + 1, column + 1)).Value2 = columns[column];
+                }
+            }
+
+            // The old list is replaced, like the CSV files.
+            if (File.Exists(configuration.ExportFileCuttingExcel))
+                File.Delete(configuration.ExportFileCuttingExcel);
+            workbook.SaveAs(configuration.ExportFileCuttingExcel);
+            workbook.Close(false);
+            m_ExcelApp.Quit();
+        }
+        #endregion
         #region B.4. Utilities
 
         /// <summary>

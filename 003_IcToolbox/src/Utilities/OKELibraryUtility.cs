@@ -687,7 +687,7 @@ internal static class OKELibraryUtility
             for (int i = 0; i < izElement.GetChildrenCount(); i++)
             {
                 var this_child = (IZElement)children[i];
-                if (this_child.Type == eZElementType.ZFeature)
+                if (this_child.Type == eZElementType.eZElementType_Feature)
                 {
                     // Cut-with-body features and n-gons get an "OKENOT " prefix so they are
                     // recognised on later calls. Each is renamed only once.

@@ -24,11 +24,11 @@ namespace IcToolbox.Utilities
 
         /// <summary>
         /// Both sides of the comparison test the same value, so only elements reported as
-        /// cSheetPart count as panels.
+        /// OIKEMA_PANEL count as panels.
         /// </summary>
         internal static bool IsOikemaPanel(OKEQuery.OKEQuery okeQuery, IZElement izElement)
         {
-            return okeQuery.getOikemaElementType(izElement) == OKEQuery.OKEQuery.OikemaElementType.cSheetPart || okeQuery.getOikemaElementType(izElement) == OKEQuery.OKEQuery.OikemaElementType.cSheetPart;
+            return okeQuery.getOikemaElementType(izElement) == OKEQuery.OKEQuery.OikemaElementType.OIKEMA_PANEL || okeQuery.getOikemaElementType(izElement) == OKEQuery.OKEQuery.OikemaElementType.OIKEMA_PANEL;
         }
 
         internal int GetCamReferenceBorderID(OKEQuery.OKEQuery okeQuery, IZElement izElement)
@@ -68,7 +68,7 @@ namespace IcToolbox.Utilities
                         izChildren.Get(i, out ppvObject);
                         izChildElement = ppvObject as IZElement;
 
-                        if (izChildElement.Type == eZElementType.zSceneFeatureElement)
+                        if (izChildElement.Type == eZElementType.eZElementType_Feature)
                         {
                             var izSceneElement = (IZSceneElement)izChildElement;
                             var izParameterMgr = izSceneElement.ParameterMgr;
@@ -107,7 +107,7 @@ namespace IcToolbox.Utilities
         internal static void SetOkeNOT(IZElement izElement)
         {
             // Anything other than an assembly or reference element, including null, is ignored.
-            if (izElement == null || izElement.Type != eZElementType.zSceneAssemblyElement && izElement.Type != eZElementType.zSceneReferenceElement)
+            if (izElement == null || izElement.Type != eZElementType.eZElementType_Assembly && izElement.Type != eZElementType.zSceneReferenceElement)
                 return;
 
             List<IZElement> izElementsUpdatedNOT = new List<IZElement>();
@@ -122,12 +122,12 @@ namespace IcToolbox.Utilities
                     izChildElementTemp = (IZElement)izChildren[j];
 
                     // Only subtractive features are tagged; additive features keep their names.
-                    if (izChildElementTemp.Type == eZElementType.zSceneFeatureElement && ((IZFeature)izChildElementTemp).OperationType == eZOperationType.zSub && !izChildElementTemp.Name.ToLower().Contains("okenot"))
+                    if (izChildElementTemp.Type == eZElementType.eZElementType_Feature && ((IZFeature)izChildElementTemp).OperationType == eZOperationType.zSub && !izChildElementTemp.Name.ToLower().Contains("okenot"))
                     {
                         izElementsUpdatedNOT.Add(izChildElementTemp);
                         izChildElementTemp.Name = "OKENOT " + izChildElementTemp.Name;
                     }
-                    else if (izChildElementTemp.Type == eZElementType.zSceneGroupElement)
+                    else if (izChildElementTemp.Type == eZElementType.eZElementType_Group)
                     {
                         if (!izChildElementTemp.Name.ToLower().Contains("okenot"))
                         {
@@ -153,7 +153,7 @@ namespace IcToolbox.Utilities
         /// </summary>
         internal static void RemoveOkeNOT(IZElement izElement)
         {
-            if (izElement == null || izElement.Type != eZElementType.zSceneAssemblyElement && izElement.Type != eZElementType.zSceneReferenceElement)
+            if (izElement == null || izElement.Type != eZElementType.eZElementType_Assembly && izElement.Type != eZElementType.zSceneReferenceElement)
                 return;
 
             List<IZElement> izElementsUpdatedNOT = new List<IZElement>();
@@ -167,7 +167,7 @@ namespace IcToolbox.Utilities
                 {
                     izChildElementTemp = (IZElement)izChildren[j];
 
-                    if (izChildElementTemp.Type == eZElementType.zSceneFeatureElement && ((IZFeature)izChildElementTemp).OperationType == eZOperationType.zSub && izChildElementTemp.Name.ToLower().StartsWith("okenot"))
+                    if (izChildElementTemp.Type == eZElementType.eZElementType_Feature && ((IZFeature)izChildElementTemp).OperationType == eZOperationType.zSub && izChildElementTemp.Name.ToLower().StartsWith("okenot"))
                     {
                         izElementsUpdatedNOT.Add(izChildElementTemp);
                         // Assumes the prefix was written by SetOkeNOT with its space; "OKENOT
@@ -175,7 +175,7 @@ namespace IcToolbox.Utilities
                         // Substring throw.
                         izChildElementTemp.Name = izChildElementTemp.Name.Substring(7, izChildElementTemp.Name.Length - 7) ?? "";
                     }
-                    else if (izChildElementTemp.Type == eZElementType.zSceneGroupElement)
+                    else if (izChildElementTemp.Type == eZElementType.eZElementType_Group)
                     {
                         if (izChildElementTemp.Name.ToLower().StartsWith("okenot"))
                         {

@@ -186,11 +186,11 @@ namespace IcToolbox.Utilities
                         foreach (IZElement instanceElement in (object[])izSceneElement.GetInternallyLinkedElements())
                         {
                             IZElement temp = instanceElement;
-                            if (temp != null && !temp.GetStateStatus(eZElementState.zStateHiddenBit))
+                            if (temp != null && !temp.GetStateStatus(eZElementState.eZElementState_HideAll))
                             {
-                                while (temp != null && temp.Type != eZElementType.zAllElements)
+                                while (temp != null && temp.Type != eZElementType.eZElementType_Document)
                                 {
-                                    if (temp.GetStateStatus(eZElementState.zStateHiddenBit))
+                                    if (temp.GetStateStatus(eZElementState.eZElementState_HideAll))
                                     {
                                         hidden = true;
                                         break;
@@ -251,7 +251,7 @@ namespace IcToolbox.Utilities
             int matAmount = 1;
             decimal matPrice = 5.99M;
             decimal ResultValue = 0;
-            Calronia.Optimize.Enumeration.RawMaterialType resultType = Calronia.Optimize.Enumeration.RawMaterialType.Sheet;
+            Calronia.Optimize.Enumeration.RawMaterialType resultType = Calronia.Optimize.Enumeration.RawMaterialType.SheetWood;
 
             foreach (DataRowView row in sheetList)
             {

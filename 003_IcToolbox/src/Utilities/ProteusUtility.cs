@@ -1,5 +1,4 @@
 using IcToolbox.Configuration;
-using IcToolbox.Model;
 using System.Collections.Generic;
 using System.Text;
 

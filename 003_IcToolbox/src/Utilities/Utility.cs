@@ -322,7 +322,7 @@ namespace IcToolbox.Utilities
 
             // Custom properties are only read from scene documents. Any other document type yields
             // an empty string.
-            if (izElement.OwningDoc.Type != eZDocType.eZDoc_Scene)
+            if (izElement.OwningDoc.Type != eZDocType.eZDocType_SceneDoc)
             {
                 return string.Empty;
             }
@@ -2482,7 +2482,7 @@ namespace IcToolbox.Utilities
 
                 // Each part is exported from a temporary scene created here. It is closed at the
                 // end, and the scratch catalog is removed.
-                IZDoc izDoc = izBaseApp.OpenNewDoc(eZDocType.eZDoc_Scene, false, true, string.Empty);
+                IZDoc izDoc = izBaseApp.OpenNewDoc(eZDocType.eZDocType_SceneDoc, false, true, string.Empty);
                 izLoggingData.AppendLine(string.Format(CultureInfo.CurrentCulture, "{0}:{1}:{2}\t{3}", DateTime.Now.Hour.ToString("00"), DateTime.Now.Minute.ToString("00"), DateTime.Now.Second.ToString("00"), "temporary scene created" ));
 
 
