@@ -56,6 +56,7 @@ namespace IcToolbox
             defaultCellStyle.WrapMode = System.Windows.Forms.DataGridViewTriState.False;
             this.dgMaterial.DefaultCellStyle = defaultCellStyle;
             resources.ApplyResources(this.dgMaterial, "dgMaterial");
+            this.dgMaterial.AllowUserToAddRows = false;
             this.dgMaterial.MultiSelect = false;
             this.dgMaterial.Name = "dgMaterial";
             this.dgMaterial.ReadOnly = true;

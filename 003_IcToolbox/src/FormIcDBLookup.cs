@@ -195,9 +195,18 @@ namespace IcToolbox
 
                 // The filter is applied to the default view, and ToTable copies the matching rows
                 // into a new table for the grid. m_DataTable keeps every row, so each new filter
-                // starts again from the full data.
-                dv.RowFilter = string.Format(System.Globalization.CultureInfo.CurrentCulture, filterStatement);
-                dgMaterial.DataSource = dv.ToTable();
+                // starts again from the full data. Text that the filter expression cannot take
+                // (a quote, a brace, a bracket) is reported, as a failed load is, and the list
+                // stays as it was.
+                try
+                {
+                    dv.RowFilter = string.Format(System.Globalization.CultureInfo.CurrentCulture, filterStatement);
+                    dgMaterial.DataSource = dv.ToTable();
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                }
             }
         }
 

@@ -541,6 +541,7 @@ namespace IcToolbox
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.btnOK;
+            this.KeyPreview = true;
             this.Controls.Add(this.btnRegisterForEvents);
             this.Controls.Add(this.grpLaminate);
             this.Controls.Add(this.grpOptions);

@@ -13,8 +13,6 @@ using IcToolbox.Utilities;
 using IcToolbox.Enumeration;
 using IcToolbox.Custom;
 
-[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("CalroniaAddin.Tests")]
-
 namespace IcToolbox
 {
   #region public class FormIcWoodToolbox : Form

@@ -83,7 +83,7 @@ namespace IcToolbox.Custom
         {
             get
             {
-                // Millimetres to metres, rounded to two places. Example: 2345 mm gives 2.35
+                // Millimetres to metres, rounded to two places. Example: 2345 mm gives 2.34
                 // (Math.Round on decimal rounds half to even).
                 return Math.Round(m_Length / 1000, 2);
             }

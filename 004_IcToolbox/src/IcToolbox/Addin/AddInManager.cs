@@ -171,6 +171,68 @@ namespace IcToolbox.Addin
             }
         }
 
+        /// <summary>
+        /// Called by the host when it loads the add-in: keeps the site and registers the Toolbox,
+        /// Generate and Optimize commands with their handlers.
+        /// </summary>
+        public void InitSelf(ICApiIronCAD.ZAddinSite piAddinSite)
+        {
+            this.zAddinSite = piAddinSite;
+
+            this.addOnButtonWoodToolbox = CreateCommand("IcToolbox.Toolbox", Resources.Toolbox, Resources.ToolboxTooltip, Resources.IconToolbox_v2);
+            this.addOnButtonWoodToolbox.OnClick += new ICApiIronCAD._IZCommandEvents_OnClickEventHandler(this.AddOnButtonToolbox_OnClick);
+            this.addOnButtonWoodToolbox.OnUpdate += new ICApiIronCAD._IZCommandEvents_OnUpdateEventHandler(this.AddOnButtonToolbox_OnUpdate);
+
+            this.addOnButtonGenerate = CreateCommand("IcToolbox.Generate", Resources.Generate, Resources.GenerateTooltip, Resources.IconGenerate_v2);
+            this.addOnButtonGenerate.OnClick += new ICApiIronCAD._IZCommandEvents_OnClickEventHandler(this.AddOnButtonGenerate_OnClick);
+            this.addOnButtonGenerate.OnUpdate += new ICApiIronCAD._IZCommandEvents_OnUpdateEventHandler(this.AddOnButtonGenerate_OnUpdate);
+
+            this.addOnButtonWoodOptimize = CreateCommand("IcToolbox.Optimize", Resources.Optimize, Resources.OptimizeTooltip, Resources.IconOptimize);
+            this.addOnButtonWoodOptimize.OnClick += new ICApiIronCAD._IZCommandEvents_OnClickEventHandler(this.AddOnButtonOptimize_OnClick);
+            this.addOnButtonWoodOptimize.OnUpdate += new ICApiIronCAD._IZCommandEvents_OnUpdateEventHandler(this.AddOnButtonOptimize_OnUpdate);
+        }
+
+        /// <summary>
+        /// Called by the host when it unloads the add-in: unhooks and removes the commands.
+        /// </summary>
+        public void DeInitSelf()
+        {
+            if (this.zAddinSite == null)
+            {
+                return;
+            }
+
+            this.addOnButtonWoodToolbox.OnClick -= new ICApiIronCAD._IZCommandEvents_OnClickEventHandler(this.AddOnButtonToolbox_OnClick);
+            this.addOnButtonWoodToolbox.OnUpdate -= new ICApiIronCAD._IZCommandEvents_OnUpdateEventHandler(this.AddOnButtonToolbox_OnUpdate);
+            this.addOnButtonGenerate.OnClick -= new ICApiIronCAD._IZCommandEvents_OnClickEventHandler(this.AddOnButtonGenerate_OnClick);
+            this.addOnButtonGenerate.OnUpdate -= new ICApiIronCAD._IZCommandEvents_OnUpdateEventHandler(this.AddOnButtonGenerate_OnUpdate);
+            this.addOnButtonWoodOptimize.OnClick -= new ICApiIronCAD._IZCommandEvents_OnClickEventHandler(this.AddOnButtonOptimize_OnClick);
+            this.addOnButtonWoodOptimize.OnUpdate -= new ICApiIronCAD._IZCommandEvents_OnUpdateEventHandler(this.AddOnButtonOptimize_OnUpdate);
+
+            this.zAddinSite.RemoveCommandHandler(this.addOnButtonWoodToolbox);
+            this.zAddinSite.RemoveCommandHandler(this.addOnButtonGenerate);
+            this.zAddinSite.RemoveCommandHandler(this.addOnButtonWoodOptimize);
+
+            this.addOnButtonWoodToolbox = null;
+            this.addOnButtonGenerate = null;
+            this.addOnButtonWoodOptimize = null;
+            this.zAddinSite = null;
+        }
+
+        private ICApiIronCAD.ZCommandHandler CreateCommand(string name, string caption, string tooltip, System.Drawing.Bitmap icon)
+        {
+            object picture = null;
+            try
+            {
+                picture = ConvertImage.ImageToPictureDisp(icon);
+            }
+            catch (NotImplementedException)
+            {
+                // Without the picture conversion (Mono) the command is registered without its icon.
+            }
+            return this.zAddinSite.CreateCommandHandler(name, caption, tooltip, tooltip, picture);
+        }
+
         private void AddOnButtonToolbox_OnUpdate()
         {
             this.addOnButtonWoodToolbox.Enabled = this.addOnButtonWoodToolbox != null && !this.m_ToolboxIsRunning;

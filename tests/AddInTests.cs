@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using IcToolbox;
+using IcToolbox.Addin;
+using interop.ICApiIronCAD;
+using Xunit;
+
+namespace CalroniaAddin.Tests
+{
+    /// <summary>The add-in as the host loads it: InitSelf with the site, its commands and their state.</summary>
+    public class AddInTests
+    {
+        /// <summary>
+        /// Installs the example configuration where the add-in reads it, as the installer (and the
+        /// README's start command) does, and opens the example scene in a host with its frame.
+        /// </summary>
+        private static HostApp StartHost(out AddInManager addIn)
+        {
+            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "CalroniaAddIn", "IcToolbox");
+            Directory.CreateDirectory(folder);
+            Directory.CreateDirectory("/tmp/IcToolbox/output");
+            Directory.CreateDirectory("/tmp/IcToolbox/optimize");
+            foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "examples", "config")))
+            {
+                File.Copy(file, Path.Combine(folder, Path.GetFileName(file)), true);
+            }
+            HostApp host = new HostApp();
+            host.LoadScene(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "examples", "scene.xml"));
+            host.CreateFrame().CreateControl();
+            addIn = new AddInManager();
+            addIn.InitSelf(host.Site);
+            return host;
+        }
+
+        /// <summary>Runs the action while a timer records and closes the message boxes it shows.</summary>
+        private static List<string> WithMessageBoxes(Action action)
+        {
+            List<string> texts = new List<string>();
+            using (Timer timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return texts;
+        }
+
+        [Fact]
+        public void StartRegistersTheCommandsAndGenerateOpensItsWindowWhileItsCommandIsDisabled()
+        {
+            HostApp host = StartHost(out AddInManager addIn);
+            List<HostCommand> commands = host.Site.Commands;
+            Assert.Equal(new[] { "Toolbox", "Generate", "Optimize" }, commands.Select(c => c.Caption));
+
+            HostCommand generate = commands[1];
+            Assert.Empty(WithMessageBoxes(() => generate.Click()));
+            Form window = Application.OpenForms.OfType<FormIcGenerate>().Single();
+            generate.Update();
+            Assert.False(generate.Enabled);
+
+            window.Close();
+            generate.Update();
+            Assert.True(generate.Enabled);
+
+            addIn.DeInitSelf();
+            Assert.Empty(host.Site.Commands);
+            host.FrameWindow.Dispose();
+        }
+
+        [Fact]
+        public void ToolboxEndsInTheUnsupportedVersionMessageAndDisablesAllCommands()
+        {
+            HostApp host = StartHost(out AddInManager addIn);
+            List<HostCommand> commands = host.Site.Commands;
+
+            List<string> texts = WithMessageBoxes(() => commands[0].Click());
+            commands.ForEach(c => c.Update());
+
+            Assert.Contains(texts, t => t.Contains("is not supported"));
+            Assert.Empty(Application.OpenForms.OfType<FormIcWoodToolbox>());
+            Assert.All(commands, c => Assert.False(c.Enabled));
+            addIn.DeInitSelf();
+            host.FrameWindow.Dispose();
+        }
+    }
+}
