@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using IcToolbox;
 using IcToolbox.Addin;
@@ -36,26 +35,6 @@ namespace CalroniaAddin.Tests
             return host;
         }
 
-        /// <summary>Runs the action while a timer records and closes the message boxes it shows.</summary>
-        private static List<string> WithMessageBoxes(Action action)
-        {
-            List<string> texts = new List<string>();
-            using (Timer timer = new Timer { Interval = 100 })
-            {
-                timer.Tick += (sender, e) =>
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                    {
-                        texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-                        box.Close();
-                    }
-                };
-                timer.Start();
-                action();
-            }
-            return texts;
-        }
-
         [Fact]
         public void StartRegistersTheCommandsAndGenerateOpensItsWindowWhileItsCommandIsDisabled()
         {
@@ -64,7 +43,7 @@ namespace CalroniaAddin.Tests
             Assert.Equal(new[] { "Toolbox", "Generate", "Optimize" }, commands.Select(c => c.Caption));
 
             HostCommand generate = commands[1];
-            Assert.Empty(WithMessageBoxes(() => generate.Click()));
+            Assert.Empty(TestSupport.MessageBoxes(() => generate.Click()));
             Form window = Application.OpenForms.OfType<FormIcGenerate>().Single();
             generate.Update();
             Assert.False(generate.Enabled);
@@ -84,7 +63,7 @@ namespace CalroniaAddin.Tests
             HostApp host = StartHost(out AddInManager addIn);
             List<HostCommand> commands = host.Site.Commands;
 
-            List<string> texts = WithMessageBoxes(() => commands[0].Click());
+            List<string> texts = TestSupport.MessageBoxes(() => commands[0].Click());
             commands.ForEach(c => c.Update());
 
             Assert.Contains(texts, t => t.Contains("is not supported"));

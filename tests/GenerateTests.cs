@@ -106,26 +106,6 @@ namespace CalroniaAddin.Tests
         {
             return Directory.GetFiles(folder, "*", SearchOption.AllDirectories).Select(f => f.Substring(folder.Length + 1)).OrderBy(f => f).ToArray();
         }
-
-        /// <summary>Records and closes the message boxes shown while action runs, as "caption: text".</summary>
-        internal static List<string> Boxes(Action action)
-        {
-            List<string> seen = new List<string>();
-            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
-            {
-                timer.Tick += (sender, e) =>
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && !f.InvokeRequired).ToList())
-                    {
-                        seen.Add(box.Text + ": " + box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-                        box.Close();
-                    }
-                };
-                timer.Start();
-                action();
-            }
-            return seen;
-        }
     }
 
     public class GenerateTests
@@ -172,7 +152,7 @@ namespace CalroniaAddin.Tests
             FormIcGenerate form = GenerateTestSupport.Open(app, configuration, "chkCutting");
 
             string progress = null;
-            Assert.Equal(new[] { "Calronia IC Toolbox: Excel is not installed. The Excel cutting list is not created." }, GenerateTestSupport.Boxes(() => progress = GenerateTestSupport.Generate(form)));
+            Assert.Equal(new[] { "Calronia IC Toolbox: Excel is not installed. The Excel cutting list is not created." }, TestSupport.MessageBoxes(() => progress = GenerateTestSupport.Generate(form)));
             Assert.EndsWith("Export data created", progress);
             Assert.Equal(3, File.ReadAllLines(folder + "/cut/kitchen/kitchen_Variant A.csv").Length);
             form.Close();
