@@ -4,17 +4,20 @@
  * metal) settings; the user can edit it. A click on the optimize button hands the scene's elements,
  * the sheet list and the quantity to Utilities.Optimize.Run, which blocks until its results event.
  * The results show the used sheets with the selected sheet's layout, the parts not optimized and
- * the summary.
+ * the summary. Opened with the calculation enabled, the form then builds the cost calculation of
+ * the document and, per the settings, writes it as XML beside the layouts and shows its totals.
  */
 using Calronia.Optimize;
 using Calronia.Optimize.Enumeration;
 using IcToolbox.Configuration;
+using IcToolbox.Custom;
 using IcToolbox.Properties;
 using IcToolbox.Utilities;
 using interop.ICApiIronCAD;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -30,7 +33,7 @@ namespace IcToolbox
         /// <summary> Common configuration object; null when the configuration could not be read. </summary>
         private CommonConfiguration m_CommonConfiguration;
 
-        /// <summary> Kept for the calculation. </summary>
+        /// <summary> Builds the calculation after an optimisation. </summary>
         private bool m_EnableCalculation;
 
         /// <summary> The sheet list, read by Optimize.Run by column index. </summary>
@@ -83,6 +86,11 @@ namespace IcToolbox
             }
 
             this.grpSummary.Visible = m_CommonConfiguration.OptimizeConfiguration.ShowOptimizeSummary;
+            this.grpCalculation.Visible = m_EnableCalculation && m_CommonConfiguration.OptimizeConfiguration.CreateCalculationSummary;
+            if (this.grpCalculation.Visible)
+            {
+                this.Width += this.grpCalculation.Width + 6;
+            }
             this.dgvSheetList.Columns[7].Visible = false;
 
             // The table keeps the type as its number; the user picks it by name.
@@ -162,10 +170,163 @@ namespace IcToolbox
 
             OptimizeConfiguration cfg = m_CommonConfiguration.OptimizeConfiguration;
             this.toolStripStatusLabel1.Text = sheets.Count > 0 && cfg.ResultLayoutToDisk ? Resources.ResultSavedTo + " " + cfg.ResultOutputFolder : string.Empty;
+            if (m_EnableCalculation && sheets.Count > 0 && (cfg.CreateCalculationXml || cfg.CreateCalculationSummary))
+            {
+                CreateCalculation(sheets);
+            }
 
             if (sheets.Count == 0)
             {
                 MessageBox.Show(Resources.NoPartsOptimized, Resources.DialogTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+        }
+
+        /// <summary>
+        /// Builds the calculation of the optimised document: the sheet and optimize items from the
+        /// used sheets, the other items from the document's elements, each counted for every
+        /// visible linked instance and the batch quantity.
+        /// </summary>
+        private void CreateCalculation(List<Sheet2D> sheets)
+        {
+            OptimizeConfiguration cfg = m_CommonConfiguration.OptimizeConfiguration;
+            int quantity = (int)this.nudQuantity.Value;
+
+            List<CalculationItemSheet> sheetItems = new List<CalculationItemSheet>();
+            foreach (Sheet2D sheet in sheets)
+            {
+                CalculationItemSheet sheetItem = sheetItems.Find(s => s.OptimizeSheet.RawMaterial == sheet.RawMaterial);
+                if (sheetItem == null)
+                {
+                    sheetItems.Add(new CalculationItemSheet(sheet));
+                }
+                else
+                {
+                    sheetItem.AddQuantity(1);
+                }
+            }
+
+            List<CalculationItemEdgband> edgebandItems = new List<CalculationItemEdgband>();
+            List<CalculationItemCnc> cncItems = new List<CalculationItemCnc>();
+            List<CalculationItemPurchase> purchaseItems = new List<CalculationItemPurchase>();
+            List<CalculationItemProduction> productionItems = new List<CalculationItemProduction>();
+            List<CalculationItemSheetmetal> sheetmetalItems = new List<CalculationItemSheetmetal>();
+            OKEQuery.OKEQuery okeQuery = new OKEQuery.OKEQuery();
+            foreach (IZElement izElement in GetElements())
+            {
+                int count = Utility.GetLinkedQuantity(izElement) * quantity;
+                bool assembly = izElement.Type == eZElementType.eZElementType_Assembly;
+                string partNumber = assembly ? ((IZAssembly)izElement).BOMPartNumber : ((IZPart)izElement).BOMPartNumber;
+                string description = assembly ? ((IZAssembly)izElement).BOMDescription : ((IZPart)izElement).BOMDescription;
+
+                if (Utility.IsEdgeBandElement(izElement, cfg.CalroniaEdgebandingIds, m_CommonConfiguration))
+                {
+                    // L1 and L2 run along the part's length, W1 and W2 along its width; the length
+                    // is switched as Optimize.Run switches it.
+                    double[] boxes = Utility.CalculateSizeBoxes(izElement, false);
+                    bool switchLW = string.Equals(Utility.GetCustomParameter(izElement, Enumeration.Material.ictb_SwitchLW.ToString()), "true", StringComparison.OrdinalIgnoreCase);
+                    List<EdgeBandItem> edgeBands = Utility.GetEdgeBand(izElement);
+                    for (int i = 0; i < edgeBands.Count; i++)
+                    {
+                        string code = edgeBands[i].EdgeBand;
+                        double length = boxes[(i < 2) != switchLW ? 0 : 1] * count;
+                        CalculationItemEdgband edgebandItem = edgebandItems.Find(x => x.Material == code);
+                        if (string.IsNullOrEmpty(code))
+                        {
+                            continue;
+                        }
+                        else if (edgebandItem == null)
+                        {
+                            edgebandItems.Add(new CalculationItemEdgband(code, string.Empty, length, 0));
+                        }
+                        else
+                        {
+                            edgebandItem.Add(length);
+                        }
+                    }
+                }
+
+                if (!string.IsNullOrEmpty(Utility.GetCustomParameter(izElement, Enumeration.Processes.ictb_Cnc.ToString())))
+                {
+                    int featureCount = Utility.GetCncFeatureCount(izElement, okeQuery);
+                    for (int i = 0; i < count; i++)
+                    {
+                        cncItems.Add(new CalculationItemCnc(izElement, featureCount));
+                    }
+                }
+
+                if (Utility.IsPurchaselement(izElement, m_CommonConfiguration))
+                {
+                    CalculationItemPurchase purchaseItem = purchaseItems.Find(x => x.PartNumber == partNumber && x.PartDiscription == description);
+                    if (purchaseItem == null)
+                    {
+                        purchaseItems.Add(new CalculationItemPurchase(partNumber, description, count, cfg.DefaultPurchasePrice));
+                    }
+                    else
+                    {
+                        purchaseItem.AddQuantity(count);
+                    }
+                }
+                else if (!string.IsNullOrEmpty(Utility.GetCustomParameter(izElement, Enumeration.Processes.ictb_CalroniaProduct.ToString())))
+                {
+                    // A product made in house; no setting holds its price.
+                    CalculationItemProduction productionItem = productionItems.Find(x => x.PartNumber == partNumber && x.PartDiscription == description);
+                    if (productionItem == null)
+                    {
+                        productionItems.Add(new CalculationItemProduction(partNumber, description, count, 0));
+                    }
+                    else
+                    {
+                        productionItem.AddQuantity(count);
+                    }
+                }
+
+                if (izElement.Type == eZElementType.eZElementType_SheetMetal)
+                {
+                    sheetmetalItems.Add(new CalculationItemSheetmetal(izElement.Name, Utility.GetMaterial(izElement, m_CommonConfiguration), count));
+                }
+            }
+
+            Calculation calculation = new Calculation(m_IZBaseApp.ActiveDoc.Name, quantity, m_CommonConfiguration, edgebandItems, cncItems, purchaseItems, productionItems,
+                sheets.Select(s => new CalculationItemOptimize(s)).ToList(), sheetItems, sheetmetalItems);
+
+            if (cfg.CreateCalculationXml)
+            {
+                string path = Path.Combine(cfg.ResultOutputFolder, Utility.ReplaceInvalidCharactersFileName(calculation.Description) + "_Calculation.xml");
+                Directory.CreateDirectory(cfg.ResultOutputFolder);
+                Serializer.Save(calculation, path);
+                this.toolStripStatusLabel1.Text = Resources.ResultSavedTo + " " + path;
+            }
+
+            if (cfg.CreateCalculationSummary)
+            {
+                this.dgvCalculation.DataSource = new[]
+                {
+                    new { Calculation = Resources.Date, Total = (object)calculation.Date },
+                    new { Calculation = Resources.User, Total = (object)calculation.User },
+                    new { Calculation = Resources.TimeCutting, Total = (object)calculation.CuttingTimeTotal },
+                    new { Calculation = Resources.CostsCutting, Total = (object)calculation.CuttingCosts },
+                    new { Calculation = Resources.CostsCuttingMaterial, Total = (object)calculation.CuttingCostsMaterial },
+                    new { Calculation = Resources.TotalCostsCutting, Total = (object)calculation.CuttingCostsTotal },
+                    new { Calculation = Resources.TimeSheetmetalCutting, Total = (object)calculation.SheetmetalCuttingTimeTotal },
+                    new { Calculation = Resources.CostsSheetmetalCutting, Total = (object)calculation.SheetmetalCuttingCosts },
+                    new { Calculation = Resources.CostsSheetmetalCuttingMaterial, Total = (object)calculation.SheetmetalCostsCuttingMaterial },
+                    new { Calculation = Resources.TotalCostsSheetmetalCutting, Total = (object)calculation.SheetmetalCuttingCostsTotal },
+                    new { Calculation = Resources.TimeEdgebanding, Total = (object)calculation.EdgebandingTimeTotal },
+                    new { Calculation = Resources.CostsEdgebanding, Total = (object)calculation.CostsEdgebanding },
+                    new { Calculation = Resources.CostsEdgebandingMaterial, Total = (object)calculation.EdgebandingCostsMaterial },
+                    new { Calculation = Resources.TotalCostsEdgebanding, Total = (object)calculation.EdgebandingCostsTotal },
+                    new { Calculation = Resources.TimeCnc, Total = (object)calculation.CncTimeTotal },
+                    new { Calculation = Resources.CostsCnc, Total = (object)calculation.CncCostsTotal },
+                    new { Calculation = Resources.TimeSheetmetalBending, Total = (object)calculation.SheetmetalBendingTimeTotal },
+                    new { Calculation = Resources.CostsSheetmetalBending, Total = (object)calculation.SheetmetalBendingCostsTotal },
+                    new { Calculation = Resources.TimeAssembly, Total = (object)calculation.AssemblyTimeTotal },
+                    new { Calculation = Resources.CostsAssembly, Total = (object)calculation.AssemblyCostsTotal },
+                    new { Calculation = Resources.TotalPurchageItemCosts, Total = (object)calculation.PurchaseItemsCostsTotal },
+                    new { Calculation = Resources.TimeTotal, Total = (object)calculation.TimeTotal },
+                    new { Calculation = Resources.TotalCosts, Total = (object)calculation.CostsTotal },
+                    new { Calculation = Resources.TimePerItem, Total = (object)calculation.TimeTotalPerItem },
+                    new { Calculation = Resources.CostsPerItem, Total = (object)calculation.CostsTotalPerItem },
+                }.ToList();
             }
         }
 
