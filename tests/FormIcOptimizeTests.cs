@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Calronia.Optimize;
 using IcToolbox;
@@ -135,21 +134,7 @@ namespace CalroniaAddin.Tests
         /// <summary>Clicks the button and returns the texts of the message boxes shown meanwhile, closing them.</summary>
         internal static List<string> Click(Form form, string button)
         {
-            List<string> texts = new List<string>();
-            using (Timer timer = new Timer { Interval = 100 })
-            {
-                timer.Tick += (sender, e) =>
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                    {
-                        texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-                        box.Close();
-                    }
-                };
-                timer.Start();
-                Find<Button>(form, button).PerformClick();
-            }
-            return texts;
+            return TestSupport.MessageBoxes(() => Find<Button>(form, button).PerformClick()).Select(box => box.Substring(box.IndexOf(": ") + 2)).ToList();
         }
     }
 }

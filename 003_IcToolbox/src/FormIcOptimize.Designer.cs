@@ -20,6 +20,10 @@ namespace IcToolbox
         private System.Windows.Forms.DataGridView dgvSummary;
         private System.Windows.Forms.GroupBox grpLayout;
         private System.Windows.Forms.PictureBox picLayout;
+        private System.Windows.Forms.GroupBox grpCalculation;
+        private System.Windows.Forms.DataGridView dgvCalculation;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colCalculation;
+        private System.Windows.Forms.DataGridViewTextBoxColumn colTotal;
         private System.Windows.Forms.StatusStrip statusStrip1;
         private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel1;
 
@@ -54,6 +58,10 @@ namespace IcToolbox
             this.dgvSummary = new System.Windows.Forms.DataGridView();
             this.grpLayout = new System.Windows.Forms.GroupBox();
             this.picLayout = new System.Windows.Forms.PictureBox();
+            this.grpCalculation = new System.Windows.Forms.GroupBox();
+            this.dgvCalculation = new System.Windows.Forms.DataGridView();
+            this.colCalculation = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.colTotal = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.statusStrip1 = new System.Windows.Forms.StatusStrip();
             this.toolStripStatusLabel1 = new System.Windows.Forms.ToolStripStatusLabel();
             this.grpSheetList.SuspendLayout();
@@ -68,6 +76,8 @@ namespace IcToolbox
             ((System.ComponentModel.ISupportInitialize)(this.dgvSummary)).BeginInit();
             this.grpLayout.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.picLayout)).BeginInit();
+            this.grpCalculation.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.dgvCalculation)).BeginInit();
             this.statusStrip1.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -178,6 +188,36 @@ namespace IcToolbox
             this.picLayout.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.picLayout.TabStop = false;
             // 
+            // grpCalculation
+            // 
+            resources.ApplyResources(this.grpCalculation, "grpCalculation");
+            this.grpCalculation.Controls.Add(this.dgvCalculation);
+            this.grpCalculation.Name = "grpCalculation";
+            this.grpCalculation.TabStop = false;
+            this.grpCalculation.Text = global::IcToolbox.Properties.Resources.Calculation;
+            this.grpCalculation.Visible = false;
+            // 
+            // dgvCalculation
+            // 
+            this.dgvCalculation.AllowUserToAddRows = false;
+            this.dgvCalculation.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
+            this.dgvCalculation.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] { this.colCalculation, this.colTotal });
+            this.dgvCalculation.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.dgvCalculation.Name = "dgvCalculation";
+            this.dgvCalculation.ReadOnly = true;
+            this.dgvCalculation.RowHeadersVisible = false;
+            // 
+            // colCalculation
+            // 
+            this.colCalculation.FillWeight = 200F;
+            this.colCalculation.HeaderText = global::IcToolbox.Properties.Resources.Calculation;
+            this.colCalculation.Name = "colCalculation";
+            // 
+            // colTotal
+            // 
+            this.colTotal.HeaderText = global::IcToolbox.Properties.Resources.Total;
+            this.colTotal.Name = "colTotal";
+            // 
             // statusStrip1
             // 
             this.statusStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.toolStripStatusLabel1 });
@@ -193,6 +233,7 @@ namespace IcToolbox
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.btnClose;
             this.Controls.Add(this.statusStrip1);
+            this.Controls.Add(this.grpCalculation);
             this.Controls.Add(this.grpLayout);
             this.Controls.Add(this.grpSummary);
             this.Controls.Add(this.grpNotOptimizedParts);
@@ -218,6 +259,8 @@ namespace IcToolbox
             ((System.ComponentModel.ISupportInitialize)(this.dgvSummary)).EndInit();
             this.grpLayout.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.picLayout)).EndInit();
+            this.grpCalculation.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.dgvCalculation)).EndInit();
             this.statusStrip1.ResumeLayout(false);
             this.statusStrip1.PerformLayout();
             this.ResumeLayout(false);

@@ -228,13 +228,14 @@ namespace IcToolbox
                     for (int i = 0; i < edgeBands.Count; i++)
                     {
                         string code = edgeBands[i].EdgeBand;
-                        double length = boxes[(i < 2) != switchLW ? 0 : 1] * count;
-                        CalculationItemEdgband edgebandItem = edgebandItems.Find(x => x.Material == code);
                         if (string.IsNullOrEmpty(code))
                         {
                             continue;
                         }
-                        else if (edgebandItem == null)
+
+                        double length = boxes[(i < 2) != switchLW ? 0 : 1] * count;
+                        CalculationItemEdgband edgebandItem = edgebandItems.Find(x => x.Material == code);
+                        if (edgebandItem == null)
                         {
                             edgebandItems.Add(new CalculationItemEdgband(code, string.Empty, length, 0));
                         }
@@ -299,34 +300,32 @@ namespace IcToolbox
 
             if (cfg.CreateCalculationSummary)
             {
-                this.dgvCalculation.DataSource = new[]
-                {
-                    new { Calculation = Resources.Date, Total = (object)calculation.Date },
-                    new { Calculation = Resources.User, Total = (object)calculation.User },
-                    new { Calculation = Resources.TimeCutting, Total = (object)calculation.CuttingTimeTotal },
-                    new { Calculation = Resources.CostsCutting, Total = (object)calculation.CuttingCosts },
-                    new { Calculation = Resources.CostsCuttingMaterial, Total = (object)calculation.CuttingCostsMaterial },
-                    new { Calculation = Resources.TotalCostsCutting, Total = (object)calculation.CuttingCostsTotal },
-                    new { Calculation = Resources.TimeSheetmetalCutting, Total = (object)calculation.SheetmetalCuttingTimeTotal },
-                    new { Calculation = Resources.CostsSheetmetalCutting, Total = (object)calculation.SheetmetalCuttingCosts },
-                    new { Calculation = Resources.CostsSheetmetalCuttingMaterial, Total = (object)calculation.SheetmetalCostsCuttingMaterial },
-                    new { Calculation = Resources.TotalCostsSheetmetalCutting, Total = (object)calculation.SheetmetalCuttingCostsTotal },
-                    new { Calculation = Resources.TimeEdgebanding, Total = (object)calculation.EdgebandingTimeTotal },
-                    new { Calculation = Resources.CostsEdgebanding, Total = (object)calculation.CostsEdgebanding },
-                    new { Calculation = Resources.CostsEdgebandingMaterial, Total = (object)calculation.EdgebandingCostsMaterial },
-                    new { Calculation = Resources.TotalCostsEdgebanding, Total = (object)calculation.EdgebandingCostsTotal },
-                    new { Calculation = Resources.TimeCnc, Total = (object)calculation.CncTimeTotal },
-                    new { Calculation = Resources.CostsCnc, Total = (object)calculation.CncCostsTotal },
-                    new { Calculation = Resources.TimeSheetmetalBending, Total = (object)calculation.SheetmetalBendingTimeTotal },
-                    new { Calculation = Resources.CostsSheetmetalBending, Total = (object)calculation.SheetmetalBendingCostsTotal },
-                    new { Calculation = Resources.TimeAssembly, Total = (object)calculation.AssemblyTimeTotal },
-                    new { Calculation = Resources.CostsAssembly, Total = (object)calculation.AssemblyCostsTotal },
-                    new { Calculation = Resources.TotalPurchageItemCosts, Total = (object)calculation.PurchaseItemsCostsTotal },
-                    new { Calculation = Resources.TimeTotal, Total = (object)calculation.TimeTotal },
-                    new { Calculation = Resources.TotalCosts, Total = (object)calculation.CostsTotal },
-                    new { Calculation = Resources.TimePerItem, Total = (object)calculation.TimeTotalPerItem },
-                    new { Calculation = Resources.CostsPerItem, Total = (object)calculation.CostsTotalPerItem },
-                }.ToList();
+                this.dgvCalculation.Rows.Clear();
+                this.dgvCalculation.Rows.Add(Resources.Date, calculation.Date);
+                this.dgvCalculation.Rows.Add(Resources.User, calculation.User);
+                this.dgvCalculation.Rows.Add(Resources.TimeCutting, calculation.CuttingTimeTotal);
+                this.dgvCalculation.Rows.Add(Resources.CostsCutting, calculation.CuttingCosts);
+                this.dgvCalculation.Rows.Add(Resources.CostsCuttingMaterial, calculation.CuttingCostsMaterial);
+                this.dgvCalculation.Rows.Add(Resources.TotalCostsCutting, calculation.CuttingCostsTotal);
+                this.dgvCalculation.Rows.Add(Resources.TimeSheetmetalCutting, calculation.SheetmetalCuttingTimeTotal);
+                this.dgvCalculation.Rows.Add(Resources.CostsSheetmetalCutting, calculation.SheetmetalCuttingCosts);
+                this.dgvCalculation.Rows.Add(Resources.CostsSheetmetalCuttingMaterial, calculation.SheetmetalCostsCuttingMaterial);
+                this.dgvCalculation.Rows.Add(Resources.TotalCostsSheetmetalCutting, calculation.SheetmetalCuttingCostsTotal);
+                this.dgvCalculation.Rows.Add(Resources.TimeEdgebanding, calculation.EdgebandingTimeTotal);
+                this.dgvCalculation.Rows.Add(Resources.CostsEdgebanding, calculation.CostsEdgebanding);
+                this.dgvCalculation.Rows.Add(Resources.CostsEdgebandingMaterial, calculation.EdgebandingCostsMaterial);
+                this.dgvCalculation.Rows.Add(Resources.TotalCostsEdgebanding, calculation.EdgebandingCostsTotal);
+                this.dgvCalculation.Rows.Add(Resources.TimeCnc, calculation.CncTimeTotal);
+                this.dgvCalculation.Rows.Add(Resources.CostsCnc, calculation.CncCostsTotal);
+                this.dgvCalculation.Rows.Add(Resources.TimeSheetmetalBending, calculation.SheetmetalBendingTimeTotal);
+                this.dgvCalculation.Rows.Add(Resources.CostsSheetmetalBending, calculation.SheetmetalBendingCostsTotal);
+                this.dgvCalculation.Rows.Add(Resources.TimeAssembly, calculation.AssemblyTimeTotal);
+                this.dgvCalculation.Rows.Add(Resources.CostsAssembly, calculation.AssemblyCostsTotal);
+                this.dgvCalculation.Rows.Add(Resources.TotalPurchageItemCosts, calculation.PurchaseItemsCostsTotal);
+                this.dgvCalculation.Rows.Add(Resources.TimeTotal, calculation.TimeTotal);
+                this.dgvCalculation.Rows.Add(Resources.TotalCosts, calculation.CostsTotal);
+                this.dgvCalculation.Rows.Add(Resources.TimePerItem, calculation.TimeTotalPerItem);
+                this.dgvCalculation.Rows.Add(Resources.CostsPerItem, calculation.CostsTotalPerItem);
             }
         }
 

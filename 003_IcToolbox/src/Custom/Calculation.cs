@@ -153,19 +153,20 @@ namespace IcToolbox.Custom
                     return Math.Ceiling(m_CuttingTimeTotal);
 
                 int setupTime = 0;
-                // Only items whose raw material is Sheet count. Each one adds a change time plus
-                // its cutting time. For example, CuttingLength 1200 at speed 20 gives 1200 / 20 *
-                // 60 = 3600.
+                // Only items whose raw material is SheetWood count. Each one adds a change time
+                // plus its cutting time. For example, CuttingLength 1200 at speed 20 gives 1200 /
+                // 20 * 60 = 3600.
                 for (int i = 0; i < this.CalculationItemOptimize.Count; i++)
                 {
                     var optimizeSheet = this.CalculationItemOptimize[i].OptimizeSheet;
                     if (optimizeSheet.RawMaterial.RawMaterialType == OptimizeEnumeration.RawMaterialType.SheetWood)
                     {
-                        // The setup time is taken from the first Sheet item only and is added once
-                        // after the loop. If there are no Sheet items, no setup time is added.
+                        // The setup time is taken from the first SheetWood item only and is added
+                        // once after the loop. If there are no SheetWood items, no setup time is
+                        // added.
                         setupTime = setupTime == 0 ? m_CommonConfiguration.OptimizeConfiguration.CuttingTimeSetup : setupTime;
-                        m_CuttingTimeTotal += (decimal)m_CommonConfiguration.OptimizeConfiguration.SheetmetalCuttingSheetChangeTimeSetup;
-                        m_CuttingTimeTotal += ((decimal)optimizeSheet.CuttingLength / (decimal)m_CommonConfiguration.OptimizeConfiguration.SheetmetalCuttingSpeed * 60);
+                        m_CuttingTimeTotal += (decimal)m_CommonConfiguration.OptimizeConfiguration.CuttingSheetChangeTimeSetup;
+                        m_CuttingTimeTotal += ((decimal)optimizeSheet.CuttingLength / (decimal)m_CommonConfiguration.OptimizeConfiguration.CuttingSpeed * 60);
                     }
                 }
 
@@ -219,8 +220,8 @@ namespace IcToolbox.Custom
         public decimal                          SheetmetalCuttingSheetChangeTimeSetup           { get { return m_CommonConfiguration.OptimizeConfiguration.SheetmetalCuttingSheetChangeTimeSetup; } set { throw new System.NotImplementedException("Set SheetmetalCuttingSheetChangeTimeSetup not implemented"); } }
         /// <summary>
         /// This uses the same caching and division by 60 as CuttingTimeTotal, but it selects
-        /// Profile raw materials from CalculationItemOptimize. m_CalculationItemSheetmetalOptimize
-        /// is not read here.
+        /// SheetMetal raw materials from CalculationItemOptimize.
+        /// m_CalculationItemSheetmetalOptimize is not read here.
         /// </summary>
         public decimal                          SheetmetalCuttingTimeTotal
         {
@@ -233,10 +234,10 @@ namespace IcToolbox.Custom
                 for (int i = 0; i < this.CalculationItemOptimize.Count; i++)
                 {
                     var optimizeSheet = this.CalculationItemOptimize[i].OptimizeSheet;
-                    if (optimizeSheet.RawMaterial.RawMaterialType == OptimizeEnumeration.RawMaterialType.Profile)
+                    if (optimizeSheet.RawMaterial.RawMaterialType == OptimizeEnumeration.RawMaterialType.SheetMetal)
                     {
-                        // The setup time is taken from the first Profile item and is added once
-                        // after the loop. If there are no Profile items, no setup time is added.
+                        // The setup time is taken from the first SheetMetal item and is added once
+                        // after the loop. If there are no SheetMetal items, no setup time is added.
                         setupTime = setupTime == 0 ? m_CommonConfiguration.OptimizeConfiguration.SheetmetalCuttingTimeSetup : setupTime;
                         m_SheetmetalCuttingTimeTotal += (decimal)m_CommonConfiguration.OptimizeConfiguration.SheetmetalCuttingSheetChangeTimeSetup;
                         m_SheetmetalCuttingTimeTotal += ((decimal)optimizeSheet.CuttingLength / (decimal)m_CommonConfiguration.OptimizeConfiguration.SheetmetalCuttingSpeed * 60);
@@ -253,7 +254,7 @@ namespace IcToolbox.Custom
         public decimal                          SheetmetalCuttingCostRate                       { get { return m_CommonConfiguration.OptimizeConfiguration.SheetmetalCuttingCostRate; } set { throw new System.NotImplementedException("Set SheetmetalCostRateCutting not implemented"); } }
         public decimal                          SheetmetalCuttingCosts                          { get { return Math.Round(this.SheetmetalCuttingCostRate * this.SheetmetalCuttingTimeTotal, 2); } set { throw new System.NotImplementedException("Set SheetmetalCuttingCosts not implemented"); } }
         /// <summary>
-        /// This has the same rule as CuttingCostsMaterial, restricted to Profile raw materials.
+        /// This has the same rule as CuttingCostsMaterial, restricted to SheetMetal raw materials.
         /// </summary>
         public decimal                          SheetmetalCostsCuttingMaterial
         {
@@ -262,7 +263,7 @@ namespace IcToolbox.Custom
                 decimal cuttingCostsMaterial = 0;
                 for (int i = 0; i < m_CalculationItemOptimize.Count; i++)
                 {
-                    if (m_CalculationItemOptimize[i].OptimizeSheet.RawMaterial.RawMaterialType == OptimizeEnumeration.RawMaterialType.Profile)
+                    if (m_CalculationItemOptimize[i].OptimizeSheet.RawMaterial.RawMaterialType == OptimizeEnumeration.RawMaterialType.SheetMetal)
                     {
                         cuttingCostsMaterial += m_CalculationItemOptimize[i].OptimizeSheet.RawMaterial.Costs;
                     }
@@ -412,10 +413,7 @@ namespace IcToolbox.Custom
             }
             set { throw new System.NotImplementedException("Set TotalTimeCnc not implemented"); }
         }
-        /// <summary>
-        /// This returns the configured EdgebandingCostRate.
-        /// </summary>
-        public decimal      CncCostRate                     { get { return m_CommonConfiguration.OptimizeConfiguration.EdgebandingCostRate; } set { throw new System.NotImplementedException("Set CostRateCnc not implemented"); } }
+        public decimal      CncCostRate                     { get { return m_CommonConfiguration.OptimizeConfiguration.CncCostRate; } set { throw new System.NotImplementedException("Set CostRateCnc not implemented"); } }
         public decimal      CncCostsTotal                   { get { return Math.Round(this.CncCostRate * this.CncTimeTotal, 2); } set { throw new System.NotImplementedException("Set CncCostsTotal not implemented"); } }
         #endregion
 
