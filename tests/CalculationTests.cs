@@ -138,6 +138,9 @@ namespace CalroniaAddin.Tests
             // Every placed part is assembled: 300 + 9 x 90 = 1110 s.
             Assert.Equal(9, calculation.AssemblyOptimizeItemCount);
             Assert.Equal(18.5m, calculation.AssemblyTimeTotal);
+            // The totals hold both cutting rows.
+            Assert.Equal(42.5m, calculation.TimeTotal);
+            Assert.Equal(22m + 117.01m + 26m + 44.78m + 18.5m, calculation.CostsTotal);
             // Read again, from its cache.
             Assert.Equal(11m, calculation.CuttingTimeTotal);
         }

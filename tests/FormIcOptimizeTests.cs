@@ -51,7 +51,10 @@ namespace CalroniaAddin.Tests
                 DataGridViewRow notOptimized = Assert.Single(FormIcOptimizeTestSupport.Find<DataGridView>(form, "dgvNotOptimizedParts").Rows.Cast<DataGridViewRow>());
                 Assert.Equal("Giant", notOptimized.Cells["Part"].Value);
                 Assert.Equal(2, notOptimized.Cells["Quantity"].Value);
-                Assert.Equal(2, FormIcOptimizeTestSupport.Find<DataGridView>(form, "dgvSummary").Rows.Count);
+                List<OptimizeSummary2D> summary = FormIcOptimizeTestSupport.Find<DataGridView>(form, "dgvSummary").Rows.Cast<DataGridViewRow>().Select(r => (OptimizeSummary2D)r.DataBoundItem).ToList();
+                Assert.Equal(2, summary.Count);
+                // The steel row is priced with the configuration's sheet-metal rates: 40 s a sheet, 10 m/min, 2 an hour.
+                Assert.Equal(Math.Round((40 + (decimal)used[1].CuttingLength * 6) / 60 * 2, 2), summary[1].CuttingCosts);
                 Assert.Equal(2, Directory.GetFiles(folder, "*.png").Length);
                 Assert.EndsWith(folder, form.Controls.OfType<StatusStrip>().Single().Items[0].Text);
             }

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using Calronia.Optimize.Enumeration;
 
 namespace Calronia.Optimize
 {
@@ -92,11 +93,12 @@ namespace Calronia.Optimize
                 summary[i].NetUsage = summary[i].NetUsage / summary[i].Quantity;
                 if (m_CostPriceSettings != null)
                 {
-                    //Calculate price only if setting entered
-                    cuttingTime = (decimal)(m_CostPriceSettings.SetupTimeSheet * summary[i].Quantity);
-                    cuttingTime += summary[i].CuttingLength / (decimal)m_CostPriceSettings.CuttingSpeed * 60; //minutes
+                    //Calculate price only if setting entered; a sheet-metal sheet has its own rates
+                    bool sheetMetal = summary[i].Sheet.RawMaterial.RawMaterialType == RawMaterialType.SheetMetal;
+                    cuttingTime = (decimal)((sheetMetal ? m_CostPriceSettings.SetupTimeSheetSheetMetal : m_CostPriceSettings.SetupTimeSheet) * summary[i].Quantity);
+                    cuttingTime += summary[i].CuttingLength / (decimal)(sheetMetal ? m_CostPriceSettings.CuttingSpeedSheetmetal : m_CostPriceSettings.CuttingSpeed) * 60; //minutes
                     summary[i].CuttingTime = cuttingTime / 60;
-                    summary[i].CuttingCosts = (cuttingTime / 60) * m_CostPriceSettings.CostRate;
+                    summary[i].CuttingCosts = (cuttingTime / 60) * (sheetMetal ? m_CostPriceSettings.CostRateSheetMetal : m_CostPriceSettings.CostRate);
                     // Adds the cost of one sheet's raw material per group, not multiplied by
                     // Quantity.
                     summary[i].MaterialCosts += summary[i].Sheet.RawMaterial.Costs;

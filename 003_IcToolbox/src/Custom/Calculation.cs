@@ -634,19 +634,18 @@ namespace IcToolbox.Custom
 
         #region TotalTime&Costs
         /// <summary>
-        /// This mixes whole-number totals for cutting, edge banding, CNC and bending with an
-        /// assembly total rounded to 2 places. Sheet-metal cutting time is not included.
+        /// This mixes whole-number totals for cutting, sheet-metal cutting, edge banding, CNC and
+        /// bending with an assembly total rounded to 2 places.
         /// </summary>
-        public decimal TimeTotal    { get { return Math.Round(this.CuttingTimeTotal + this.EdgebandingTimeTotal + this.CncTimeTotal + this.AssemblyTimeTotal + this.SheetmetalBendingTimeTotal, 2); } set { throw new System.NotImplementedException("Set TotalTime not implemented"); } }
+        public decimal TimeTotal    { get { return Math.Round(this.CuttingTimeTotal + this.SheetmetalCuttingTimeTotal + this.EdgebandingTimeTotal + this.CncTimeTotal + this.AssemblyTimeTotal + this.SheetmetalBendingTimeTotal, 2); } set { throw new System.NotImplementedException("Set TotalTime not implemented"); } }
         /// <summary>
         /// This throws DivideByZeroException when Quantity is 0.
         /// </summary>
         public decimal TimeTotalPerItem { get { return Math.Round(this.TimeTotal / (decimal)this.Quantity, 2); } set { throw new System.NotImplementedException("Set TimeTotalPerItem not implemented"); } }
         /// <summary>
-        /// This sum includes purchase costs but not production item costs or sheet-metal cutting
-        /// costs.
+        /// This sum includes purchase costs but not production item costs.
         /// </summary>
-        public decimal CostsTotal   { get { return Math.Round(this.CuttingCostsTotal + this.EdgebandingCostsTotal + this.CncCostsTotal + this.AssemblyCostsTotal + this.PurchaseItemsCostsTotal + this.SheetmetalBendingCostsTotal,2); } set { throw new System.NotImplementedException("Set CostsTotal not implemented"); } }
+        public decimal CostsTotal   { get { return Math.Round(this.CuttingCostsTotal + this.SheetmetalCuttingCostsTotal + this.EdgebandingCostsTotal + this.CncCostsTotal + this.AssemblyCostsTotal + this.PurchaseItemsCostsTotal + this.SheetmetalBendingCostsTotal,2); } set { throw new System.NotImplementedException("Set CostsTotal not implemented"); } }
         /// <summary>
         /// This throws DivideByZeroException when Quantity is 0. Each component is rounded before
         /// the division, so per-item values can differ from a single rounding of the raw totals.

@@ -372,6 +372,10 @@ namespace IcToolbox.Utilities
                     costPriceSettings.CuttingSpeed = m_CommonConfiguration.OptimizeConfiguration.CuttingSpeed;
                     costPriceSettings.SetupTime = m_CommonConfiguration.OptimizeConfiguration.CuttingTimeSetup;
                     costPriceSettings.SetupTimeSheet = m_CommonConfiguration.OptimizeConfiguration.CuttingSheetChangeTimeSetup;
+                    costPriceSettings.CostRateSheetMetal = m_CommonConfiguration.OptimizeConfiguration.SheetmetalCuttingCostRate;
+                    costPriceSettings.CuttingSpeedSheetmetal = m_CommonConfiguration.OptimizeConfiguration.SheetmetalCuttingSpeed;
+                    costPriceSettings.SetupTimeSheetmetal = m_CommonConfiguration.OptimizeConfiguration.SheetmetalCuttingTimeSetup;
+                    costPriceSettings.SetupTimeSheetSheetMetal = m_CommonConfiguration.OptimizeConfiguration.SheetmetalCuttingSheetChangeTimeSetup;
 
                     SheetLayoutSettings sheetLayoutSettings = new SheetLayoutSettings();
                     sheetLayoutSettings.ColorOptimizedPart = m_CommonConfiguration.OptimizeConfiguration.ColorOptimizedPart;
