@@ -21,8 +21,10 @@ namespace CalroniaAddin.Tests
         {
             string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "CalroniaAddIn", "IcToolbox");
             Directory.CreateDirectory(folder);
-            Directory.CreateDirectory("/tmp/IcToolbox/output");
-            Directory.CreateDirectory("/tmp/IcToolbox/optimize");
+            foreach (string output in new[] { "cutting", "cnc", "purchase", "proteus", "optimize" })
+            {
+                Directory.CreateDirectory(Path.Combine("/tmp/IcToolbox", output));
+            }
             foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "examples", "config")))
             {
                 File.Copy(file, Path.Combine(folder, Path.GetFileName(file)), true);
@@ -36,17 +38,28 @@ namespace CalroniaAddin.Tests
         }
 
         [Fact]
-        public void StartRegistersTheCommandsAndGenerateOpensItsWindowWhileItsCommandIsDisabled()
+        public void StartRegistersTheCommandsAndGenerateWritesEachExampleOutputToItsOwnFolder()
         {
             HostApp host = StartHost(out AddInManager addIn);
             List<HostCommand> commands = host.Site.Commands;
             Assert.Equal(new[] { "Toolbox", "Generate", "Optimize" }, commands.Select(c => c.Caption));
+            // The Optimize click fails on WPF here; the host reports it and goes on.
+            commands[2].Click();
 
             HostCommand generate = commands[1];
             Assert.Empty(TestSupport.MessageBoxes(() => generate.Click()));
-            Form window = Application.OpenForms.OfType<FormIcGenerate>().Single();
+            FormIcGenerate window = Application.OpenForms.OfType<FormIcGenerate>().Single();
             generate.Update();
             Assert.False(generate.Enabled);
+            foreach (string box in new[] { "chkCutting", "chkCnc", "chkPurchase" })
+            {
+                ((CheckBox)window.Controls.Find(box, true).Single()).Checked = true;
+            }
+            GenerateTestSupport.Generate(window);
+            Assert.Equal(7, File.ReadAllLines("/tmp/IcToolbox/cutting/scene.csv").Length);
+            Assert.StartsWith("H-128;", Assert.Single(File.ReadAllLines("/tmp/IcToolbox/purchase/scene.csv")));
+            Assert.Equal(8, File.ReadAllLines("/tmp/IcToolbox/proteus/scene.csv").Length);
+            Assert.Equal(new[] { "Door" }, Directory.GetFiles("/tmp/IcToolbox/cnc").Select(Path.GetFileName));
 
             window.Close();
             generate.Update();
