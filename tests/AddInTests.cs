@@ -51,10 +51,7 @@ namespace CalroniaAddin.Tests
             FormIcGenerate window = Application.OpenForms.OfType<FormIcGenerate>().Single();
             generate.Update();
             Assert.False(generate.Enabled);
-            foreach (string box in new[] { "chkCutting", "chkCnc", "chkPurchase" })
-            {
-                ((CheckBox)window.Controls.Find(box, true).Single()).Checked = true;
-            }
+            GenerateTestSupport.Check(window, "chkCutting", "chkCnc", "chkPurchase");
             GenerateTestSupport.Generate(window);
             Assert.Equal(7, File.ReadAllLines("/tmp/IcToolbox/cutting/scene.csv").Length);
             Assert.StartsWith("H-128;", Assert.Single(File.ReadAllLines("/tmp/IcToolbox/purchase/scene.csv")));

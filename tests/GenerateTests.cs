@@ -81,11 +81,17 @@ namespace CalroniaAddin.Tests
             FormIcGenerate form = new FormIcGenerate(app, configuration);
             form.Show();
             Application.DoEvents();
+            Check(form, outputs);
+            return form;
+        }
+
+        /// <summary>Checks these outputs of the Generate window and unchecks the others.</summary>
+        internal static void Check(FormIcGenerate form, params string[] outputs)
+        {
             foreach (string box in new[] { "chkCutting", "chkCnc", "chkPurchase" })
             {
                 ((CheckBox)form.Controls.Find(box, true).Single()).Checked = outputs.Contains(box);
             }
-            return form;
         }
 
         /// <summary>Clicks Generate and returns the progress text.</summary>
