@@ -82,5 +82,35 @@ namespace CalroniaAddin.Tests
             addIn.DeInitSelf();
             host.FrameWindow.Dispose();
         }
+
+        /// <summary>A site whose host gives no application object.</summary>
+        private sealed class SiteWithoutApplication : ZAddinSite
+        {
+            public List<HostCommand> Commands { get; } = new List<HostCommand>();
+            public IZBaseApp Application { get { return null; } }
+            public ZCommandHandler CreateCommandHandler(string name, string caption, string tooltip, string hint, object icon)
+            {
+                HostCommand command = new HostCommand { Name = name, Caption = caption };
+                this.Commands.Add(command);
+                return command;
+            }
+            public void RemoveCommandHandler(ZCommandHandler handler) { this.Commands.Remove((HostCommand)handler); }
+        }
+
+        [Fact]
+        public void ToolboxWithoutTheApplicationReportsItAndCanBeClickedAgain()
+        {
+            SiteWithoutApplication site = new SiteWithoutApplication();
+            AddInManager addIn = new AddInManager();
+            addIn.InitSelf(site);
+            HostCommand toolbox = site.Commands[0];
+
+            List<string> texts = TestSupport.MessageBoxes(() => toolbox.Click());
+            toolbox.Update();
+
+            Assert.Contains(texts, t => t.Contains("izBaseApp"));
+            Assert.True(toolbox.Enabled);
+            addIn.DeInitSelf();
+        }
     }
 }

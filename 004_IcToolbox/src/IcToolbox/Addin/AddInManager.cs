@@ -547,6 +547,8 @@ namespace IcToolbox.Addin
             }
             catch (Exception exception)
             {
+                this.m_ToolboxIsRunning = false;
+
                 MessageBox.Show(String.Format(CultureInfo.CurrentCulture, "{0}\r\n{1}", exception.Message, exception.StackTrace));
             }
         }
