@@ -47,8 +47,8 @@ namespace Calronia.Optimize
                     for (int i = 0; i < myRawMaterial.Quantity; i++)
                     {
                         // The trim settings are given in whole units and are scaled by 100 here to
-                        // match the dimensions; the stock length is cast before scaling.
-                        m_Optimization.SetRepositoryPiece(rawMaterialIndex, (Int32)(myRawMaterial.Length) * 100, (Int32)(myRawMaterial.Width * 100), overAllTrimSize * 100, bottomTrimSize * 100, rightTrimSize * 100, leftTrimSize * 100, myRawMaterial.Id, myRawMaterial.Priority, 0);
+                        // match the dimensions; length and width are scaled before the cast.
+                        m_Optimization.SetRepositoryPiece(rawMaterialIndex, (Int32)(myRawMaterial.Length * 100), (Int32)(myRawMaterial.Width * 100), overAllTrimSize * 100, bottomTrimSize * 100, rightTrimSize * 100, leftTrimSize * 100, myRawMaterial.Id, myRawMaterial.Priority, 0);
                         rawMaterialIndex++;
                     }
                 }

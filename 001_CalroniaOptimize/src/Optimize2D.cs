@@ -230,7 +230,8 @@ namespace Calronia.Optimize
                     m_Optimization.GetRepositoryPiece(repPieceType, out layoutLength, out layoutWidth, out OutDx, out OutDy, out OutDz, out waste, out OutExtRawMaterialId, out OutExtPartId, out currentPartCut);
 
                     // A new bitmap and Graphics are made for every used sheet; the bitmap is
-                    // handed to the Sheet2D below, so it has to outlive this loop.
+                    // handed to the Sheet2D below, so it has to outlive this loop, while the
+                    // Graphics is disposed once the sheet is drawn.
                     image = GraphicUtility.CreateSheetLayout(layoutLength, layoutWidth, m_SheetLayoutSettings);
                     gfx = Graphics.FromImage(image);
                     gfx.Clear(m_SheetLayoutSettings.ColorSheet); // clear image
@@ -396,6 +397,7 @@ namespace Calronia.Optimize
                         }
                     }
                     GraphicUtility.CreateSheetBorder(gfx, layoutLength, layoutWidth, m_SheetLayoutSettings, m_OptimizeSettings);
+                    gfx.Dispose();
 
                     // waste / 100 is integer division, so any remainder below one unit of cutting
                     // length is dropped.

@@ -99,8 +99,8 @@ namespace Calronia.Optimize
                     cuttingTime += summary[i].CuttingLength / (decimal)(sheetMetal ? m_CostPriceSettings.CuttingSpeedSheetmetal : m_CostPriceSettings.CuttingSpeed) * 60; //minutes
                     summary[i].CuttingTime = cuttingTime / 60;
                     summary[i].CuttingCosts = (cuttingTime / 60) * (sheetMetal ? m_CostPriceSettings.CostRateSheetMetal : m_CostPriceSettings.CostRate);
-                    // Adds the cost of one sheet's raw material per group, not multiplied by
-                    // Quantity.
+                    // Adds the cost of one sheet's raw material per group; the MaterialCosts
+                    // setter multiplies it by Quantity.
                     summary[i].MaterialCosts += summary[i].Sheet.RawMaterial.Costs;
                 }
             }

@@ -110,7 +110,10 @@ namespace Calronia.Optimize.Utilities
             // kerf.
             float partLengthX = ((partPosition[1] - partPosition[0]) / 100 / 2) + OptimizeSettings.BladeWidthCutting / 100 / 2;
             float partLengthY = ((partPosition[3] - partPosition[2]) / 100 / 2) + OptimizeSettings.BladeWidthCutting / 100 / 2;
-            sheetLayoutGraphics.FillRectangle(new SolidBrush(backgroundColor), x, y, partLengthX, partLengthY);
+            using (SolidBrush brush = new SolidBrush(backgroundColor))
+            {
+                sheetLayoutGraphics.FillRectangle(brush, x, y, partLengthX, partLengthY);
+            }
         }
 
         /// <summary>
@@ -279,6 +282,7 @@ namespace Calronia.Optimize.Utilities
                     }
                 }
             }
+            textPart.Dispose();
         }
     }
 }
