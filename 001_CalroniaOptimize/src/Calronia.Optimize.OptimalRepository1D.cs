@@ -42,9 +42,9 @@ namespace Calronia.Optimize
                 {
                     for (int i = 0; i < myRawMaterial.Quantity; i++)
                     {
-                        // The length is cast before the scaling, so any fraction is dropped,
-                        // unlike the part lengths, which are cast after scaling.
-                        m_Optimization.SetRepositoryPiece2(rawMaterialIndex, (Int32)(myRawMaterial.Length) * 100, Convert.ToDouble(myRawMaterial.Costs), myRawMaterial.Priority, myRawMaterial.Id);
+                        // The length is scaled to hundredths before the cast, like the part
+                        // lengths, so its fraction is kept.
+                        m_Optimization.SetRepositoryPiece2(rawMaterialIndex, (Int32)(myRawMaterial.Length * 100), Convert.ToDouble(myRawMaterial.Costs), myRawMaterial.Priority, myRawMaterial.Id);
                         rawMaterialIndex++;
                     }
                 }

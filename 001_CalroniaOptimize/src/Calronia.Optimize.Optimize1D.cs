@@ -155,10 +155,10 @@ namespace Calronia.Optimize
                     RawMaterial rawMaterial = m_RawMaterialListForOptimize.List.Find(x => x.Id == extRawMaterialId);
                     optimizeMaterial = rawMaterial.Material;
 
-                    // The cast to Int32 happens before multiplying by 100, so fractions are
-                    // dropped: a length of 6000.7 becomes 600000, not 600070.
-                    barLength = (Int32)rawMaterial.Length * 100;
-                    barWidth = (Int32)rawMaterial.Width * 100;
+                    // Scaled to hundredths before the cast, like the parts: a length of 6000.7
+                    // becomes 600070.
+                    barLength = (Int32)(rawMaterial.Length * 100);
+                    barWidth = (Int32)(rawMaterial.Width * 100);
 
                     // These two steps turn the waste value into a fraction of the bar: with a
                     // length of 600000 and a value of 450000 the result is (600000 - 450000) /
@@ -279,6 +279,7 @@ namespace Calronia.Optimize
                     }
 
                     GraphicUtility.CreateSheetBorder(sheetGraphics, barLength, barWidth, sheetLayoutSettings, m_OptimizeSettings);
+                    sheetGraphics.Dispose();
 
                     // The bitmap is handed to the Bar1D, so it must not be disposed here.
                     Bar1D optimalBar = new Bar1D(rawMaterial, optimalBarPartList, (balkWaste * 100), sheetBitmap, ((balkLength * balkWaste) - m_Optimization.MinReusedWaste));
@@ -336,12 +337,11 @@ namespace Calronia.Optimize
                     {
                         OptimizePart1D optimizedPart = new OptimizePart1D(part, part.QuantityRequired);
                         overbleibsel.Add(optimizedPart);
-                        // This test is always true for a newly created entry, so unplaced parts
-                        // also go into the part list with a quantity of zero.
+                        // The part list gets a copy with 0 placed, so the leftover entry keeps its
+                        // full quantity.
                         if (optimizedPart.OptimizeQuantity == optimizedPart.Part.QuantityRequired)
                         {
-                            optimizedPart.OptimizeQuantity = 0;
-                            optimalPartList.Add(optimizedPart);
+                            optimalPartList.Add(new OptimizePart1D(part, 0));
                         }
                     }
                     //nicht passende teile noch belassen
@@ -349,11 +349,13 @@ namespace Calronia.Optimize
                     {
 						foreach (Part1D duplicatePart in m_Pieces.PartList)
 						{
+	                        // No bar was used: the part is a leftover once (m_Pieces.PartList holds
+	                        // it once per unit), with its full quantity.
 	                        if (duplicatePart.Material == part.Material && duplicatePart.Id == part.Id)
 	                        {
 	                            OptimizePart1D optimizedPart = new OptimizePart1D(part, part.QuantityRequired);
-	                            optimizedPart.OptimizeQuantity = 0;
 	                            overbleibsel.Add(optimizedPart);
+	                            break;
 	                        }
 	                    }
                     }

@@ -102,7 +102,7 @@ namespace Calronia.Optimize
                     summary[i].CuttingTime = cuttingTime / 60;
                     summary[i].CuttingCosts = (cuttingTime / 60) * m_CostPriceSettings.CostRate;
                     // Adds the cost of one raw material per group, because the group has just been
-                    // built. It is not multiplied by Quantity.
+                    // built; the MaterialCosts setter multiplies it by Quantity.
                     summary[i].MaterialCosts += summary[i].Bar.RawMaterial.Costs;
                 }
             }
@@ -125,7 +125,8 @@ namespace Calronia.Optimize
 
         public IEnumerator GetEnumerator()
         {
-            return GetEnumerator();
+            // Enumerating the result walks through the cut bars.
+            return m_OptimizeBarList.GetEnumerator();
         }
 
         #endregion IEnumerable Members
