@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Calronia.Optimize;
 using IcToolbox;
 using IcToolbox.Configuration;
+using IcToolbox.Utilities;
 using interop.ICApiIronCAD;
 using Xunit;
 
@@ -107,6 +109,41 @@ namespace CalroniaAddin.Tests
 
                 sheetList.Rows[0].Cells[4].Value = 0;
                 Assert.Equal(new[] { "Enter a valid sheet quantity" }, FormIcOptimizeTestSupport.Click(form, "btnOptimize"));
+            }
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
+        public void TheStoredConfigurationDrawsTheLayoutsAndACancelledFolderDialogKeepsItsFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "optimizeconfiguration-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string layouts = Path.Combine(folder, "layouts");
+            // A file as the add-in writes it from the defaults, with its own sheet colour and a
+            // folder that no longer exists.
+            Serializer.Save(new OptimizeConfiguration { ColorSheet = Color.Yellow, OutputFolderOptimize = layouts }, Path.Combine(folder, "OptimizeConfiguration.xml"));
+            OptimizeConfiguration configuration = new OptimizeConfiguration(new ConfigurationLocation { ConfigurationFolder = folder });
+            using (ToolboxBoxes boxes = new ToolboxBoxes(dialog: dialog => dialog.Close()))
+            {
+                Assert.True(configuration.ReadConfigurationFile());
+            }
+
+            HostApp app = new HostApp();
+            HostDoc doc = app.NewScene("Remnants");
+            // Each leaves a strip along its sheet below the default minimum width of a remnant:
+            // 565 mm of oak (600 for boards), 285 mm of steel (300 for sheet metal).
+            FormIcOptimizeTestSupport.Part(doc, null, "Top", "Oak", 2700, 1500, 19);
+            FormIcOptimizeTestSupport.Part(doc, null, "Plate", "Steel", 2900, 1200, 0, eZElementType.eZElementType_SheetMetal).ThicknessMm = 2;
+            using (FormIcOptimize form = new FormIcOptimize(app, new CommonConfiguration(null, configuration, null), false))
+            {
+                form.Show();
+                Assert.Empty(FormIcOptimizeTestSupport.Click(form, "btnOptimize"));
+
+                List<Bitmap> sheets = FormIcOptimizeTestSupport.Find<DataGridView>(form, "dgvOptimizedSheets").Rows.Cast<DataGridViewRow>().Select(r => ((Sheet2D)r.DataBoundItem).Layout).ToList();
+                Assert.Equal(2, Directory.GetFiles(layouts, "*.png").Length);
+                Func<Bitmap, Color, bool> shows = (layout, color) => Enumerable.Range(0, layout.Width / 5).Any(x => Enumerable.Range(0, layout.Height / 5).Any(y => layout.GetPixel(x * 5, y * 5).ToArgb() == color.ToArgb()));
+                Assert.All(sheets, layout => Assert.Equal(Color.Yellow.ToArgb(), layout.GetPixel(layout.Width - 1, 0).ToArgb()));
+                Assert.All(sheets, layout => Assert.True(shows(layout, configuration.ColorWaste) && !shows(layout, configuration.ColorRest)));
             }
             Directory.Delete(folder, true);
         }

@@ -65,9 +65,9 @@ namespace IcToolbox.Configuration
       ReminantMinimumLength = 1200;
       ReminantMinimumWidth = 600;
       ReminantMinimumSurface = 1.2m;
-      ReminantMinimumLength = 600;
-      ReminantMinimumWidth = 300;
-      ReminantMinimumSurface = 0.5m;
+      ReminantMinimumLengthSheetmetal = 600;
+      ReminantMinimumWidthSheetmetal = 300;
+      ReminantMinimumSurfaceSheetmetal = 0.5m;
 
       // TimeOutSheet applies per sheet and TimeOutTotal applies to the whole run. The default
       // total of 30 is three times the per-sheet default of 10.
@@ -897,11 +897,12 @@ namespace IcToolbox.Configuration
     {
       if (!Directory.Exists(configuration.OutputFolderOptimize))
       {
-        // The dialog result is stored even when it is empty or cancelled, but it is only saved to
-        // disk if it names an existing folder.
-        OutputFolderOptimize = configuration.OutputFolderOptimize = Utilities.Utility.FolderDialogBrowser("Select output folder for optimization list");
-        if (!string.IsNullOrEmpty(configuration.OutputFolderOptimize) && Directory.Exists(configuration.OutputFolderOptimize))
+        // Only a chosen existing folder replaces the stored one; a cancelled or empty dialog keeps
+        // the stored folder, which the optimizer creates when it writes the layouts.
+        string outputFolder = Utilities.Utility.FolderDialogBrowser("Select output folder for optimization list");
+        if (!string.IsNullOrEmpty(outputFolder) && Directory.Exists(outputFolder))
         {
+          OutputFolderOptimize = configuration.OutputFolderOptimize = outputFolder;
           // Saving here writes the new folder into the XML file so the prompt does not return on
           // the next start.
           SaveConfigurationFile();
@@ -914,6 +915,7 @@ namespace IcToolbox.Configuration
     /// </summary>
     private void SetConfiguration(OptimizeConfiguration optimizeConfiguration)
     {
+      ColorSheet = optimizeConfiguration.ColorSheet;
       ColorWaste = optimizeConfiguration.ColorWaste;
       ColorRest = optimizeConfiguration.ColorRest;
       ColorOptimizedPart = optimizeConfiguration.ColorOptimizedPart;

@@ -378,6 +378,7 @@ namespace IcToolbox.Utilities
                     costPriceSettings.SetupTimeSheetSheetMetal = m_CommonConfiguration.OptimizeConfiguration.SheetmetalCuttingSheetChangeTimeSetup;
 
                     SheetLayoutSettings sheetLayoutSettings = new SheetLayoutSettings();
+                    sheetLayoutSettings.ColorSheet = m_CommonConfiguration.OptimizeConfiguration.ColorSheet;
                     sheetLayoutSettings.ColorOptimizedPart = m_CommonConfiguration.OptimizeConfiguration.ColorOptimizedPart;
                     sheetLayoutSettings.ColorRest = m_CommonConfiguration.OptimizeConfiguration.ColorRest;
                     sheetLayoutSettings.ColorWaste = m_CommonConfiguration.OptimizeConfiguration.ColorWaste;
@@ -393,31 +394,38 @@ namespace IcToolbox.Utilities
                     // missed.
                     Optimization1.OptimizationFinished += Optimize2D_Optimization1Finished;
 
-                    // Do optimize process
-                    Optimization1.DoOptimization(m_RawMaterialListToOptimize, m_PartListToOptimize, optimizeSettings, costPriceSettings, sheetLayoutSettings);
-
-                    while (m_OptimizeIsRunning)
+                    try
                     {
-                        waitTime++;
+                        // Do optimize process
+                        Optimization1.DoOptimization(m_RawMaterialListToOptimize, m_PartListToOptimize, optimizeSettings, costPriceSettings, sheetLayoutSettings);
 
-                        Thread.Sleep(1000);
+                        while (m_OptimizeIsRunning)
+                        {
+                            waitTime++;
+
+                            Thread.Sleep(1000);
+                        }
                     }
-
-                    Optimization1.OptimizationFinished -= Optimize2D_Optimization1Finished;
-                    Optimization1.Dispose();
-                    Optimization1 = null;
+                    finally
+                    {
+                        Optimization1.OptimizationFinished -= Optimize2D_Optimization1Finished;
+                        Optimization1.Dispose();
+                        Optimization1 = null;
+                    }
                 }
-
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, Resources.DialogTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            finally
+            {
                 // Optimize Timeout?
                 if (m_CommonConfiguration.OptimizeConfiguration.TimeOutTotal > 0)
                 {
                     m_TimeoutTimer.Stop();
                     m_TimeoutTimer.Elapsed -= TimeOutEvent;
                 }
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.Message, Resources.DialogTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
