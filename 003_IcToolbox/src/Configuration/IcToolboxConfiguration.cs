@@ -1691,9 +1691,8 @@ namespace IcToolbox.Configuration
           {
             // This assumes Fetch returns a non-null string for dbApplication. A null result would
             // throw, which is caught below and reported as a conversion error.
-            if (settings != null && settings.Fetch("dbApplication").ToLower() != "converted")
+            if (settings != null && settings.Fetch("dbApplication").ToLower() != "converted" && LoadOldXmlSettings(settings))
             {
-              LoadOldXmlSettings(settings);
               // The new file is saved before the old one is marked. If saving fails, the marker is
               // not written and conversion is tried again on the next start.
               this.SaveConfigurationFile();
@@ -1718,7 +1717,7 @@ namespace IcToolbox.Configuration
     /// Reads each key of the old settings file into the fields of this instance. Boolean values are
     /// true only for "1" or "yes" in any case. Integer values that are missing or unreadable become
     /// 0, and most of them are then mapped to -1. An unknown dbApplication value shows an error and
-    /// returns false before any field is changed.
+    /// returns false before any field is changed; true is returned once every key is read.
     /// </summary>
     private Boolean LoadOldXmlSettings(XMLSettingsLoader settings)
     {
@@ -1908,7 +1907,10 @@ namespace IcToolbox.Configuration
           }
 
           string localMaterialCapitals = settings.Fetch(materialCapitals);
-          localMaterialCapitals = "yes";
+          if (string.IsNullOrEmpty(localMaterialCapitals))
+          {
+            localMaterialCapitals = "yes";
+          }
           this.m_MaterialCapitals = (localMaterialCapitals.ToLower() == "1" || localMaterialCapitals.ToLower() == "yes");
 
           this.m_CsvDelimiter = settings.Fetch(csvDelimiter);
@@ -2105,6 +2107,7 @@ namespace IcToolbox.Configuration
           {
             this.m_CsvColumnNrRemarks5Purchase = -1;
           }
+          retvalue = true;
         }
         else
         {

@@ -999,11 +999,9 @@ namespace IcToolbox.Configuration
                     // may ask for a new export path and save this instance.
                     SetConfiguration(configuration);
 
-                    // The result of validation is ignored; true is returned even when the user
-                    // cancels the folder dialog.
-                    ValidateConfiguration(configuration);
-
-                    return true;
+                    // The result of validation is returned, so a cancelled folder dialog gives
+                    // false.
+                    return ValidateConfiguration(configuration);
                 }
                 catch (Exception error)
                 {

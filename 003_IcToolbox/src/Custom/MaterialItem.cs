@@ -277,9 +277,13 @@ namespace IcToolbox.Custom
         ///-------------------------------------------------------------------------------------------------
         public void SetTexture(string schnittTexture)
         {
-            // Colour and image from an earlier parse are not cleared, so a new texture of the
-            // other kind leaves old values in place.
+            // Colour and image from an earlier parse are cleared first, so a new texture of the
+            // other kind, or an empty one, leaves no old values in place.
             m_Texture = schnittTexture;
+            m_TextureR = -1;
+            m_TextureG = -1;
+            m_TextureB = -1;
+            m_TextureImage = string.Empty;
             SetTexture();
         }
 

@@ -37,7 +37,9 @@ namespace IcToolbox.Utilities
         }
         public static String Save<T>(T o, Encoding encoding)
         {
-            return encoding.GetString(Save<T>(o));
+            // The serializer writes UTF-8, so the bytes are converted to the given encoding before
+            // they are decoded with it.
+            return encoding.GetString(Encoding.Convert(Encoding.UTF8, encoding, Save<T>(o)));
         }
         public static T Load<T>(String file)
         {
