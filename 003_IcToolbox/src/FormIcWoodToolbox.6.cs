@@ -609,14 +609,14 @@ namespace IcToolbox
             xmlNamespaceManager = new XmlNamespaceManager(xmlDocument.NameTable);
             xmlNamespaceManager.AddNamespace("s", xmns);
             XmlSettings = new List<KeyValuePair<string, string>>();
-            // Every child of the root becomes a setting, keyed by its first attribute, whatever
-            // that attribute is called, paired with its inner text. A child with no attributes
-            // throws here, and a file without a settings root in the schema namespace makes the
-            // loop fail.
-            foreach (XmlNode node in xmlDocument.SelectSingleNode("/s:settings", xmlNamespaceManager))
+            // Every setting element of the root becomes a setting, keyed by its "name" attribute,
+            // the one Edit looks up, paired with its inner text; comments and text between them are
+            // skipped. A setting with no name attribute throws here, and a file without a settings
+            // root in the schema namespace makes the loop fail.
+            foreach (XmlNode node in xmlDocument.SelectSingleNode("/s:settings", xmlNamespaceManager).SelectNodes("s:setting", xmlNamespaceManager))
             {
                 XmlSettings.Add(new KeyValuePair<string, string>(
-                    node.Attributes.Item(0).Value, node.InnerText));
+                    node.Attributes["name"].Value, node.InnerText));
             }
         }
 
@@ -657,10 +657,13 @@ namespace IcToolbox
         {
             Check();
             KeyValuePair<string, string> newSetting = new KeyValuePair<string, string>(name, value);
+            // Save updates a key that already exists in place, so only a new key is appended.
+            bool exists = XmlSettings.Any(sg => sg.Key == name);
             Save(newSetting);
-            // The pair is appended even when the key already existed, so XmlSettings can hold
-            // duplicates; Fetch returns the first match, which is the older value.
-            XmlSettings.Add(newSetting);
+            if (!exists)
+            {
+                XmlSettings.Add(newSetting);
+            }
         }
 
         public void Edit(string setting, string value)
@@ -669,8 +672,7 @@ namespace IcToolbox
             try
             {
                 XmlNode node = null;
-                // Lookup here matches the attribute called "name", while the constructor keys by
-                // the first attribute; the two agree only when "name" comes first.
+                // Lookup here matches the attribute called "name", as the constructor keys by.
                 foreach (XmlNode candidate in xmlDocument.SelectNodes("/s:settings/s:setting", xmlNamespaceManager))
                 {
                     if (candidate.Attributes?["name"]?.Value == setting)
@@ -691,8 +693,10 @@ namespace IcToolbox
             }
             catch (Exception e)
             {
-                // Only the inner exception is printed, so an error with none prints an empty line.
-                Console.WriteLine(e.InnerException);
+                // The error is printed and passed on, so the caller does not take a failed write
+                // for success.
+                Console.WriteLine(e.Message);
+                throw;
             }
         }
 
@@ -720,9 +724,10 @@ namespace IcToolbox
             }
             if (maybeExists != null && maybeExists.Count > 0)
             {
-                // Only the file is updated for an existing key; the in-memory pair keeps its old
-                // value, so Fetch returns the value read at load until the file is reloaded.
+                // Once the file is written, the in-memory pair is replaced too, so Fetch returns
+                // the new value.
                 Edit(maybeExists.ElementAt(0).Key, maybeExists.ElementAt(0).Value);
+                XmlSettings[XmlSettings.FindIndex(sg => sg.Key == setting.Key)] = setting;
                 return;
             }
             // The element is created in the schema namespace so that the "/s:settings/s:setting"
