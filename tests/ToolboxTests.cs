@@ -213,14 +213,23 @@ namespace CalroniaAddin.Tests
                 doc.FindByName(name).BOMDescription = "MDF-WHITE-18";
             }
             doc.FindByName("Side").SetProperty("ictb_Cnc", "True");
+            doc.FindByName("Side").SetProperty("ictb_SwitchLW", "True");
+            doc.FindByName("Side").SetProperty("ictb_Rotate180", "True");
             FormIcWoodToolbox form = ToolboxTestSupport.Open(doc, ToolboxTestSupport.Configuration(), "Side", "Door");
 
             Assert.Equal(CheckState.Checked, ToolboxTestSupport.Get<CheckBox>(form, "chkCutting").CheckState);
             Assert.Equal(CheckState.Indeterminate, ToolboxTestSupport.Get<CheckBox>(form, "chkCnc").CheckState);
+            Assert.Equal(CheckState.Indeterminate, ToolboxTestSupport.Get<CheckBox>(form, "chkSwitchLW").CheckState);
             Assert.True(ToolboxTestSupport.Get<CheckBox>(form, "chkPurchase").Enabled);
             string info = ToolboxTestSupport.Get<TextBox>(form, "txtInfo").Text;
             Assert.Contains("Side [MDF-WHITE-18][1]", info);
             Assert.Contains("716 x 396 x 19", info);
+
+            // A mixed selection leaves nothing behind for the next one.
+            doc.Select(doc.FindByName("Door"));
+            ToolboxTestSupport.Pump();
+            Assert.Equal(CheckState.Unchecked, ToolboxTestSupport.Get<CheckBox>(form, "chkSwitchLW").CheckState);
+            Assert.Equal(CheckState.Unchecked, ToolboxTestSupport.Get<CheckBox>(form, "chkRotateCnc180").CheckState);
 
             doc.Select();
             ToolboxTestSupport.Pump();
@@ -643,6 +652,20 @@ namespace CalroniaAddin.Tests
             Assert.Equal("oak.jpg", new MaterialItem("OAK", string.Empty, "1", 18, null, "oak:jpg:", MaterialType.SheetWood).TextureImage);
             Assert.Equal(string.Empty, new MaterialItem("OAK", string.Empty, "1", 18, null, "oak.jpg", MaterialType.SheetWood).TextureImage);
             Assert.Equal(1.2m, new EdgeBandItem("ABS", string.Empty, 0, 0.8m, 2m, 0).Overlength);
+        }
+
+        [Fact]
+        public void OldSettingsFileIsReadAndKeptInStepWithTheFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "settings-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(file, "<?xml version=\"1.0\"?>\n<settings xmlns=\"urn:settings-schema\">\n  <!-- older toolbox -->\n  <setting name=\"dbApplication\">ardis</setting>\n</settings>\n");
+            XMLSettingsLoader settings = new XMLSettingsLoader(file);
+            Assert.Equal("ardis", settings.Fetch("dbApplication"));
+            settings.Save("dbApplication", "converted");
+            Assert.Equal("converted", settings.Fetch("dbApplication"));
+            settings.Add("dbApplication", "cuterite");
+            settings.Add("OutputFolder", "/tmp/cut");
+            Assert.Equal(new XMLSettingsLoader(file).XmlSettings, settings.XmlSettings);
         }
     }
 }

@@ -195,12 +195,12 @@ namespace IcToolbox
 
                 // The filter is applied to the default view, and ToTable copies the matching rows
                 // into a new table for the grid. m_DataTable keeps every row, so each new filter
-                // starts again from the full data. Text that the filter expression cannot take
-                // (a quote, a brace, a bracket) is reported, as a failed load is, and the list
-                // stays as it was.
+                // starts again from the full data. The words are already in the statement, so it
+                // is not formatted again. Text that the filter expression cannot take (a quote, a
+                // bracket) is reported, as a failed load is, and the list stays as it was.
                 try
                 {
-                    dv.RowFilter = string.Format(System.Globalization.CultureInfo.CurrentCulture, filterStatement);
+                    dv.RowFilter = filterStatement;
                     dgMaterial.DataSource = dv.ToTable();
                 }
                 catch (Exception ex)

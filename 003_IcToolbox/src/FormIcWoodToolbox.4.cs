@@ -407,6 +407,8 @@ namespace IcToolbox
                 UpdateEdgeBandButtons();
             }
 
+            // A dialog shown modally is only hidden when it closes, so it is disposed here.
+            form.Dispose();
             m_Populating = false;
         }
 
@@ -605,6 +607,7 @@ namespace IcToolbox
                     cmbMaterialNew.Enabled = cmbMaterial.Items.Count > 0;
             }
 
+            form.Dispose();
             m_Populating = false;
         }
 

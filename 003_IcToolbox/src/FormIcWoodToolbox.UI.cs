@@ -249,7 +249,9 @@ namespace IcToolbox
             // Cleared first so a state left from the previous selection cannot survive into the
             // new one.
             this.chkCutting.CheckState = CheckState.Unchecked;
+            this.chkSwitchLW.CheckState = CheckState.Unchecked;
             this.chkCnc.CheckState = CheckState.Unchecked;
+            this.chkRotateCnc180.CheckState = CheckState.Unchecked;
             this.chkPurchase.CheckState = CheckState.Unchecked;
 
             for (int i = 0; i < selElements.Count; i++)
@@ -620,9 +622,9 @@ namespace IcToolbox
                 return;
             }
 
-            // A single flag serves both boxes, so a difference in the cutting remarks also greys
-            // the edging box.
+            // Each box has its own flag, so a difference in one remark does not grey the other.
             bool differs = false;
+            bool differs2 = false;
 
             string prevRemarks1 = string.Empty;
             string prevRemarks2 = string.Empty;
@@ -649,12 +651,12 @@ namespace IcToolbox
 
                 // Remarks - edges and lamination
                 prevRemarks2 = i == 0 ? actRemarks2 : prevRemarks2;
-                if (!differs)
+                if (!differs2)
                 {
-                    differs = i > 0 && actRemarks2 != prevRemarks2 ? true : false;
+                    differs2 = i > 0 && actRemarks2 != prevRemarks2 ? true : false;
                 }
 
-                this.txtRemarks2.BackColor = differs ? SystemColors.ControlLight : SystemColors.Window;
+                this.txtRemarks2.BackColor = differs2 ? SystemColors.ControlLight : SystemColors.Window;
                 this.txtRemarks2.Text = (string.IsNullOrEmpty(prevRemarks2)) ? (prevRemarks2 = actRemarks2) : prevRemarks2;
             }
         }
@@ -666,7 +668,7 @@ namespace IcToolbox
         private void UpdateMaterialList()
         {
             List<MaterialItem> materialList = new List<MaterialItem>();
-            if (this.IZBaseApp == null && IZBaseApp.ActiveDoc.Type != eZDocType.eZDocType_Assembly)
+            if (this.IZBaseApp == null || IZBaseApp.ActiveDoc.Type != eZDocType.eZDocType_SceneDoc)
             {
                 return;
             }
@@ -694,7 +696,7 @@ namespace IcToolbox
         private void UpdateEdgeBandList()
         {
             List<EdgeBandItem> edgeBandList = new List<EdgeBandItem>();
-            if (this.IZBaseApp == null && IZBaseApp.ActiveDoc.Type != eZDocType.eZDocType_Assembly)
+            if (this.IZBaseApp == null || IZBaseApp.ActiveDoc.Type != eZDocType.eZDocType_SceneDoc)
             {
                 return;
             }
