@@ -190,9 +190,11 @@ namespace CalroniaAddin.Tests
             CommonConfiguration configuration = GenerateTestSupport.Configuration(out string folder);
             Directory.CreateDirectory(folder + "/cnc/kitchen");
             File.WriteAllText(folder + "/cnc/kitchen/old part", "old");
+            doc.FindByName("Cabinet").SetProperty("ictb_Cnc", "True");
             FormIcGenerate form = GenerateTestSupport.Open(app, configuration, "chkCnc");
 
             string progress = GenerateTestSupport.Generate(form);
+            Assert.Contains("invalid element for export: [Cabinet]", progress);
             Assert.Contains("temporary scene closed", progress);
             Assert.Equal(new[] { "kitchen/CABINET_Door_Variant A", "kitchen/CABINET_Side_Variant A" }, GenerateTestSupport.Files(folder + "/cnc"));
             string[] door = File.ReadAllLines(folder + "/cnc/kitchen/CABINET_Door_Variant A");
@@ -284,6 +286,11 @@ namespace CalroniaAddin.Tests
             Assert.Equal("4", form.CreateCsvRow(shelf, "P", "Job", new CncBarcodePropertiesFileInfo(doc))[0].Split(';')[8]);
             configuration.IcToolboxConfiguration.TotalizeLinkedParts = false;
             Assert.Equal("2", form.CreateCsvRow(shelf, "P", "Job", new CncBarcodePropertiesFileInfo(doc))[0].Split(';')[8]);
+
+            // Quantity 0 under an assembly with a saw template: no copies, an empty sequence.
+            ((NumericUpDown)form.Controls.Find("nudQuantity", true).Single()).Value = 0;
+            string[] side = form.CreateCsvRow(doc.FindByName("Side"), "P", "Job", new CncBarcodePropertiesFileInfo(doc))[0].Split(';');
+            Assert.Equal(new[] { "0", "ST::0" }, new[] { side[8], side[13] });
         }
 
         [Fact]

@@ -952,8 +952,8 @@ namespace IcToolbox
                 // An empty template on the parent leaves the saw template column empty.
                 if (!string.IsNullOrEmpty(sawTemplate))
                 {
-                    // Get quantity of linked items
-                    int linkedItemsQuantity = ((IZSceneElement)parentElement).GetInternallyLinkedElementsCount();
+                    // Get quantity of linked items; an unlinked parent (count 0) counts once
+                    int linkedItemsQuantity = Math.Max(1, ((IZSceneElement)parentElement).GetInternallyLinkedElementsCount());
 
                     // Receives each child from the COM array before it is cast to IZElement.
                     object o = null;
@@ -978,7 +978,7 @@ namespace IcToolbox
                         if (iZElement != null && iZElement.Id == izElement.Id)
                         {
                             // Loop linked items
-                            for (int k = 0; k < ((decimal)(x / linkedItemsQuantity) / quantity); k++)
+                            for (int k = 0; k < ((decimal)(x / linkedItemsQuantity) / Math.Max(quantity, 1)); k++)
                             {
                                 // Add index
                                 sawTemplateSequence = string.Format(CultureInfo.CurrentCulture, "{0} {1}", sawTemplateSequence, (j + k + 1)).Trim();
@@ -990,6 +990,7 @@ namespace IcToolbox
                             // the loop runs (x / linkedItemsQuantity) / quantity times, with
                             // integer division first. E.g. x = 6, three linked parents and
                             // quantity 2 give one pass, and j = 2 gives template value + ":3:0".
+                            // Quantity 0 gives no pass and an empty sequence.
                             break;
                         }
                     }

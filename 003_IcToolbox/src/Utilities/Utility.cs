@@ -2188,7 +2188,9 @@ namespace IcToolbox.Utilities
 
                             if (!found)
                             {
-                                if (onlyOptimizeElement)
+                                // Without a configuration nothing is filtered, as in
+                                // GetSelectedElementList.
+                                if (onlyOptimizeElement && commonConfiguration != null)
                                 {
                                     if (IsOptimizeElement(izChildElement, commonConfiguration.OptimizeConfiguration.CalroniaCuttingIds, commonConfiguration))
                                     {
