@@ -644,5 +644,82 @@ namespace CalroniaAddin.Tests
             Assert.Equal(string.Empty, new MaterialItem("OAK", string.Empty, "1", 18, null, "oak.jpg", MaterialType.SheetWood).TextureImage);
             Assert.Equal(1.2m, new EdgeBandItem("ABS", string.Empty, 0, 0.8m, 2m, 0).Overlength);
         }
+
+        [Fact]
+        public void SceneAnalyzerProcessIdsAreFoundInAnyOfTheFiveSlots()
+        {
+            HostDoc doc = new HostApp().NewScene("Analyzed");
+            Func<HostElement, string, double, string, HostElement> add = (parent, name, thickness, properties) =>
+            {
+                HostElement element = doc.AddElement(parent, name, eZElementType.eZElementType_Part);
+                element.SizeMm = new[] { 600, 400, thickness };
+                foreach (string property in properties.Split(' '))
+                {
+                    element.SetProperty(property.Split('=')[0], property.Split('=')[1]);
+                }
+                return element;
+            };
+            add(null, "Panel", 18, "CalroniaProcessId1=3 CalroniaProcessId2=4 NameShort=PLY");
+            add(null, "Board", 18, "CalroniaProcessId3=7 NameShort=MDF");
+            HostElement cabinet = doc.AddElement(null, "Cabinet", eZElementType.eZElementType_Assembly);
+            HostElement back = add(cabinet, "Back", 3, "CalroniaProcessId2=3 CalroniaProcessId4=7 CalroniaProcessId5=8 NameShort=HDF EdgeBandingLength1=12");
+            add(cabinet, "Shelf", 18, "CalroniaProcessId1=3 CalroniaProcessId2=4 NameShort=OSB EdgeBandingWidth1=14");
+            add(cabinet, "Plinth", 16, "CalroniaProcessId3=8 EdgeBandingLength2=16");
+            CommonConfiguration configuration = ToolboxTestSupport.Configuration();
+            configuration.IcToolboxConfiguration.SaMaterialProcessId = 7;
+            configuration.IcToolboxConfiguration.SaEdgeBandProcessId = 8;
+            configuration.IcToolboxConfiguration.SaCncProcessId = 9;
+
+            List<MaterialItem> materials = Utility.GetUsedMaterialList(doc, configuration, new OKEQuery.OKEQuery());
+            Assert.Equal(new[] { "MDF 18", "HDF 3" }, materials.Select(m => m.Material + " " + m.Thickness));
+            Assert.Equal(new[] { "Back", "Board" }, doc.AllElements().Where(e => e.GetProperty("ictb_Cutting") != null).Select(e => e.Name).OrderBy(n => n));
+            Assert.Null(back.GetProperty("ictb_Cnc"));
+            Assert.Equal(new[] { "Id:12", "Id:16" }, Utility.GetUsedEdgeBandList(doc, configuration, new OKEQuery.OKEQuery()).Select(e => e.EdgeBand));
+        }
+
+        [Fact]
+        public void ParaFlexLibraryFileTakesTheCleanedNameAndThePanelThickness()
+        {
+            CommonConfiguration configuration = ToolboxTestSupport.Configuration(paraflex: true);
+            HostElement door = ToolboxTestSupport.Scene(new HostApp()).FindByName("Door");
+            door.SetProperty("OKE_TYPE", "OIKEMA_PANEL");
+            MaterialItem item = new MaterialItem("MD/F white", string.Empty, "0", 0, null, string.Empty, MaterialType.SheetWood);
+            using (ToolboxBoxes boxes = new ToolboxBoxes())
+            {
+                OKEUtility.UpdateParaflexMaterial(new OKEQuery.OKEQuery(), configuration, door, item, null, false);
+                Assert.Empty(boxes.Seen);
+            }
+            Assert.Equal(19, item.Thickness);
+            string[] lines = File.ReadAllLines(Path.Combine(configuration.IcToolboxConfiguration.ParaflexMaterialLibraryDirectory, "ParaFlex", "MD-F.dat"));
+            Assert.Equal("18.0; 19.0", lines[Array.IndexOf(lines, "[S]") + 1]);
+            Assert.Equal("MD-Fwhite", door.GetProperty("OKE_PANEL_MATERIAL"));
+        }
+
+        [Fact]
+        public void ApplyEdgeUnsuppressesTheCutOutsItTaggedOnAnEarlierCall()
+        {
+            HostDoc doc = new HostApp().NewScene("Panels");
+            HostElement panel = doc.AddElement(null, "Panel", eZElementType.ZComponent);
+            HostElement cut = doc.AddElement(panel, "Cut", eZElementType.eZElementType_Feature);
+            cut.OperationType = eZOperationType.zCutWithBody;
+            List<ParaFlexEdgeband> edges = new List<ParaFlexEdgeband> { new ParaFlexEdgeband("ParaFlex", "ABS", "ABS-WHITE-1", string.Empty, 100, 1m), null, null, null };
+            for (int call = 0; call < 2; call++)
+            {
+                OKELibraryUtility.ApplyEdge(new OKEQuery.OKEQuery(), panel, edges);
+                Assert.Equal("OKENOT Cut", cut.Name);
+                Assert.False(cut.GetStateStatus(eZElementState.IZStateInactive));
+            }
+            Assert.Equal("ABS-WHITE-1", panel.GetProperty("OKE_BORDER1_NAME"));
+        }
+
+        [Fact]
+        public void ElementCountCountsInsideAProductWithoutAConfiguration()
+        {
+            HostDoc doc = ToolboxTestSupport.Scene(new HostApp());
+            HostElement drawer = doc.AddElement(doc.FindByName("Cabinet"), "Drawer", eZElementType.eZElementType_Assembly);
+            drawer.SetProperty("ictb_CalroniaProduct", "True");
+            doc.AddElement(drawer, "Front", eZElementType.eZElementType_Part);
+            Assert.Equal(3, Utility.ElementCount(doc));
+        }
     }
 }

@@ -258,9 +258,9 @@ internal static class OKELibraryUtility
                     if (newRow)
                     {
                         var cultureInfo = CultureInfo.CreateSpecificCulture("en-GB");
-                        // The "00.0" format with en-GB gives 5 -> "05.0" and 18 -> "18.0", always
-                        // with a dot, so the readers can parse it back.
-                        var strThickness = material.Thickness.ToString("00.0", cultureInfo);
+                        // The "00.0#" format with en-GB gives 5 -> "05.0", 18 -> "18.0" and
+                        // 18.25 -> "18.25", always with a dot, so the readers can parse it back.
+                        var strThickness = material.Thickness.ToString("00.0#", cultureInfo);
                         rowData = fileRecord[i] + "; " + strThickness;
                     }
                     else
@@ -365,7 +365,7 @@ internal static class OKELibraryUtility
                     {
                         // The thickness is formatted with the en-GB culture, so it always uses a
                         // dot, as the readers expect.
-                        row_data = $"{file_record[counter]}; {material.Thickness.ToString(m_LibraryNumberCulture):0.0} \r\n";
+                        row_data = $"{file_record[counter]}; {material.Thickness.ToString(m_LibraryNumberCulture):0.0} ";
                     }
                     else
                     {
@@ -374,7 +374,7 @@ internal static class OKELibraryUtility
                 }
                 else
                 {
-                    row_data = file_record[counter] + "\n";
+                    row_data = file_record[counter];
                 }
 
                 new_file_record.Add(row_data + "\n");
@@ -540,9 +540,9 @@ internal static class OKELibraryUtility
     {
         var grainPrefix = grain == 0 ? string.Empty : "[G]";
 
-        // Uses the same "[G]" suffix rule as GetOikemaMaterialLibraryFile, so the file name
-        // matches what that method checks for.
-        var materialFile = Path.Combine(rootPath, material + grainPrefix + ".dat");
+        // Uses the same name cleaning and "[G]" suffix rule as GetOikemaMaterialLibraryFile, so
+        // the file name matches what that method checks for.
+        var materialFile = Path.Combine(rootPath, Utility.ReplaceInvalidCharactersFileName(material) + grainPrefix + ".dat");
 
         var fileBuilder = new StringBuilder();
         fileBuilder.Append("#\r\n");
@@ -664,7 +664,7 @@ internal static class OKELibraryUtility
     {
         if (fileStream == null)
         {
-            throw new ArgumentNullException(string.Format(CultureInfo.CurrentCulture, "FileNotFound", fileStream.Name.ToString(CultureInfo.CurrentCulture)));
+            throw new ArgumentNullException(nameof(fileStream));
         }
 
         // Tabs become four spaces. GetBytes never writes the UTF-8 byte order mark, so the file
@@ -693,13 +693,11 @@ internal static class OKELibraryUtility
                     // recognised on later calls. Each is renamed only once.
                     if (((IZFeature)this_child).OperationType == eZOperationType.zCutWithBody && !this_child.Name.ToLower().Contains("okenot"))
                     {
-                        list.Add(this_child);
                         this_child.Name = "OKENOT " + this_child.Name;
                     }
                 }
                 else if (this_child.Type == eZElementType.ZNgon && !this_child.Name.ToLower().Contains("okenot"))
                 {
-                    list.Add(this_child);
                     this_child.Name = "OKENOT " + this_child.Name;
                 }
 
@@ -707,6 +705,7 @@ internal static class OKELibraryUtility
                 {
                     // Every tagged child, whether it was tagged now or earlier, is suppressed
                     // while the border information is written.
+                    list.Add(this_child);
                     this_child.SetSuppressState(true);
                 }
             }
@@ -753,8 +752,7 @@ internal static class OKELibraryUtility
             // Border information is only written when the component has children.
             okeQuery.setOikemaPanelBorderInfo(izElement, label, name, library, thicknes, 1);
 
-            // Only children tagged during this call are unsuppressed. Children that already had
-            // the prefix stay suppressed.
+            // Every child suppressed above is unsuppressed again.
             foreach (var item in list) item.SetSuppressState(false);
         }
     }

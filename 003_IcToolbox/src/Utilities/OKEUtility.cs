@@ -171,16 +171,15 @@ namespace IcToolbox.Utilities
                     {
                         izElementsUpdatedNOT.Add(izChildElementTemp);
                         // Assumes the prefix was written by SetOkeNOT with its space; "OKENOT
-                        // Hole" becomes "Hole", while a bare "okenot" (length 6) would make
-                        // Substring throw.
-                        izChildElementTemp.Name = izChildElementTemp.Name.Substring(7, izChildElementTemp.Name.Length - 7) ?? "";
+                        // Hole" becomes "Hole", and a bare "okenot" (length 6) becomes "".
+                        izChildElementTemp.Name = izChildElementTemp.Name.Substring(Math.Min(7, izChildElementTemp.Name.Length)) ?? "";
                     }
                     else if (izChildElementTemp.Type == eZElementType.eZElementType_Group)
                     {
                         if (izChildElementTemp.Name.ToLower().StartsWith("okenot"))
                         {
                             izElementsUpdatedNOT.Add(izChildElementTemp);
-                            izChildElementTemp.Name = izChildElementTemp.Name.Substring(7, izChildElementTemp.Name.Length - 7) ?? "";
+                            izChildElementTemp.Name = izChildElementTemp.Name.Substring(Math.Min(7, izChildElementTemp.Name.Length)) ?? "";
                         }
                     }
                     else if (izChildElementTemp.Type == eZElementType.zSceneDimensionedTextElement)
@@ -188,7 +187,7 @@ namespace IcToolbox.Utilities
                         if (izChildElementTemp.Name.ToLower().StartsWith("okenot"))
                         {
                             izElementsUpdatedNOT.Add(izChildElementTemp);
-                            izChildElementTemp.Name = izChildElementTemp.Name.Substring(7, izChildElementTemp.Name.Length - 7) ?? "";
+                            izChildElementTemp.Name = izChildElementTemp.Name.Substring(Math.Min(7, izChildElementTemp.Name.Length)) ?? "";
                         }
                     }
                 }
@@ -235,11 +234,11 @@ namespace IcToolbox.Utilities
                 if (materialItem.Thickness <= 0)
                 {
                     // A zero or negative thickness is taken from OKE_PAR_S; when that text does
-                    // not parse, TryParse sets the value to 0, so the size box thickness read just
-                    // before is overwritten.
+                    // not parse, the size box thickness read just before is kept.
                     string materialThicknessCustom = Utility.GetCustomParameter(izElement, "OKE_PAR_S");
                     double materialThickness = Utility.CalculateSizeBoxes(izElement, false)[2];
-                    double.TryParse(materialThicknessCustom, out materialThickness);
+                    double parsedThickness;
+                    if (double.TryParse(materialThicknessCustom, out parsedThickness)) { materialThickness = parsedThickness; }
                     materialItem.Thickness = materialThickness;
                 }
 

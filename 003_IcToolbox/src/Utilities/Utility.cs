@@ -84,9 +84,7 @@ namespace IcToolbox.Utilities
         {
             if (fileStream == null)
             {
-                throw new ArgumentNullException(
-                    string.Format(CultureInfo.CurrentCulture, IcToolboxResources.FileNotFound, fileStream.Name.ToString(CultureInfo.CurrentCulture))
-                    );
+                throw new ArgumentNullException(nameof(fileStream));
             }
 
             // Tabs become four spaces. GetBytes never writes a byte-order mark, so the text goes
@@ -811,15 +809,15 @@ namespace IcToolbox.Utilities
                                 {
                                     materialProcessId = GetCustomParameter(izElement, "CalroniaProcessId2");
                                 }
-                                else if (!materialProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaMaterialProcessId)))
+                                if (!materialProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaMaterialProcessId)))
                                 {
                                     materialProcessId = GetCustomParameter(izElement, "CalroniaProcessId3");
                                 }
-                                else if (!materialProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaMaterialProcessId)))
+                                if (!materialProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaMaterialProcessId)))
                                 {
                                     materialProcessId = GetCustomParameter(izElement, "CalroniaProcessId4");
                                 }
-                                else if (!materialProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaMaterialProcessId)))
+                                if (!materialProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaMaterialProcessId)))
                                 {
                                     materialProcessId = GetCustomParameter(izElement, "CalroniaProcessId5");
                                 }
@@ -827,7 +825,7 @@ namespace IcToolbox.Utilities
                                 // A found process id makes a "conversion material" entry named by
                                 // NameShort with the measured thickness. The element is then
                                 // flagged for cutting, so later passes treat it as a cut part.
-                                if (!string.IsNullOrEmpty(materialProcessId))
+                                if (materialProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaMaterialProcessId)))
                                 {
                                     double[] izBoxArray = new double[]{ 0, 0, 0};
                                     double[] izNewBoxXYZ = new double[] { 0, 0, 0};
@@ -1535,31 +1533,31 @@ namespace IcToolbox.Utilities
                                 {
                                     materialProcessId = GetCustomParameter(izChildElement, "CalroniaProcessId2");
                                 }
-                                else if (!materialProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaMaterialProcessId)))
+                                if (!materialProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaMaterialProcessId)))
                                 {
                                     materialProcessId = GetCustomParameter(izChildElement, "CalroniaProcessId3");
                                 }
-                                else if (!materialProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaMaterialProcessId)))
+                                if (!materialProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaMaterialProcessId)))
                                 {
                                     materialProcessId = GetCustomParameter(izChildElement, "CalroniaProcessId4");
                                 }
-                                else if (!materialProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaMaterialProcessId)))
+                                if (!materialProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaMaterialProcessId)))
                                 {
                                     materialProcessId = GetCustomParameter(izChildElement, "CalroniaProcessId5");
                                 }
 
-                                if (!string.IsNullOrEmpty(materialProcessId))
+                                if (materialProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaMaterialProcessId)))
                                 {
                                     string customMaterial = GetCustomParameter(izChildElement, "NameShort");
                                     if (!materialCodeList.Contains(customMaterial) && !string.IsNullOrEmpty(customMaterial))
                                     {
                                         double[] izBoxArray = new double[] { 0, 0, 0 };
                                         // Measured thickness is rounded to whole millimetres.
-                                        // double.TryParse on OKE_PAR_S then overwrites it: with
-                                        // the parsed value, or with 0 when parsing fails.
+                                        // A numeric OKE_PAR_S then overwrites it; otherwise the
+                                        // measured value is kept.
                                         double boardThickness = Math.Round(CalculateSizeBoxes(izChildElement, false)[2]);
-                                        
-                                        double.TryParse(GetCustomParameter(izChildElement, "OKE_PAR_S"),  out boardThickness);
+                                        double parsedThickness;
+                                        if (double.TryParse(GetCustomParameter(izChildElement, "OKE_PAR_S"), out parsedThickness)) { boardThickness = parsedThickness; }
 
                                         string laminaTop = "0";
                                         string materialDescription = "conversion material";
@@ -1583,20 +1581,20 @@ namespace IcToolbox.Utilities
                                             {
                                                 CncProcessId = GetCustomParameter(izChildElement, "CalroniaProcessId2");
                                             }
-                                            else if (!CncProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaCncProcessId)))
+                                            if (!CncProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaCncProcessId)))
                                             {
                                                 CncProcessId = GetCustomParameter(izChildElement, "CalroniaProcessId3");
                                             }
-                                            else if (!CncProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaCncProcessId)))
+                                            if (!CncProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaCncProcessId)))
                                             {
                                                 CncProcessId = GetCustomParameter(izChildElement, "CalroniaProcessId4");
                                             }
-                                            else if (!CncProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaCncProcessId)))
+                                            if (!CncProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaCncProcessId)))
                                             {
                                                 CncProcessId = GetCustomParameter(izChildElement, "CalroniaProcessId5");
                                             }
 
-                                            if (!string.IsNullOrEmpty(CncProcessId))
+                                            if (CncProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaCncProcessId)))
                                             {
                                                 Utility.SetCustomParameter(izChildElement, Processes.ictb_Cnc.ToString(), "True");
                                             }
@@ -1815,20 +1813,20 @@ namespace IcToolbox.Utilities
                                     {
                                         edgeBandProcessId = GetCustomParameter(izChildElement, "CalroniaProcessId2");
                                     }
-                                    else if (!edgeBandProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaEdgeBandProcessId)))
+                                    if (!edgeBandProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaEdgeBandProcessId)))
                                     {
                                         edgeBandProcessId = GetCustomParameter(izChildElement, "CalroniaProcessId3");
                                     }
-                                    else if (!edgeBandProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaEdgeBandProcessId)))
+                                    if (!edgeBandProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaEdgeBandProcessId)))
                                     {
                                         edgeBandProcessId = GetCustomParameter(izChildElement, "CalroniaProcessId4");
                                     }
-                                    else if (!edgeBandProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaEdgeBandProcessId)))
+                                    if (!edgeBandProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaEdgeBandProcessId)))
                                     {
                                         edgeBandProcessId = GetCustomParameter(izChildElement, "CalroniaProcessId5");
                                     }
 
-                                    if (!string.IsNullOrEmpty(edgeBandProcessId))
+                                    if (edgeBandProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaEdgeBandProcessId)))
                                     {
                                         if (j == 0)
                                         {
@@ -1878,20 +1876,20 @@ namespace IcToolbox.Utilities
                                             {
                                                 edgeBandProcessId = GetCustomParameter(izChildElement, "CalroniaProcessId2");
                                             }
-                                            else if (!edgeBandProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaEdgeBandProcessId)))
+                                            if (!edgeBandProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaEdgeBandProcessId)))
                                             {
                                                 edgeBandProcessId = GetCustomParameter(izChildElement, "CalroniaProcessId3");
                                             }
-                                            else if (!edgeBandProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaEdgeBandProcessId)))
+                                            if (!edgeBandProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaEdgeBandProcessId)))
                                             {
                                                 edgeBandProcessId = GetCustomParameter(izChildElement, "CalroniaProcessId4");
                                             }
-                                            else if (!edgeBandProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaEdgeBandProcessId)))
+                                            if (!edgeBandProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaEdgeBandProcessId)))
                                             {
                                                 edgeBandProcessId = GetCustomParameter(izChildElement, "CalroniaProcessId5");
                                             }
 
-                                            if (!string.IsNullOrEmpty(edgeBandProcessId))
+                                            if (edgeBandProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaEdgeBandProcessId)))
                                             {
                                                 if (j == 0)
                                                 {
@@ -2045,20 +2043,20 @@ namespace IcToolbox.Utilities
                                     {
                                         edgeBandProcessId = GetCustomParameter(izChildElement, "CalroniaProcessId2");
                                     }
-                                    else if (!edgeBandProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaEdgeBandProcessId)))
+                                    if (!edgeBandProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaEdgeBandProcessId)))
                                     {
                                         edgeBandProcessId = GetCustomParameter(izChildElement, "CalroniaProcessId3");
                                     }
-                                    else if (!edgeBandProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaEdgeBandProcessId)))
+                                    if (!edgeBandProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaEdgeBandProcessId)))
                                     {
                                         edgeBandProcessId = GetCustomParameter(izChildElement, "CalroniaProcessId4");
                                     }
-                                    else if (!edgeBandProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaEdgeBandProcessId)))
+                                    if (!edgeBandProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaEdgeBandProcessId)))
                                     {
                                         edgeBandProcessId = GetCustomParameter(izChildElement, "CalroniaProcessId5");
                                     }
 
-                                    if (!string.IsNullOrEmpty(edgeBandProcessId))
+                                    if (edgeBandProcessId.Equals(string.Format(CultureInfo.CurrentCulture, "{0}", commonConfiguration.IcToolboxConfiguration.SaEdgeBandProcessId)))
                                     {
                                         if (j == 0)
                                         {
@@ -2204,9 +2202,9 @@ namespace IcToolbox.Utilities
                             }
 
                             // A child marked as a Calronia product is only searched further when
-                            // MultiLevel is on. Otherwise its contents count as part of the
-                            // product.
-                            if (string.IsNullOrEmpty(calroniaProduct) || commonConfiguration.OptimizeConfiguration.MultiLevel)
+                            // MultiLevel is on, or when no configuration is given (ElementCount).
+                            // Otherwise its contents count as part of the product.
+                            if (string.IsNullOrEmpty(calroniaProduct) || commonConfiguration == null || commonConfiguration.OptimizeConfiguration.MultiLevel)
                             {
                                 CallRecursiveElement(izChildElement, izElementList, onlyOptimizeElement, commonConfiguration);
                             }
@@ -2272,7 +2270,7 @@ namespace IcToolbox.Utilities
                                 izElementList.Add(izChildElement);
                             }
 
-                            if (string.IsNullOrEmpty(calroniaProduct) || commonConfiguration.OptimizeConfiguration.MultiLevel)
+                            if (string.IsNullOrEmpty(calroniaProduct) || commonConfiguration == null || commonConfiguration.OptimizeConfiguration.MultiLevel)
                             {
                                 CallRecursiveElementUnique(izChildElement, izElementList, onlyOptimizeElement, commonConfiguration);
                             }
