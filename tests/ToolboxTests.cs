@@ -262,6 +262,11 @@ namespace CalroniaAddin.Tests
             Assert.Null(side.GetProperty("ictb_Cutting"));
             Assert.Null(side.GetProperty("ictb_Material"));
             Assert.Equal(string.Empty, side.BOMDescription);
+
+            // Cutting clicked before the form has seen that the selection is gone writes nothing.
+            doc.Select();
+            ToolboxTestSupport.Click(form, "chkCutting");
+            Assert.Null(side.GetProperty("ictb_Cutting"));
             form.Close();
         }
 
@@ -502,6 +507,14 @@ namespace CalroniaAddin.Tests
             FormIcWoodToolbox form = ToolboxTestSupport.Open(doc, ToolboxTestSupport.Configuration());
             ToolboxTestSupport.Choose(form, "cmbEdgeBandOriginal", "ABS-WHITE-1");
             ToolboxTestSupport.Choose(form, "cmbEdgeBandNew", "PVC-BLACK-1");
+            doc.Type = eZDocType.eZDocType_DrawingDoc;
+            using (ToolboxBoxes boxes = new ToolboxBoxes())
+            {
+                ToolboxTestSupport.Click(form, "btnReplaceEdgeBand");
+                Assert.Empty(boxes.Seen);
+            }
+            Assert.Equal("ABS-WHITE-1", ToolboxTestSupport.Prop(doc, "Side", Edges.ictb_L1));
+            doc.Type = eZDocType.eZDocType_SceneDoc;
             using (ToolboxBoxes boxes = new ToolboxBoxes())
             {
                 ToolboxTestSupport.Click(form, "btnReplaceEdgeBand");
@@ -525,6 +538,14 @@ namespace CalroniaAddin.Tests
             FormIcWoodToolbox form = ToolboxTestSupport.Open(doc, ToolboxTestSupport.Configuration());
             ToolboxTestSupport.Choose(form, "cmbMaterialOriginal", "MDF-WHITE-18");
             ToolboxTestSupport.Choose(form, "cmbMaterialNew", "OAK-SOLID-26");
+            doc.Type = eZDocType.eZDocType_DrawingDoc;
+            using (ToolboxBoxes boxes = new ToolboxBoxes())
+            {
+                ToolboxTestSupport.Click(form, "btnReplaceMaterial");
+                Assert.Empty(boxes.Seen);
+            }
+            Assert.Equal("MDF-WHITE-18", ToolboxTestSupport.Prop(doc, "Side", Material.ictb_Material));
+            doc.Type = eZDocType.eZDocType_SceneDoc;
             using (ToolboxBoxes boxes = new ToolboxBoxes())
             {
                 ToolboxTestSupport.Click(form, "btnReplaceMaterial");
@@ -643,6 +664,69 @@ namespace CalroniaAddin.Tests
             Assert.Equal("oak.jpg", new MaterialItem("OAK", string.Empty, "1", 18, null, "oak:jpg:", MaterialType.SheetWood).TextureImage);
             Assert.Equal(string.Empty, new MaterialItem("OAK", string.Empty, "1", 18, null, "oak.jpg", MaterialType.SheetWood).TextureImage);
             Assert.Equal(1.2m, new EdgeBandItem("ABS", string.Empty, 0, 0.8m, 2m, 0).Overlength);
+        }
+
+        [Fact]
+        public void LaminateBoxShowsWhatSeveralSelectedPanelsShare()
+        {
+            HostDoc doc = ToolboxTestSupport.Scene(new HostApp());
+            doc.FindByName("Side").SetProperty("ictb_Cutting", "True");
+            doc.FindByName("Side").SetProperty("ictb_Material", "MDF-WHITE-18");
+            doc.FindByName("Shelf").SetProperty("ictb_Cutting", "True");
+            doc.FindByName("Shelf").SetProperty("ictb_MaterialLaminateTop", "OAK-VENEER-19");
+            FormIcWoodToolbox form = ToolboxTestSupport.Open(doc, ToolboxTestSupport.Configuration(), "Side", "Door");
+            CheckBox laminate = ToolboxTestSupport.Get<CheckBox>(form, "chkLaminate");
+            ComboBox top = ToolboxTestSupport.Get<ComboBox>(form, "cmbMaterialLaminateTop");
+            Assert.Equal(CheckState.Unchecked, laminate.CheckState);
+
+            doc.Select(doc.FindByName("Shelf"));
+            ToolboxTestSupport.Pump();
+            Assert.Equal("OAK-VENEER-19", top.SelectedItem.ToString());
+            foreach (string name in new[] { "Side", "Door" })
+            {
+                doc.FindByName(name).SetProperty("ictb_MaterialLaminateTop", "MDF-WHITE-18");
+            }
+            doc.Select(doc.FindByName("Side"), doc.FindByName("Door"));
+            ToolboxTestSupport.Pump();
+            Assert.Equal(CheckState.Checked, laminate.CheckState);
+            Assert.Equal("MDF-WHITE-18", top.SelectedItem.ToString());
+            Assert.True(top.Enabled);
+            form.Close();
+        }
+
+        [Fact]
+        public void EdgeBandsWithParaFlexPushOnlyTheElementsOwnMaterial()
+        {
+            HostDoc doc = ToolboxTestSupport.Scene(new HostApp());
+            foreach (string name in new[] { "Side", "Door" })
+            {
+                doc.FindByName(name).SetProperty("OKE_TYPE", "OIKEMA_SIDE");
+            }
+            doc.FindByName("Side").SetProperty("ictb_Cutting", "True");
+            doc.FindByName("Side").SetProperty("ictb_Material", "MDF-WHITE-18");
+            doc.FindByName("Side").SetProperty("ictb_L1", "ABS-WHITE-1");
+            FormIcWoodToolbox form = ToolboxTestSupport.Open(doc, ToolboxTestSupport.Configuration(paraflex: true), "Side", "Door");
+            ToolboxTestSupport.Choose(form, "cmbEdgeBandAll", "ABS-WHITE-1");
+            ToolboxTestSupport.Click(form, "chkAll");
+            Assert.Equal("ABS-WHITE-1", ToolboxTestSupport.Prop(doc, "Door", Edges.ictb_W2));
+            Assert.Contains("MDF-WHITE-18", ToolboxTestSupport.Prop(doc, "Side", "OKE_PANEL_MATERIAL"));
+            Assert.Null(ToolboxTestSupport.Prop(doc, "Door", "OKE_PANEL_MATERIAL"));
+            form.Close();
+        }
+
+        [Fact]
+        public void FollowsTheFirstDocumentWithDebugLogging()
+        {
+            HostApp app = new HostApp();
+            CommonConfiguration configuration = ToolboxTestSupport.Configuration();
+            configuration.IcToolboxConfiguration.LogDebugEvents = true;
+            FormIcWoodToolbox form = new FormIcWoodToolbox(app, configuration);
+            form.Show();
+            ToolboxTestSupport.Pump();
+            ToolboxTestSupport.Scene(app).FindByName("Side").SetProperty("ictb_L1", "ABS-WHITE-1");
+            ToolboxTestSupport.Pump();
+            Assert.Equal(new[] { "ABS-WHITE-1" }, ToolboxTestSupport.Get<ComboBox>(form, "cmbEdgeBandAll").Items.Cast<object>().Select(i => i.ToString()));
+            form.Close();
         }
     }
 }

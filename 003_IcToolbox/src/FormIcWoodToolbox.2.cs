@@ -28,7 +28,7 @@ namespace IcToolbox
                     if (m_LogDebugEvents)
                     {
                         m_EventLog.WriteEntry(String.Format(CultureInfo.CurrentCulture, "Event documentChanged [{0}] from [{1}] to [{2}]",
-                            "eventIronCADApp_ActiveDocChanged", m_currentDoc.Name, izDoc.Name), EventLogEntryType.Information, 1560);
+                            "eventIronCADApp_ActiveDocChanged", m_currentDoc?.Name ?? "None", izDoc.Name), EventLogEntryType.Information, 1560);
                     }
                     // Unregistering first keeps the handlers from being attached twice when the
                     // new document already had them.
@@ -646,6 +646,7 @@ namespace IcToolbox
                 }
             }
             List<IZElement> izSelectedElementList = IzSelectedElementList;
+            if (izSelectedElementList == null) { return; }
             for (int i = 0; i < izSelectedElementList.Count; i++)
             {
                 IZElement izElement = izSelectedElementList[i];
@@ -729,6 +730,7 @@ namespace IcToolbox
                         ((IZPartProperty)izElement).SetMaterialName(string.Empty, false);
                     }
                     Utilities.Utility.SetCustomParameter(izElement, Enumeration.Material.ictb_Material.ToString(), string.Empty);
+                    Utilities.Utility.SetCustomParameter(izElement, Enumeration.Material.ictb_MaterialDescription.ToString(), string.Empty);
                     Utilities.Utility.SetCustomParameter(izElement, Enumeration.Material.ictb_Grain.ToString(), string.Empty);
                     Utilities.Utility.SetCustomParameter(izElement, Enumeration.Material.ictb_MaterialLaminateTop.ToString(), string.Empty);
                     Utilities.Utility.SetCustomParameter(izElement, Enumeration.Material.ictb_GrainLaminateTop.ToString(), string.Empty);

@@ -137,7 +137,8 @@ namespace IcToolbox
                     string sMaterial = Utility.GetCustomParameter(izElement, Material.ictb_Material.ToString());
                     // The element's material is matched to a combo item ignoring case. The
                     // overlength array is stored on that shared item, so later reads of the item
-                    // see this element's values.
+                    // see this element's values. Without a match mi stays null and ParaFlex gets
+                    // no material.
                     for (int j = 0; j < cmbMaterial.Items.Count; j++)
                     {
                         mi = (MaterialItem)cmbMaterial.Items[j];
@@ -147,6 +148,7 @@ namespace IcToolbox
 
                             break;
                         }
+                        mi = null;
                     }
 
                     OKEQuery.OKEQuery.OikemaElementType cabType = OKEQuery.OKEQuery.OikemaElementType.OIKEMA_NONE;
@@ -257,6 +259,7 @@ namespace IcToolbox
 
                             break;
                         }
+                        mi = null;
                     }
 
                     OKEQuery.OKEQuery.OikemaElementType cabType = OKEQuery.OKEQuery.OikemaElementType.OIKEMA_NONE;
@@ -539,7 +542,7 @@ namespace IcToolbox
                 return;
             }
 
-            if (IZBaseApp == null && IZBaseApp.ActiveDoc.Type != eZDocType.eZDocType_SceneDoc) // Only works in a part document
+            if (IZBaseApp == null || IZBaseApp.ActiveDoc?.Type != eZDocType.eZDocType_SceneDoc) // Only works in a part document
             {
                 return;
             }
@@ -614,7 +617,7 @@ namespace IcToolbox
                 return;
             }
 
-            if (IZBaseApp == null && IZBaseApp.ActiveDoc.Type != eZDocType.eZDocType_SceneDoc) // Only works in a part document
+            if (IZBaseApp == null || IZBaseApp.ActiveDoc?.Type != eZDocType.eZDocType_SceneDoc) // Only works in a part document
             {
                 return;
             }
@@ -731,11 +734,11 @@ namespace IcToolbox
                     {
                         ReplaceEdgeband(childIzElement, oldValue, newValue);
                         ApplyBorderTexture(childIzElement);
-                    }
 
-                    if (childIzElement.Type == eZElementType.eZElementType_Assembly)
-                    {
-                        CallRecursiveElement(childIzElement, oldValue, newValue);
+                        if (childIzElement.Type == eZElementType.eZElementType_Assembly)
+                        {
+                            CallRecursiveElement(childIzElement, oldValue, newValue);
+                        }
                     }
                 }
             }

@@ -415,10 +415,11 @@ namespace IcToolbox
           if (this.m_LogDebugEvents)
           {
             // Reading the old document's name can throw a COM exception when that document has
-            // already been closed, so the entry is logged with "None" instead.
+            // already been closed, so the entry is logged with "None" instead, as it is when no
+            // document was known yet.
             try
             {
-              this.m_EventLog.WriteEntry(string.Format(CultureInfo.CurrentCulture, "Event documentChanged [{0}] from [{1}] to [{2}]", "eventIronCADApp_ActiveDocChanged", m_currentDoc.Name, newIZDoc.Name), EventLogEntryType.Information, 1560);
+              this.m_EventLog.WriteEntry(string.Format(CultureInfo.CurrentCulture, "Event documentChanged [{0}] from [{1}] to [{2}]", "eventIronCADApp_ActiveDocChanged", this.m_currentDoc?.Name ?? "None", newIZDoc.Name), EventLogEntryType.Information, 1560);
             }
             catch (System.Runtime.InteropServices.COMException)
             {
@@ -758,11 +759,11 @@ namespace IcToolbox
       }
       else if (elements.Count > 1)
       {
-        // Top and bottom are compared across the selection separately; the check is Checked only
-        // when both agree on every element.
+        // Top and bottom are compared across the selection separately; the check is Indeterminate
+        // unless both agree on every element.
         bool sameMaterialTop = true;
         bool sameMaterialBottom = true;
-        string commonMaterialLaminateTop = Utility.GetCustomParameter(elements[0], Material.ictb_MaterialLaminateTop.ToString());
+        string commonMaterialLaminateTop = materialLaminateTop = Utility.GetCustomParameter(elements[0], Material.ictb_MaterialLaminateTop.ToString());
         for (int i = 1; i < elements.Count; i++)
         {
           if (commonMaterialLaminateTop != Utility.GetCustomParameter(elements[i], Material.ictb_MaterialLaminateTop.ToString()))
@@ -771,9 +772,8 @@ namespace IcToolbox
             break;
           }
         }
-        // The same variable is reused to hold the first element's bottom laminate, and the Checked
-        // value below is derived from it.
-        commonMaterialLaminateTop = Utility.GetCustomParameter(elements[0], Material.ictb_MaterialLaminateBottom.ToString());
+        // The same variable is reused to hold the first element's bottom laminate.
+        commonMaterialLaminateTop = materialLaminateBottom = Utility.GetCustomParameter(elements[0], Material.ictb_MaterialLaminateBottom.ToString());
         for (int i = 1; i < elements.Count; i++)
         {
           if (commonMaterialLaminateTop != Utility.GetCustomParameter(elements[i], Material.ictb_MaterialLaminateBottom.ToString()))
@@ -782,16 +782,22 @@ namespace IcToolbox
             break;
           }
         }
-        this.chkLaminate.Checked = !string.IsNullOrEmpty(commonMaterialLaminateTop);
-        this.chkLaminate.CheckState = (sameMaterialTop && sameMaterialBottom) ? CheckState.Checked : CheckState.Indeterminate;
+        this.chkLaminate.Checked = (!string.IsNullOrEmpty(materialLaminateTop) || !string.IsNullOrEmpty(materialLaminateBottom));
+        this.chkLaminate.CheckState = !(sameMaterialTop && sameMaterialBottom) ? CheckState.Indeterminate : (this.chkLaminate.Checked ? CheckState.Checked : CheckState.Unchecked);
         // When the elements disagree, both combos are cleared and disabled so that no single value
-        // is shown or applied.
+        // is shown or applied; when they agree, they show the shared laminates as for one element.
         if (this.chkLaminate.CheckState == CheckState.Indeterminate)
         {
           this.cmbMaterialLaminateTop.SelectedIndex = -1;
           this.cmbMaterialLaminateBottom.SelectedIndex = -1;
           this.cmbMaterialLaminateTop.Enabled = false;
           this.cmbMaterialLaminateBottom.Enabled = false;
+        }
+        else
+        {
+          this.cmbMaterialLaminateTop.Enabled = this.cmbMaterialLaminateBottom.Enabled = this.chkLaminate.Checked;
+          this.cmbMaterialLaminateTop.SelectedIndex = string.IsNullOrEmpty(materialLaminateTop) ? -1 : this.cmbMaterialLaminateTop.FindString(materialLaminateTop);
+          this.cmbMaterialLaminateBottom.SelectedIndex = string.IsNullOrEmpty(materialLaminateBottom) ? -1 : this.cmbMaterialLaminateBottom.FindString(materialLaminateBottom);
         }
       }
     }
