@@ -657,13 +657,8 @@ namespace IcToolbox
         {
             Check();
             KeyValuePair<string, string> newSetting = new KeyValuePair<string, string>(name, value);
-            // Save updates a key that already exists in place, so only a new key is appended.
-            bool exists = XmlSettings.Any(sg => sg.Key == name);
+            // Save keeps XmlSettings in step: an existing key is replaced, a new one appended.
             Save(newSetting);
-            if (!exists)
-            {
-                XmlSettings.Add(newSetting);
-            }
         }
 
         public void Edit(string setting, string value)
@@ -739,6 +734,7 @@ namespace IcToolbox
             newSetting.InnerText = setting.Value;
             xmlDocument.SelectSingleNode("/s:settings", xmlNamespaceManager).AppendChild(newSetting);
             xmlDocument.Save(filename);
+            XmlSettings.Add(setting);
             Console.WriteLine(xmlDocument.InnerXml);
         }
     }
