@@ -37,22 +37,22 @@ namespace IcToolbox.Configuration
         /// <summary>
         /// Creates the Configuration
         /// </summary>
-        /// <param name="IcToolboxConfiguration">
+        /// <param name="icToolboxConfiguration">
         /// The IC toolbox Configuration.
         /// </param>
-        /// <param name="OptimizeConfiguration">
+        /// <param name="optimizeConfiguration">
         /// The optimize configuration.
         /// </param>
         /// <param name="proteusConfiguration">
         /// The Proteus Configuration.
         /// </param>
-        public CommonConfiguration(IcToolboxConfiguration IcToolboxConfiguration, OptimizeConfiguration OptimizeConfiguration, ProteusConfiguration proteusConfiguration)
+        public CommonConfiguration(IcToolboxConfiguration icToolboxConfiguration, OptimizeConfiguration optimizeConfiguration, ProteusConfiguration proteusConfiguration)
             : this()
         {
             // References are stored as given; this class does not copy them or check them for
             // null.
-            m_IcToolboxConfiguration = IcToolboxConfiguration;
-            m_OptimizeConfiguration = OptimizeConfiguration;
+            m_IcToolboxConfiguration = icToolboxConfiguration;
+            m_OptimizeConfiguration = optimizeConfiguration;
             m_ProteusConfiguration = proteusConfiguration;
         }
 

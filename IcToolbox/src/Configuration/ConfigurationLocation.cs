@@ -102,8 +102,8 @@ namespace IcToolbox.Configuration
                 {
                     // Let's try to create the basic configuration file in the toolbox folder
                     Serializer.Save<ConfigurationLocation>(configuration, m_configFile);
-                    FileInfo info4 = new FileInfo(m_configFile);
-                    if (!info4.IsReadOnly)
+                    FileInfo info = new FileInfo(m_configFile);
+                    if (!info.IsReadOnly)
                     {
                         // The existence check applies to the file saved just before, so this step
                         // writes the same default a second time.
@@ -154,9 +154,9 @@ namespace IcToolbox.Configuration
                     MessageBox.Show(string.Format(CultureInfo.CurrentCulture, "Cannot find the configuration file [{0}]", m_configFile), $"{ToString()}", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
-            catch (Exception exception2)
+            catch (Exception exception)
             {
-                MessageBox.Show(string.Format(CultureInfo.CurrentCulture, "Error trying to read the configuration\n\n{0}]", exception2.Message), $"{ToString()}", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(string.Format(CultureInfo.CurrentCulture, "Error trying to read the configuration\n\n{0}]", exception.Message), $"{ToString()}", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             return false;
