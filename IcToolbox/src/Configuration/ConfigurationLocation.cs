@@ -80,7 +80,7 @@ namespace IcToolbox.Configuration
             }
             catch (Exception e)
             {
-                MessageBox.Show(string.Format(CultureInfo.CurrentCulture, "Error trying to save the configuration file [{0}\n\n{1}]", m_configFile, e.Message), $"{ToString()}", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(string.Format(CultureInfo.CurrentCulture, "Error trying to save the configuration file [{0}\n\n{1}]", m_configFile, e.Message), ToString(), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             return false;
@@ -141,22 +141,22 @@ namespace IcToolbox.Configuration
                         catch (Exception error)
                         {
                             configuration = null;
-                            MessageBox.Show(string.Format(CultureInfo.CurrentCulture, "Error trying to read the configuration file [{0}\n\n{1}]", m_configFile, error.Message), $"{ToString()}", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            MessageBox.Show(string.Format(CultureInfo.CurrentCulture, "Error trying to read the configuration file [{0}\n\n{1}]", m_configFile, error.Message), ToString(), MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
                     }
                     catch (NullReferenceException exception)
                     {
-                        MessageBox.Show(string.Format(CultureInfo.CurrentCulture, "Error trying to read the configuration file [{0}\n\n{1}]", m_configFile, exception.Message), $"{ToString()}", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show(string.Format(CultureInfo.CurrentCulture, "Error trying to read the configuration file [{0}\n\n{1}]", m_configFile, exception.Message), ToString(), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
                 else
                 {
-                    MessageBox.Show(string.Format(CultureInfo.CurrentCulture, "Cannot find the configuration file [{0}]", m_configFile), $"{ToString()}", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(string.Format(CultureInfo.CurrentCulture, "Cannot find the configuration file [{0}]", m_configFile), ToString(), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
             catch (Exception exception)
             {
-                MessageBox.Show(string.Format(CultureInfo.CurrentCulture, "Error trying to read the configuration\n\n{0}]", exception.Message), $"{ToString()}", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(string.Format(CultureInfo.CurrentCulture, "Error trying to read the configuration\n\n{0}]", exception.Message), ToString(), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             return false;

@@ -501,7 +501,7 @@ namespace IcToolbox.Configuration
         // A null or empty subfolder returns the base folder without a trailing backslash, for
         // example "C:\Out\" gives "C:\Out".
         if (string.IsNullOrEmpty(ResultOutputSubFolder))
-          return $@"{targetPath}";
+          return targetPath;
         else
           return $@"{targetPath}\{ResultOutputSubFolder}";
       }

@@ -1008,12 +1008,12 @@ namespace IcToolbox.Configuration
                     configuration = null;
                     // Both file path and error text are shown so the user can find the broken
                     // file; the method then falls through and returns false.
-                    MessageBox.Show(string.Format(CultureInfo.CurrentCulture, "Error trying to read the Proteus configuration file [{0}\n\n{1}]", m_ConfigurationFile.FullName, error.Message), $"{ToString()}", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(string.Format(CultureInfo.CurrentCulture, "Error trying to read the Proteus configuration file [{0}\n\n{1}]", m_ConfigurationFile.FullName, error.Message), ToString(), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
             catch (Exception exception)
             {
-                MessageBox.Show(string.Format(CultureInfo.CurrentCulture, "Error trying to read the Proteus configuration\n\n{0}]", exception.Message), $"{ToString()}", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(string.Format(CultureInfo.CurrentCulture, "Error trying to read the Proteus configuration\n\n{0}]", exception.Message), ToString(), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             return false;
@@ -1091,7 +1091,7 @@ namespace IcToolbox.Configuration
             {
                 // Any write error, such as a missing folder or access denied, is shown to the user
                 // and turned into a false return.
-                MessageBox.Show(string.Format(CultureInfo.CurrentCulture, "Error trying to save the configuration file [{0}\n\n{1}]", m_ConfigurationFile.FullName, e.Message), $"{ToString()}", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(string.Format(CultureInfo.CurrentCulture, "Error trying to save the configuration file [{0}\n\n{1}]", m_ConfigurationFile.FullName, e.Message), ToString(), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             return false;
