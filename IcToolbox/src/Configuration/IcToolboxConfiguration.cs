@@ -1680,11 +1680,11 @@ namespace IcToolbox.Configuration
       try
       {
         string commonAppData = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData);
-        string addInDir = string.Format("{0}\\CalroniaAddin\\IcToolBox\\IcToolboxSettings.Xml", commonAppData);
-        Console.WriteLine(addInDir);
-        if (System.IO.File.Exists(addInDir))
+        string settingsFile = string.Format("{0}\\CalroniaAddin\\IcToolBox\\IcToolboxSettings.Xml", commonAppData);
+        Console.WriteLine(settingsFile);
+        if (System.IO.File.Exists(settingsFile))
         {
-          XMLSettingsLoader settings = new XMLSettingsLoader(addInDir);
+          XMLSettingsLoader settings = new XMLSettingsLoader(settingsFile);
           // If m_ConfigurationFile is null, as on an instance made with the parameterless
           // constructor, nothing is converted, because the result could not be saved.
           if (m_ConfigurationFile != null)
@@ -1735,7 +1735,7 @@ namespace IcToolbox.Configuration
         string showSyncButton = "ShowSyncButton";
         string debugLogEvents = "DebugLogEvents";
         string outputFolder = "OutputFolder";
-        string csvFolder = "OutputFolderCnc";
+        string outputFolderCnc = "OutputFolderCnc";
         string useConfigurationName = "UseConfigurationName";
         string createSubFolder = "CreateSubfolder";
         string closeExportScene = "CloseExportScene";
@@ -1756,10 +1756,10 @@ namespace IcToolbox.Configuration
         string csvNrWidtColumn = "csvColumnNrWidth";
         string csvNrThicknessColumn = "csvColumnNrThickness";
         string csvNrQuantityColumn = "csvColumnNrQuantity";
-        string csvNrLaminate1Column = "csvColumnNrL1";
-        string csvNrLaminate2Column = "csvColumnNrL2";
-        string csvNrWidth1Column = "csvColumnNrW1";
-        string csvNrWidth2Column = "csvColumnNrW2";
+        string csvNrEdgeL1Column = "csvColumnNrL1";
+        string csvNrEdgeL2Column = "csvColumnNrL2";
+        string csvNrEdgeW1Column = "csvColumnNrW1";
+        string csvNrEdgeW2Column = "csvColumnNrW2";
         string csvNrRemarks1Column = "csvColumnNrRemarks1";
         string csvNrRemarks2Column = "csvColumnNrRemarks2";
         string csvNrRemarks3Column = "csvColumnNrRemarks3";
@@ -1787,9 +1787,9 @@ namespace IcToolbox.Configuration
         string commonAppData = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData);
         // This path differs from the one in ConvertXmlSettings only in letter case. Windows paths
         // are case-insensitive, so the same file is found.
-        string addInDir = string.Format("{0}\\CalroniaAddin\\IcToolBox\\ictoolboxsettings.xml", commonAppData);
-        Console.WriteLine(addInDir);
-        if (System.IO.File.Exists(addInDir))
+        string settingsFile = string.Format("{0}\\CalroniaAddin\\IcToolBox\\ictoolboxsettings.xml", commonAppData);
+        Console.WriteLine(settingsFile);
+        if (System.IO.File.Exists(settingsFile))
         {
           // Both "cuterite" and "schnittprofit" are mapped to the CuteRite database type.
           if (settings.Fetch("dbApplication").ToLower() == "cuterite" || settings.Fetch("dbApplication").ToLower() == "schnittprofit")
@@ -1930,10 +1930,10 @@ namespace IcToolbox.Configuration
           Int32.TryParse(settings.Fetch(csvNrWidtColumn), out m_CsvColumnNrWidth);
           Int32.TryParse(settings.Fetch(csvNrThicknessColumn), out m_CsvColumnNrThickness);
           Int32.TryParse(settings.Fetch(csvNrQuantityColumn), out m_CsvColumnNrQuantity);
-          Int32.TryParse(settings.Fetch(csvNrLaminate1Column), out m_CsvColumnNrL1);
-          Int32.TryParse(settings.Fetch(csvNrLaminate2Column), out m_CsvColumnNrL2);
-          Int32.TryParse(settings.Fetch(csvNrWidth1Column), out m_CsvColumnNrW1);
-          Int32.TryParse(settings.Fetch(csvNrWidth2Column), out m_CsvColumnNrW2);
+          Int32.TryParse(settings.Fetch(csvNrEdgeL1Column), out m_CsvColumnNrL1);
+          Int32.TryParse(settings.Fetch(csvNrEdgeL2Column), out m_CsvColumnNrL2);
+          Int32.TryParse(settings.Fetch(csvNrEdgeW1Column), out m_CsvColumnNrW1);
+          Int32.TryParse(settings.Fetch(csvNrEdgeW2Column), out m_CsvColumnNrW2);
           Int32.TryParse(settings.Fetch(csvNrRemarks1Column), out m_CsvColumnNrRemarks1);
           Int32.TryParse(settings.Fetch(csvNrRemarks2Column), out m_CsvColumnNrRemarks2);
           Int32.TryParse(settings.Fetch(csvNrRemarks3Column), out m_CsvColumnNrRemarks3);
@@ -1951,7 +1951,7 @@ namespace IcToolbox.Configuration
 
           //Strings:
           this.m_ExportPathCutting = settings.Fetch(outputFolder);
-          this.m_ExportPathCnc = settings.Fetch(csvFolder);
+          this.m_ExportPathCnc = settings.Fetch(outputFolderCnc);
           this.m_ExportPathPurchase = settings.Fetch(outputFolderPurchase);
 
           Int32.TryParse(settings.Fetch(csvNrRemarks1PurchaseColumn), out m_CsvColumnNrRemarks1Purchase);
@@ -2111,7 +2111,7 @@ namespace IcToolbox.Configuration
         }
         else
         {
-          MessageBox.Show(string.Format(Resources.NoXmlFile, addInDir), Resources.DialogTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+          MessageBox.Show(string.Format(Resources.NoXmlFile, settingsFile), Resources.DialogTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
           return false;
         }
       }
