@@ -260,17 +260,17 @@ namespace IcToolbox
             // Collects the timestamped progress log; the text box is refreshed from it after each
             // step, so each assignment shows the full log so far.
             StringBuilder progressColumnsBuilderValues = new StringBuilder();
-            StringBuilder progressColumnsBuilderValuesCutting = new StringBuilder();
-            StringBuilder progressColumnsBuilderValuesPurchase = new StringBuilder();
-            StringBuilder progressColumnsBuilderValuesProteus = new StringBuilder();
+            StringBuilder cuttingRows = new StringBuilder();
+            StringBuilder purchaseRows = new StringBuilder();
+            StringBuilder proteusRows = new StringBuilder();
 
             // Index 0 is the cutting list, 1 the purchase list and 2 the Proteus list; the list
             // holds the same builders that are filled below, so the returned list carries all
             // appended rows.
-            List<StringBuilder> progressColumnsBuilderList = new List<StringBuilder>();
-            progressColumnsBuilderList.Add(progressColumnsBuilderValuesCutting);
-            progressColumnsBuilderList.Add(progressColumnsBuilderValuesPurchase);
-            progressColumnsBuilderList.Add(progressColumnsBuilderValuesProteus);
+            List<StringBuilder> exportRows = new List<StringBuilder>();
+            exportRows.Add(cuttingRows);
+            exportRows.Add(purchaseRows);
+            exportRows.Add(proteusRows);
 
             // Get IronCAD scene
             IZSceneDoc IZSceneDoc = (IZSceneDoc)IZBaseApp.ActiveDoc;
@@ -299,21 +299,21 @@ namespace IcToolbox
 
                 // TotalizeLinkedParts picks the full traversal list, otherwise the unique list;
                 // CreateCsvRow also reads the same flag when it counts linked copies.
-                List<IZElement> ZArray = new List<IZElement>();
+                List<IZElement> elementList = new List<IZElement>();
                 if (this.m_CommonConfiguration.IcToolboxConfiguration.TotalizeLinkedParts)
                 {
                     // Get element list using traverse
-                    ZArray = IcToolbox.Utilities.Utility.GetElementList(IZSceneDoc, false, false, this.m_CommonConfiguration);
+                    elementList = IcToolbox.Utilities.Utility.GetElementList(IZSceneDoc, false, false, this.m_CommonConfiguration);
                 }
                 else
                 {
                     // Get element list using traverse
-                    ZArray = IcToolbox.Utilities.Utility.GetElementListUnique(IZSceneDoc, false, false, this.m_CommonConfiguration);
+                    elementList = IcToolbox.Utilities.Utility.GetElementListUnique(IZSceneDoc, false, false, this.m_CommonConfiguration);
                 }
 
                 // An empty element list ends the run before any folder or file is created or
                 // deleted.
-                if (ZArray.Count < 1) { return null; }
+                if (elementList.Count < 1) { return null; }
 
                 // Check configuration parameters
                 if (
@@ -338,7 +338,7 @@ namespace IcToolbox
                 }
 
                 // Initialize tool strip progress bar
-                this.toolStripProgressBar1.Maximum = ZArray.Count;
+                this.toolStripProgressBar1.Maximum = elementList.Count;
 
                 // Get ConfiguarationElementInfo
                 CncBarcodePropertiesFileInfo cncBarcodePropertiesFileInfo = new CncBarcodePropertiesFileInfo(IZBaseApp.ActiveDoc);
@@ -358,7 +358,7 @@ namespace IcToolbox
                 {
                     for (int r = 0; r < this.m_CommonConfiguration.IcToolboxConfiguration.CsvStartRow - 1; r++)
                     {
-                        progressColumnsBuilderValuesCutting.AppendLine();
+                        cuttingRows.AppendLine();
                     }
                 }
 
@@ -367,7 +367,7 @@ namespace IcToolbox
                 {
                     for (int r = 0; r < this.m_CommonConfiguration.IcToolboxConfiguration.CsvStartRowPurchase - 1; r++)
                     {
-                        progressColumnsBuilderValuesPurchase.AppendLine();
+                        purchaseRows.AppendLine();
                     }
                 }
 
@@ -377,15 +377,15 @@ namespace IcToolbox
                 {
                     for (int r = 0; r < this.m_CommonConfiguration.ProteusConfiguration.StartRow - 1; r++)
                     {
-                        progressColumnsBuilderValuesProteus.AppendLine();
+                        proteusRows.AppendLine();
                     }
                 }
 
                 // Holds the three lines from CreateCsvRow for the current element.
-                string[] columnList = new string[3];
-                columnList[0] = string.Empty;
-                columnList[1] = string.Empty;
-                columnList[2] = string.Empty;
+                string[] elementRows = new string[3];
+                elementRows[0] = string.Empty;
+                elementRows[1] = string.Empty;
+                elementRows[2] = string.Empty;
 
                 // A CNC-only run skips row building entirely, leaving the three builders with just
                 // their padding lines.
@@ -400,25 +400,25 @@ namespace IcToolbox
                     {
                         // The progress bar maximum was set to the element count, and each element,
                         // active or not, advances it by one.
-                        for (int i = 0; i < ZArray.Count; i++)
+                        for (int i = 0; i < elementList.Count; i++)
                         {
                             // Set IZElement
-                            IZElement = ZArray[i];
+                            IZElement = elementList[i];
 
                             // Update ToolStripProgressBar value
                             this.toolStripProgressBar1.Value += 1;
 
                             // Create CSV row
-                            if (!ZArray[i].GetStateStatus(eZElementState.IZStateInactive))
+                            if (!elementList[i].GetStateStatus(eZElementState.IZStateInactive))
                             {
                                 // Create CSV Create columns
-                                columnList = this.CreateCsvRow(ZArray[i], product, project, cncBarcodePropertiesFileInfo);
+                                elementRows = this.CreateCsvRow(elementList[i], product, project, cncBarcodePropertiesFileInfo);
 
                                 // Empty slots are skipped, so an element without a cutting or purchase
                                 // parameter adds no line to that list.
-                                if (!string.IsNullOrEmpty(columnList[0])) { progressColumnsBuilderValuesCutting.AppendLine(columnList[0]); }
-                                if (!string.IsNullOrEmpty(columnList[1])) { progressColumnsBuilderValuesPurchase.AppendLine(columnList[1]); }
-                                if (!string.IsNullOrEmpty(columnList[2])) { progressColumnsBuilderValuesProteus.AppendLine(columnList[2]); }
+                                if (!string.IsNullOrEmpty(elementRows[0])) { cuttingRows.AppendLine(elementRows[0]); }
+                                if (!string.IsNullOrEmpty(elementRows[1])) { purchaseRows.AppendLine(elementRows[1]); }
+                                if (!string.IsNullOrEmpty(elementRows[2])) { proteusRows.AppendLine(elementRows[2]); }
                             }
                         }
                     }
@@ -579,7 +579,7 @@ namespace IcToolbox
                         using (FileStream fs = File.Create(folderpathCutting))
                         {
                             // Add some text to file
-                            Utility.AddText(fs, progressColumnsBuilderValuesCutting.ToString());
+                            Utility.AddText(fs, cuttingRows.ToString());
                         }
 
                         // Two log lines follow each written file: the message, then the full file
@@ -595,7 +595,7 @@ namespace IcToolbox
                         using (FileStream fs = File.Create(folderpathPurchase))
                         {
                             // Add some text to file
-                            Utility.AddText(fs, progressColumnsBuilderValuesPurchase.ToString());
+                            Utility.AddText(fs, purchaseRows.ToString());
                         }
 
                         progressColumnsBuilderValues.AppendLine(string.Format(CultureInfo.CurrentCulture, "{0}:{1}:{2}\t{3}", DateTime.Now.Hour.ToString("00"), DateTime.Now.Minute.ToString("00"), DateTime.Now.Second.ToString("00"), Properties.Resources.PurchaselistCreated));
@@ -607,7 +607,7 @@ namespace IcToolbox
                     {
                         // The step export gets the whole element list, the CNC folder and its own
                         // suffix; its returned text is shown under the log at the end.
-                        message = Utility.ExportElementsToStepfile(m_IZBaseApp, ZArray.ToList(), fullPathCnc, configurationAddNameCnc, this.m_CommonConfiguration.IcToolboxConfiguration);
+                        message = Utility.ExportElementsToStepfile(m_IZBaseApp, elementList.ToList(), fullPathCnc, configurationAddNameCnc, this.m_CommonConfiguration.IcToolboxConfiguration);
                     }
 
                     // Create Proteus export file
@@ -619,7 +619,7 @@ namespace IcToolbox
                             using (FileStream fs = File.Create(folderpathProteus))
                             {
                                 // Add some text to file
-                                Utility.AddText(fs, progressColumnsBuilderValuesProteus.ToString());
+                                Utility.AddText(fs, proteusRows.ToString());
                             }
 
                             progressColumnsBuilderValues.AppendLine(string.Format(CultureInfo.CurrentCulture, "{0}:{1}:{2}\t{3}", DateTime.Now.Hour.ToString("00"), DateTime.Now.Minute.ToString("00"), DateTime.Now.Second.ToString("00"), Properties.Resources.ProteusExportCreated));
@@ -651,16 +651,16 @@ namespace IcToolbox
             }
 
             // Check if Excel template file is filled in
-            if (progressColumnsBuilderList[0] != null && !string.IsNullOrEmpty(m_CommonConfiguration.IcToolboxConfiguration.ExcelTemplateFile))
+            if (exportRows[0] != null && !string.IsNullOrEmpty(m_CommonConfiguration.IcToolboxConfiguration.ExcelTemplateFile))
             {
                 // The Excel cutting list is built from the same cutting builder that went into the
                 // CSV, padding lines included; it runs only when a template file is configured.
                 ExcelUtility excelUtility = new ExcelUtility();
-                excelUtility.CreateExcelCuttingListOutput(progressColumnsBuilderList[0], m_CommonConfiguration);
+                excelUtility.CreateExcelCuttingListOutput(exportRows[0], m_CommonConfiguration);
             }
 
             // Returns the three builders in cutting, purchase, Proteus order.
-            return progressColumnsBuilderList;
+            return exportRows;
         }
 
         /// <summary>
