@@ -710,15 +710,15 @@ namespace IcToolbox
             // Saw template
             string sawTemplate = string.Empty;
 
-            string progressColumnsBuilderValues = string.Empty;
+            string cuttingRow = string.Empty;
             // Each list has 35 slots, so the configured column numbers must be 1 to 35; 0 leaves a
             // column out and a number above 35 throws IndexOutOfRangeException.
             string[] cuttingList = new string[35];
 
-            string progressColumnsBuilderValuesPurchase = string.Empty;
+            string purchaseRow = string.Empty;
             string[] purchaseList = new string[35];
 
-            string progressColumnsBuilderValuesProteus = string.Empty;
+            string proteusRow = string.Empty;
             string[] proteusList = new string[35];
 
             // Slots start as empty strings so unused columns join as empty fields instead of
@@ -881,12 +881,12 @@ namespace IcToolbox
             ictbRemarksEdging = string.IsNullOrEmpty(this.m_CommonConfiguration.IcToolboxConfiguration.ReplaceCRLF) ? ictbRemarksEdging : ictbRemarksEdging.Replace("\r\n", this.m_CommonConfiguration.IcToolboxConfiguration.ReplaceCRLF);
             ictbRemarksEdging = ictbRemarksEdging.Replace(this.m_CommonConfiguration.IcToolboxConfiguration.CsvDelimiter, this.m_CommonConfiguration.IcToolboxConfiguration.CsvDecimal);
 
-            // x becomes the row quantity; without TotalizeLinkedParts it starts at 1 and is only
+            // The row's quantity; without TotalizeLinkedParts it starts at 1 and is only
             // multiplied by the dialog quantity.
-            int x = 1;
+            int rowQuantity = 1;
             if (this.m_CommonConfiguration.IcToolboxConfiguration.TotalizeLinkedParts)
             {
-                x = 0;
+                rowQuantity = 0;
                 int inactiveItemsCount = 0;
 
                 // A count of 0 or 1 means the element is not linked to others and counts once.
@@ -898,13 +898,13 @@ namespace IcToolbox
                     {
                         inactiveItemsCount++;
 
-                        IZElement fooElement = linkedElement;
-                        while (fooElement != null)
+                        IZElement currentElement = linkedElement;
+                        while (currentElement != null)
                         {
                             // The walk up the parents stops at the first element of type
                             // eZElementType_Document, so inactivity above that level is not checked.
-                            if (fooElement.Type == eZElementType.eZElementType_Document) { break; }
-                            if (fooElement.GetStateStatus(eZElementState.IZStateInactive))
+                            if (currentElement.Type == eZElementType.eZElementType_Document) { break; }
+                            if (currentElement.GetStateStatus(eZElementState.IZStateInactive))
                             {
                                 // Only one is subtracted per copy, and the break ends the walk at
                                 // the first inactive ancestor.
@@ -912,28 +912,28 @@ namespace IcToolbox
                                 break;
                             }
 
-                            fooElement = fooElement.GetParent();
+                            currentElement = currentElement.GetParent();
                         }
                     }
 
-                    // E.g. four linked copies, one of them under an inactive assembly, give x = 3.
-                    x = inactiveItemsCount;
+                    // E.g. four linked copies, one of them under an inactive assembly, give 3.
+                    rowQuantity = inactiveItemsCount;
                 }
                 else
                 {
-                    x = 1;
+                    rowQuantity = 1;
                 }
             }
 
 
-            // The dialog quantity multiplies the count, e.g. x = 3 and quantity 2 give 6; quantity
+            // The dialog quantity multiplies the count, e.g. 3 and quantity 2 give 6; quantity
             // 0 gives 0.
-            x = x * decimal.ToInt32(quantity);
+            rowQuantity = rowQuantity * decimal.ToInt32(quantity);
 
 
             // The quantity text is formatted in the current culture and any delimiter in it is
             // replaced like other values.
-            string part = string.Format(CultureInfo.CurrentCulture, "{0}", x).Replace(this.m_CommonConfiguration.IcToolboxConfiguration.CsvDelimiter, this.m_CommonConfiguration.IcToolboxConfiguration.CsvDecimal);
+            string quantityText = string.Format(CultureInfo.CurrentCulture, "{0}", rowQuantity).Replace(this.m_CommonConfiguration.IcToolboxConfiguration.CsvDelimiter, this.m_CommonConfiguration.IcToolboxConfiguration.CsvDecimal);
 
             string label = string.Empty;
             string bom = string.Empty;
@@ -960,7 +960,7 @@ namespace IcToolbox
 
                     // Get number of child elements
                     int count = 0;
-                    IZElement iZElement = null;
+                    IZElement childElement = null;
                     // Children are read in the parent's own order, which gives the element's
                     // position j.
                     IZArray children = parentElement.GetChildrenZArray();
@@ -972,13 +972,13 @@ namespace IcToolbox
                         // Get element
                         children.Get(j, out o);
                         // Non-element children are skipped; the matching child is found by Id.
-                        iZElement = o as IZElement;
+                        childElement = o as IZElement;
 
                         // Check if child is given element
-                        if (iZElement != null && iZElement.Id == izElement.Id)
+                        if (childElement != null && childElement.Id == izElement.Id)
                         {
                             // Loop linked items
-                            for (int k = 0; k < ((decimal)(x / linkedItemsQuantity) / Math.Max(quantity, 1)); k++)
+                            for (int k = 0; k < ((decimal)(rowQuantity / linkedItemsQuantity) / Math.Max(quantity, 1)); k++)
                             {
                                 // Add index
                                 sawTemplateSequence = string.Format(CultureInfo.CurrentCulture, "{0} {1}", sawTemplateSequence, (j + k + 1)).Trim();
@@ -987,8 +987,8 @@ namespace IcToolbox
                             // Build IctbSawTemplate
                             sawTemplate = string.Format(CultureInfo.CurrentCulture, "{0}:{1}:0", sawTemplate, sawTemplateSequence);
                             // The sequence lists one 1-based position per copy, from j + 1 upward:
-                            // the loop runs (x / linkedItemsQuantity) / quantity times, with
-                            // integer division first. E.g. x = 6, three linked parents and
+                            // the loop runs (rowQuantity / linkedItemsQuantity) / quantity times, with
+                            // integer division first. E.g. rowQuantity = 6, three linked parents and
                             // quantity 2 give one pass, and j = 2 gives template value + ":3:0".
                             // Quantity 0 gives no pass and an empty sequence.
                             break;
@@ -1041,9 +1041,9 @@ namespace IcToolbox
             partName = partName.Replace(this.m_CommonConfiguration.IcToolboxConfiguration.CsvDelimiter, this.m_CommonConfiguration.IcToolboxConfiguration.CsvDecimal);
 
             // Get CnC barcode element information
-            CncBarCodePropertiesElementInfo cncElementInfo = new CncBarCodePropertiesElementInfo(izElement, this.m_CommonConfiguration, x);
+            CncBarCodePropertiesElementInfo cncElementInfo = new CncBarCodePropertiesElementInfo(izElement, this.m_CommonConfiguration, rowQuantity);
 
-            // The barcode element info gets the final quantity x, after linked copies and the
+            // The barcode element info gets the final rowQuantity, after linked copies and the
             // dialog quantity.
             string ictbCncBarcode = IcToolbox.Utilities.Utility.CreateCncBarcode(izElement, this.m_CommonConfiguration.IcToolboxConfiguration, cncBarcodePropertiesFileInfo, cncElementInfo);
 
@@ -1064,7 +1064,7 @@ namespace IcToolbox
             if (m_CommonConfiguration.IcToolboxConfiguration.CsvColumnNrWidth > 0) { cuttingList[m_CommonConfiguration.IcToolboxConfiguration.CsvColumnNrWidth - 1] = sizesY; }
             if (m_CommonConfiguration.IcToolboxConfiguration.CsvColumnNrThickness > 0) { cuttingList[m_CommonConfiguration.IcToolboxConfiguration.CsvColumnNrThickness - 1] = sizesZ; }
             // The same quantity text goes to the cutting, purchase and Proteus rows.
-            if (m_CommonConfiguration.IcToolboxConfiguration.CsvColumnNrQuantity > 0) { cuttingList[m_CommonConfiguration.IcToolboxConfiguration.CsvColumnNrQuantity - 1] = part; }
+            if (m_CommonConfiguration.IcToolboxConfiguration.CsvColumnNrQuantity > 0) { cuttingList[m_CommonConfiguration.IcToolboxConfiguration.CsvColumnNrQuantity - 1] = quantityText; }
 
             if ((m_CommonConfiguration.IcToolboxConfiguration.CsvColumnNrL1 > 0) && !string.IsNullOrEmpty(ictbEdgeL1)) { cuttingList[m_CommonConfiguration.IcToolboxConfiguration.CsvColumnNrL1 - 1] = ictbEdgeL1; }
             if ((m_CommonConfiguration.IcToolboxConfiguration.CsvColumnNrL2 > 0) && !string.IsNullOrEmpty(ictbEdgeL2)) { cuttingList[m_CommonConfiguration.IcToolboxConfiguration.CsvColumnNrL2 - 1] = ictbEdgeL2; }
@@ -1095,7 +1095,7 @@ namespace IcToolbox
 
 
             // -------------------------------- Build purchase list
-            if (m_CommonConfiguration.IcToolboxConfiguration.CsvColumnNrQuantityPurchase > 0) { purchaseList[m_CommonConfiguration.IcToolboxConfiguration.CsvColumnNrQuantityPurchase - 1] = part; }
+            if (m_CommonConfiguration.IcToolboxConfiguration.CsvColumnNrQuantityPurchase > 0) { purchaseList[m_CommonConfiguration.IcToolboxConfiguration.CsvColumnNrQuantityPurchase - 1] = quantityText; }
             // The purchase row always carries quantity and part name; description, part number and
             // remarks only when non-empty.
             if (m_CommonConfiguration.IcToolboxConfiguration.CsvColumnNrPartPurchase > 0) { purchaseList[m_CommonConfiguration.IcToolboxConfiguration.CsvColumnNrPartPurchase - 1] = partName; }
@@ -1116,7 +1116,7 @@ namespace IcToolbox
                 // only a cutting parameter leaves the item columns empty.
                 if ((m_CommonConfiguration.ProteusConfiguration.ColumnSalesOrderLineItemSpecial > 0)) { proteusList[m_CommonConfiguration.ProteusConfiguration.ColumnSalesOrderLineItemSpecial - 1] = !string.IsNullOrEmpty(ictbPurchase) ? partNumber : string.Empty; }
                 if (m_CommonConfiguration.ProteusConfiguration.ColumnSalesOrderLineDescription > 0) { proteusList[m_CommonConfiguration.ProteusConfiguration.ColumnSalesOrderLineDescription - 1] = !string.IsNullOrEmpty(ictbPurchase) ? partName : string.Empty; }
-                if (m_CommonConfiguration.ProteusConfiguration.ColumnSalesOrderLineQuantity > 0) { proteusList[m_CommonConfiguration.ProteusConfiguration.ColumnSalesOrderLineQuantity - 1] = !string.IsNullOrEmpty(ictbPurchase) ? part : string.Empty; }
+                if (m_CommonConfiguration.ProteusConfiguration.ColumnSalesOrderLineQuantity > 0) { proteusList[m_CommonConfiguration.ProteusConfiguration.ColumnSalesOrderLineQuantity - 1] = !string.IsNullOrEmpty(ictbPurchase) ? quantityText : string.Empty; }
                 // When ColumnSalesOrderLineDescription is set, this assignment decides its final
                 // value: the material description for elements with a cutting parameter, the part
                 // name for others.
@@ -1125,7 +1125,7 @@ namespace IcToolbox
                 if ((m_CommonConfiguration.ProteusConfiguration.ColumnSalesOrderSpecAmark > 0)) { proteusList[m_CommonConfiguration.ProteusConfiguration.ColumnSalesOrderSpecAmark - 1] = !string.IsNullOrEmpty(ictbCutting) ? partName : string.Empty; }
                 if (m_CommonConfiguration.ProteusConfiguration.ColumnSalesOrderSpecDescription > 0) { proteusList[m_CommonConfiguration.ProteusConfiguration.ColumnSalesOrderSpecDescription - 1] = !string.IsNullOrEmpty(ictbCutting) ? ictbRemarksCutting : string.Empty; }
                 if (m_CommonConfiguration.ProteusConfiguration.ColumnSalesOrderSpecGrain > 0) { proteusList[m_CommonConfiguration.ProteusConfiguration.ColumnSalesOrderSpecGrain - 1] = !string.IsNullOrEmpty(ictbCutting) ? ictbGrain : string.Empty; }
-                if (m_CommonConfiguration.ProteusConfiguration.ColumnSalesOrderSpecQuantity > 0) { proteusList[m_CommonConfiguration.ProteusConfiguration.ColumnSalesOrderSpecQuantity - 1] = !string.IsNullOrEmpty(ictbCutting) ? part : string.Empty; }
+                if (m_CommonConfiguration.ProteusConfiguration.ColumnSalesOrderSpecQuantity > 0) { proteusList[m_CommonConfiguration.ProteusConfiguration.ColumnSalesOrderSpecQuantity - 1] = !string.IsNullOrEmpty(ictbCutting) ? quantityText : string.Empty; }
                 if (m_CommonConfiguration.ProteusConfiguration.ColumnSalesOrderSpecXDimSize > 0) { proteusList[m_CommonConfiguration.ProteusConfiguration.ColumnSalesOrderSpecXDimSize - 1] = !string.IsNullOrEmpty(ictbCutting) ? sizesX : string.Empty; }
                 if (m_CommonConfiguration.ProteusConfiguration.ColumnSalesOrderSpecYDimSize > 0) { proteusList[m_CommonConfiguration.ProteusConfiguration.ColumnSalesOrderSpecYDimSize - 1] = !string.IsNullOrEmpty(ictbCutting) ? sizesY : string.Empty; }
                 if (m_CommonConfiguration.ProteusConfiguration.ColumnSalesOrderSpecZDimSize > 0) { proteusList[m_CommonConfiguration.ProteusConfiguration.ColumnSalesOrderSpecZDimSize - 1] = !string.IsNullOrEmpty(ictbCutting) ? sizesZ : string.Empty; }
@@ -1145,20 +1145,20 @@ namespace IcToolbox
 
             // -------------------------------- Merge / Create line
             // Cutting
-            progressColumnsBuilderValues = cuttingList[0];
+            cuttingRow = cuttingList[0];
             // Joins all 35 slots with the delimiter, so every row has 34 delimiters even when most
             // columns are empty.
             for (int i = 1; i < cuttingList.Length; i++)
             {
-                progressColumnsBuilderValues = string.Format(CultureInfo.CurrentCulture, "{0}{1}{2}", progressColumnsBuilderValues, this.m_CommonConfiguration.IcToolboxConfiguration.CsvDelimiter, cuttingList[i]);
+                cuttingRow = string.Format(CultureInfo.CurrentCulture, "{0}{1}{2}", cuttingRow, this.m_CommonConfiguration.IcToolboxConfiguration.CsvDelimiter, cuttingList[i]);
             }
 
             // Purchase
-            progressColumnsBuilderValuesPurchase = purchaseList[0];
+            purchaseRow = purchaseList[0];
             // The purchase row is joined the same way with the cutting CSV delimiter.
             for (int i = 1; i < purchaseList.Length; i++)
             {
-                progressColumnsBuilderValuesPurchase = string.Format(CultureInfo.CurrentCulture, "{0}{1}{2}", progressColumnsBuilderValuesPurchase, this.m_CommonConfiguration.IcToolboxConfiguration.CsvDelimiter, purchaseList[i]);
+                purchaseRow = string.Format(CultureInfo.CurrentCulture, "{0}{1}{2}", purchaseRow, this.m_CommonConfiguration.IcToolboxConfiguration.CsvDelimiter, purchaseList[i]);
             }
 
             // Proteus
@@ -1166,18 +1166,18 @@ namespace IcToolbox
             {
                 // The Proteus row uses the delimiter from ProteusConfiguration, which can differ
                 // from the CSV delimiter used when cleaning values.
-                progressColumnsBuilderValuesProteus = proteusList[0];
+                proteusRow = proteusList[0];
                 for (int i = 1; i < proteusList.Length; i++)
                 {
-                    progressColumnsBuilderValuesProteus = string.Format(CultureInfo.CurrentCulture, "{0}{1}{2}", progressColumnsBuilderValuesProteus, this.m_CommonConfiguration.ProteusConfiguration.Delimiter, proteusList[i]);
+                    proteusRow = string.Format(CultureInfo.CurrentCulture, "{0}{1}{2}", proteusRow, this.m_CommonConfiguration.ProteusConfiguration.Delimiter, proteusList[i]);
                 }
             }
 
             // A row is returned only when its parameter is present; the Proteus row is returned
             // whenever a ProteusConfiguration exists, even if most columns are empty.
-            returnValue[0] = !string.IsNullOrEmpty(ictbCutting) ? progressColumnsBuilderValues.ToString() : string.Empty;
-            returnValue[1] = !string.IsNullOrEmpty(ictbPurchase) ? progressColumnsBuilderValuesPurchase.ToString() : string.Empty;
-            returnValue[2] = m_CommonConfiguration.ProteusConfiguration != null ? progressColumnsBuilderValuesProteus.ToString() : string.Empty;
+            returnValue[0] = !string.IsNullOrEmpty(ictbCutting) ? cuttingRow.ToString() : string.Empty;
+            returnValue[1] = !string.IsNullOrEmpty(ictbPurchase) ? purchaseRow.ToString() : string.Empty;
+            returnValue[2] = m_CommonConfiguration.ProteusConfiguration != null ? proteusRow.ToString() : string.Empty;
 
             return returnValue;
         }
