@@ -323,7 +323,7 @@ namespace IcToolbox
                    )
                 {
                     // Get configuration name
-                    IZConfiguration configuration = ((IZConfigurationMgr)IZSceneDoc.ConfigurationMgr).ActiveConfiguration;
+                    IZConfiguration configuration = IZSceneDoc.ConfigurationMgr.ActiveConfiguration;
 
                     // Each suffix is "_" plus the active configuration name, e.g. configuration
                     // "Var A" gives "_Var A", which is then passed through the file-name character
@@ -745,7 +745,7 @@ namespace IcToolbox
                 // minimum of 100000 and an over dimension of 2 the sizes become 602 x 402,
                 // thickness unchanged.
                 sizesArray[0] += m_CommonConfiguration.IcToolboxConfiguration.FixedOverDimension;
-                sizesArray[01] += m_CommonConfiguration.IcToolboxConfiguration.FixedOverDimension;
+                sizesArray[1] += m_CommonConfiguration.IcToolboxConfiguration.FixedOverDimension;
             }
 
             // Define CSV data

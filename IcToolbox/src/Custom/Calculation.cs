@@ -324,7 +324,7 @@ namespace IcToolbox.Custom
                     // Length is divided by 1000 and by EdgebandingSpeed, then multiplied by 60.
                     // For example, 2500 / 1000 / 10 * 60 = 15. This runs in double, so very large
                     // values lose precision before the cast back to decimal.
-                    m_TotalTimeEdgebanding += (decimal)((double)m_CalculationItemEdgband[i].Length / 1000d / m_CommonConfiguration.OptimizeConfiguration.EdgebandingSpeed * 60d);
+                    m_TotalTimeEdgebanding += (decimal)(m_CalculationItemEdgband[i].Length / 1000d / m_CommonConfiguration.OptimizeConfiguration.EdgebandingSpeed * 60d);
                 }
                 // For example, with setup 120, 2 changes of 30 and 15 + 45 of running time, the
                 // sum is 240. 240 / 60 = 4, and the ceiling is 4.
@@ -348,8 +348,8 @@ namespace IcToolbox.Custom
                 {
                     // m_EdgebandingTotalLength is never reset, so it grows with every read of this
                     // property.
-                    m_EdgebandingTotalLength += (decimal)Math.Round((double)m_CalculationItemEdgband[i].Length / 1000d, 2);
-                    costs += (decimal)((double)m_CalculationItemEdgband[i].Length / 1000d) * m_CommonConfiguration.OptimizeConfiguration.DefaultEdgebandCost;
+                    m_EdgebandingTotalLength += (decimal)Math.Round(m_CalculationItemEdgband[i].Length / 1000d, 2);
+                    costs += (decimal)(m_CalculationItemEdgband[i].Length / 1000d) * m_CommonConfiguration.OptimizeConfiguration.DefaultEdgebandCost;
                 }
                 return Math.Round(costs, 2); 
             } 
@@ -589,7 +589,7 @@ namespace IcToolbox.Custom
 
                 }
 
-                return Math.Round((decimal)m_AssemblyOptimizelItemsTimeTotal / 60, 2);
+                return Math.Round(m_AssemblyOptimizelItemsTimeTotal / 60, 2);
             }
             set { throw new System.NotImplementedException("Set TotalTimeAssemblyTimeOptimizelItems not implemented"); } 
         }
