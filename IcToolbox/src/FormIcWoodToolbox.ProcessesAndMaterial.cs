@@ -13,7 +13,7 @@ using System.Windows.Forms;
 
 namespace IcToolbox
 {
-    public partial class FormIcWoodToolbox : Form   // Implementation of the form
+    public partial class FormIcWoodToolbox : Form
     {
         internal void eventIronCADApp_ActiveDocChanged(IZDoc izDoc)
         {
