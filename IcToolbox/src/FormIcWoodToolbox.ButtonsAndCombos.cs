@@ -372,15 +372,15 @@ namespace IcToolbox
                         .Replace("D", ".");
                     // TryParse results are ignored. An unparsable or empty field leaves the value
                     // at 0, so a custom edge band can carry zero thickness, core trim and cost.
-                    decimal.TryParse((string)s_thickness,
+                    decimal.TryParse(s_thickness,
                         m_LibraryNumberStyle,
                         m_LibraryNumberCulture,
                         out numThickness);
-                    decimal.TryParse((string)s_coreTrim,
+                    decimal.TryParse(s_coreTrim,
                         m_LibraryNumberStyle,
                         m_LibraryNumberCulture,
                         out numCoreTrim);
-                    decimal.TryParse((string)s_cost, 
+                    decimal.TryParse(s_cost, 
                         m_LibraryNumberStyle,
                         m_LibraryNumberCulture, 
                         out numCost);
