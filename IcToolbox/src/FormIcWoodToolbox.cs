@@ -195,7 +195,7 @@ namespace IcToolbox
           {
             IZElement topLevel = doc.GetFirstChild();
             // The returned type is not used; the call only checks that the query can be run.
-            int iType = (int)m_OKEQuery.getOikemaElementType(topLevel);
+            m_OKEQuery.getOikemaElementType(topLevel);
           }
         }
         catch (Exception)
