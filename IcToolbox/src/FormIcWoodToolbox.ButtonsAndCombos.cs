@@ -802,7 +802,7 @@ namespace IcToolbox
         {
             // Key value 116 is F5, which refreshes the info text; with nothing selected
             // UpdateLabelInfo returns null and the text is cleared.
-            if (e.KeyValue == 116)
+            if (e.KeyValue == (int)Keys.F5)
             {
                 txtInfo.Text = UpdateLabelInfo()?.ToString() ?? string.Empty;
             }
