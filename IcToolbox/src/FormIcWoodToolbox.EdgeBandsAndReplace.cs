@@ -22,7 +22,7 @@ namespace IcToolbox
         /// active band for that edge and an unchecked box clears it. The other edges keep their
         /// stored values.
         /// </summary>
-        void SetEdgBand2(Edges edge)
+        void SetEdgBand(Edges edge)
         {
             List<IZElement> izElementList = IzSelectedElementList;
 
