@@ -378,50 +378,50 @@ namespace IcToolbox
             {
                 IZElement izElement = izSelectedElementList[i];
                 // Read but not used below; the grain here has no effect on the switch.
-                string Material = Utilities.Utility.GetCustomParameter(izElement, Enumeration.Material.ictb_Grain.ToString());
+                string grain = Utilities.Utility.GetCustomParameter(izElement, Enumeration.Material.ictb_Grain.ToString());
                 bool SwitchLW = chkSwitchLW.Checked;
 
                 string valueEdge1 = Utilities.Utility.GetCustomParameter(izElement, Enumeration.Edges.ictb_L1.ToString());
-                string valueEdgeC1 = string.Empty;
-                int valueEdgeS1 = -1;
+                string newValueEdge1 = string.Empty;
+                int newIndexEdge1 = -1;
                 string valueEdge2 = Utilities.Utility.GetCustomParameter(izElement, Enumeration.Edges.ictb_W1.ToString());
-                string valueEdgeC2 = string.Empty;
-                int valueEdgeS2 = -1;
+                string newValueEdge2 = string.Empty;
+                int newIndexEdge2 = -1;
                 string valueEdge3 = Utilities.Utility.GetCustomParameter(izElement, Enumeration.Edges.ictb_L2.ToString());
-                string valueEdgeC3 = string.Empty;
-                int valueEdgeS3 = -1;
+                string newValueEdge3 = string.Empty;
+                int newIndexEdge3 = -1;
                 string valueEdge4 = Utilities.Utility.GetCustomParameter(izElement, Enumeration.Edges.ictb_W2.ToString());
-                string valueEdgeC4 = string.Empty;
-                int valueEdgeS4 = -1;
+                string newValueEdge4 = string.Empty;
+                int newIndexEdge4 = -1;
                 if (SwitchLW)
                 {
                     // Save value an index combobox
                     Utilities.Utility.SetCustomParameter(izElement, Enumeration.Material.ictb_SwitchLW.ToString(), "True");
                     // Parameter Edge
-                    valueEdgeC1 = valueEdge4;
+                    newValueEdge1 = valueEdge4;
                     // The combo indexes come from the form, not from the element, so with several
                     // selected elements every element is shown with the same combo positions.
-                    valueEdgeS1 = cmbEdgeBandW2.SelectedIndex;
-                    valueEdgeC2 = valueEdge1;
-                    valueEdgeS2 = cmbEdgeBandL1.SelectedIndex;
-                    valueEdgeC3 = valueEdge2;
-                    valueEdgeS3 = cmbEdgeBandW1.SelectedIndex;
-                    valueEdgeC4 = valueEdge3;
-                    valueEdgeS4 = cmbEdgeBandL2.SelectedIndex;
+                    newIndexEdge1 = cmbEdgeBandW2.SelectedIndex;
+                    newValueEdge2 = valueEdge1;
+                    newIndexEdge2 = cmbEdgeBandL1.SelectedIndex;
+                    newValueEdge3 = valueEdge2;
+                    newIndexEdge3 = cmbEdgeBandW1.SelectedIndex;
+                    newValueEdge4 = valueEdge3;
+                    newIndexEdge4 = cmbEdgeBandL2.SelectedIndex;
                 }
                 else
                 {
                     // Save value an index combobox
                     Utilities.Utility.SetCustomParameter(izElement, Enumeration.Material.ictb_SwitchLW.ToString(), string.Empty);
                     // Parameter Edge                
-                    valueEdgeC1 = valueEdge2;
-                    valueEdgeS1 = cmbEdgeBandW1.SelectedIndex;
-                    valueEdgeC2 = valueEdge3;
-                    valueEdgeS2 = cmbEdgeBandL2.SelectedIndex;
-                    valueEdgeC3 = valueEdge4;
-                    valueEdgeS3 = cmbEdgeBandW2.SelectedIndex;
-                    valueEdgeC4 = valueEdge1;
-                    valueEdgeS4 = cmbEdgeBandL1.SelectedIndex;
+                    newValueEdge1 = valueEdge2;
+                    newIndexEdge1 = cmbEdgeBandW1.SelectedIndex;
+                    newValueEdge2 = valueEdge3;
+                    newIndexEdge2 = cmbEdgeBandL2.SelectedIndex;
+                    newValueEdge3 = valueEdge4;
+                    newIndexEdge3 = cmbEdgeBandW2.SelectedIndex;
+                    newValueEdge4 = valueEdge1;
+                    newIndexEdge4 = cmbEdgeBandL1.SelectedIndex;
                 }
                 // ParaflexProSync integration - Change panel material and grain
                 if (m_CommonConfiguration.IcToolboxConfiguration.ParaflexProIntegrationEnabled && 
@@ -454,10 +454,10 @@ namespace IcToolbox
                 if (m_CommonConfiguration.IcToolboxConfiguration.SwitchEdgeband)
                 {
                     // Edge 1 "Length 1"
-                    if (!string.IsNullOrEmpty(valueEdgeC1))
+                    if (!string.IsNullOrEmpty(newValueEdge1))
                     {
-                        Utilities.Utility.SetCustomParameter(izElement, Enumeration.Edges.ictb_L1.ToString(), valueEdgeC1);
-                        cmbEdgeBandL1.SelectedIndex = valueEdgeS1;
+                        Utilities.Utility.SetCustomParameter(izElement, Enumeration.Edges.ictb_L1.ToString(), newValueEdge1);
+                        cmbEdgeBandL1.SelectedIndex = newIndexEdge1;
                         chkL1.Checked = true;
                     }
                     else
@@ -466,10 +466,10 @@ namespace IcToolbox
                         chkL1.Checked = false;
                     }
                     // Edge 2 "Width 1"
-                    if (!string.IsNullOrEmpty(valueEdgeC2))
+                    if (!string.IsNullOrEmpty(newValueEdge2))
                     {
-                        Utilities.Utility.SetCustomParameter(izElement, Enumeration.Edges.ictb_W1.ToString(), valueEdgeC2);
-                        cmbEdgeBandW1.SelectedIndex = valueEdgeS2;
+                        Utilities.Utility.SetCustomParameter(izElement, Enumeration.Edges.ictb_W1.ToString(), newValueEdge2);
+                        cmbEdgeBandW1.SelectedIndex = newIndexEdge2;
                         chkW1.Checked = true;
                     }
                     else
@@ -478,10 +478,10 @@ namespace IcToolbox
                         chkW1.Checked = false;
                     }
                     // Edge 3 "Length 2"
-                    if (!string.IsNullOrEmpty(valueEdgeC3))
+                    if (!string.IsNullOrEmpty(newValueEdge3))
                     {
-                        Utilities.Utility.SetCustomParameter(izElement, Enumeration.Edges.ictb_L2.ToString(), valueEdgeC3);
-                        cmbEdgeBandL2.SelectedIndex = valueEdgeS3;
+                        Utilities.Utility.SetCustomParameter(izElement, Enumeration.Edges.ictb_L2.ToString(), newValueEdge3);
+                        cmbEdgeBandL2.SelectedIndex = newIndexEdge3;
                         chkL2.Checked = true;
                     }
                     else
@@ -490,10 +490,10 @@ namespace IcToolbox
                         chkL2.Checked = false;
                     }
                     // Edge 4 "Width 2"
-                    if (!string.IsNullOrEmpty(valueEdgeC4))
+                    if (!string.IsNullOrEmpty(newValueEdge4))
                     {
-                        Utilities.Utility.SetCustomParameter(izElement, Enumeration.Edges.ictb_W2.ToString(), valueEdgeC4);
-                        cmbEdgeBandW2.SelectedIndex = valueEdgeS4;
+                        Utilities.Utility.SetCustomParameter(izElement, Enumeration.Edges.ictb_W2.ToString(), newValueEdge4);
+                        cmbEdgeBandW2.SelectedIndex = newIndexEdge4;
                         chkW2.Checked = true;
                     }
                     else
