@@ -322,7 +322,7 @@ namespace IcToolbox
             List<IZElement> izSelectedElementList = IzSelectedElementList;
             bool cuttingSelected = false;
             string cuttingSelectedSwitch = string.Empty;
-            string cuttingSelectedSwitchNext = string.Empty;
+            string cuttingSelectedSwitchFirst = string.Empty;
 
             if (izSelectedElementList == null) { return; }
             for (int i = 0; i < izSelectedElementList.Count; i++)
@@ -348,13 +348,13 @@ namespace IcToolbox
                 cuttingSelectedSwitch = Utilities.Utility.GetCustomParameter(izSelectedElementList[i], Enumeration.Material.ictb_SwitchLW.ToString());
                 // Keeps the first element's SwitchLW value as the reference for comparing every
                 // later element.
-                cuttingSelectedSwitchNext = (i == 0) ? cuttingSelectedSwitch : cuttingSelectedSwitchNext;
+                cuttingSelectedSwitchFirst = (i == 0) ? cuttingSelectedSwitch : cuttingSelectedSwitchFirst;
                 if (chkSwitchLW.CheckState != CheckState.Indeterminate)
                 {
                     // The first element seeds the reference value; a later element with a
                     // different SwitchLW value turns the box Indeterminate, and once Indeterminate
                     // it stays so for the rest of the loop.
-                    chkSwitchLW.CheckState = (i > 0 && cuttingSelectedSwitch != cuttingSelectedSwitchNext) ? CheckState.Indeterminate : CheckState.Unchecked;
+                    chkSwitchLW.CheckState = (i > 0 && cuttingSelectedSwitch != cuttingSelectedSwitchFirst) ? CheckState.Indeterminate : CheckState.Unchecked;
                 }
                 // A non-empty SwitchLW value on any element checks the box, unless the selection
                 // is already mixed.
