@@ -309,14 +309,14 @@ namespace IcToolbox
                     // to every material combo and the last one added is selected.
                     if (idxMat == this.cmbMaterial.Items.Count)
                     {
-                        List<MaterialItem> intUsedMaterialList = Utility.GetUsedMaterialList(selElements[i]);
-                        for (int j = 0; j < intUsedMaterialList.Count; j++)
+                        List<MaterialItem> usedMaterialList = Utility.GetUsedMaterialList(selElements[i]);
+                        for (int j = 0; j < usedMaterialList.Count; j++)
                         {
-                            int idx = this.cmbMaterial.Items.Add(intUsedMaterialList[j]);
-                            this.cmbMaterialLaminateBottom.Items.Add(intUsedMaterialList[j]);
-                            this.cmbMaterialLaminateTop.Items.Add(intUsedMaterialList[j]);
-                            this.cmbMaterialNew.Items.Add(intUsedMaterialList[j]);
-                            this.cmbMaterialOriginal.Items.Add(intUsedMaterialList[j]);
+                            int idx = this.cmbMaterial.Items.Add(usedMaterialList[j]);
+                            this.cmbMaterialLaminateBottom.Items.Add(usedMaterialList[j]);
+                            this.cmbMaterialLaminateTop.Items.Add(usedMaterialList[j]);
+                            this.cmbMaterialNew.Items.Add(usedMaterialList[j]);
+                            this.cmbMaterialOriginal.Items.Add(usedMaterialList[j]);
                             this.cmbMaterial.SelectedIndex = idx;
                         }
                     }
@@ -435,16 +435,16 @@ namespace IcToolbox
                         // side can show it afterwards.
                         if (idxL1 == this.cmbEdgeBandL1.Items.Count)
                         {
-                            List<EdgeBandItem> intUsedEdgeBandList = Utility.GetUsedEdgeBandList(selElements[i]);
-                            for (int j = 0; j < intUsedEdgeBandList.Count; j++)
+                            List<EdgeBandItem> usedEdgeBandList = Utility.GetUsedEdgeBandList(selElements[i]);
+                            for (int j = 0; j < usedEdgeBandList.Count; j++)
                             {
-                                this.cmbEdgeBandL1.Items.Add(intUsedEdgeBandList[j]);
-                                this.cmbEdgeBandL2.Items.Add(intUsedEdgeBandList[j]);
-                                this.cmbEdgeBandW1.Items.Add(intUsedEdgeBandList[j]);
-                                this.cmbEdgeBandW2.Items.Add(intUsedEdgeBandList[j]);
-                                this.cmbEdgeBandOriginal.Items.Add(intUsedEdgeBandList[j]);
-                                this.cmbEdgeBandNew.Items.Add(intUsedEdgeBandList[j]);
-                                int idx = this.cmbEdgeBandAll.Items.Add(intUsedEdgeBandList[j]);
+                                this.cmbEdgeBandL1.Items.Add(usedEdgeBandList[j]);
+                                this.cmbEdgeBandL2.Items.Add(usedEdgeBandList[j]);
+                                this.cmbEdgeBandW1.Items.Add(usedEdgeBandList[j]);
+                                this.cmbEdgeBandW2.Items.Add(usedEdgeBandList[j]);
+                                this.cmbEdgeBandOriginal.Items.Add(usedEdgeBandList[j]);
+                                this.cmbEdgeBandNew.Items.Add(usedEdgeBandList[j]);
+                                int idx = this.cmbEdgeBandAll.Items.Add(usedEdgeBandList[j]);
                                 this.cmbEdgeBandL1.SelectedIndex = idx;
                             }
 
@@ -477,16 +477,16 @@ namespace IcToolbox
 
                         if (idxL2 == this.cmbEdgeBandL2.Items.Count)
                         {
-                            List<EdgeBandItem> intUsedEdgeBandList = Utility.GetUsedEdgeBandList(selElements[i]);
-                            for (int j = 0; j < intUsedEdgeBandList.Count; j++)
+                            List<EdgeBandItem> usedEdgeBandList = Utility.GetUsedEdgeBandList(selElements[i]);
+                            for (int j = 0; j < usedEdgeBandList.Count; j++)
                             {
-                                this.cmbEdgeBandL1.Items.Add(intUsedEdgeBandList[j]);
-                                this.cmbEdgeBandL2.Items.Add(intUsedEdgeBandList[j]);
-                                this.cmbEdgeBandW1.Items.Add(intUsedEdgeBandList[j]);
-                                this.cmbEdgeBandW2.Items.Add(intUsedEdgeBandList[j]);
-                                this.cmbEdgeBandOriginal.Items.Add(intUsedEdgeBandList[j]);
-                                this.cmbEdgeBandNew.Items.Add(intUsedEdgeBandList[j]);
-                                int idx = this.cmbEdgeBandAll.Items.Add(intUsedEdgeBandList[j]); 
+                                this.cmbEdgeBandL1.Items.Add(usedEdgeBandList[j]);
+                                this.cmbEdgeBandL2.Items.Add(usedEdgeBandList[j]);
+                                this.cmbEdgeBandW1.Items.Add(usedEdgeBandList[j]);
+                                this.cmbEdgeBandW2.Items.Add(usedEdgeBandList[j]);
+                                this.cmbEdgeBandOriginal.Items.Add(usedEdgeBandList[j]);
+                                this.cmbEdgeBandNew.Items.Add(usedEdgeBandList[j]);
+                                int idx = this.cmbEdgeBandAll.Items.Add(usedEdgeBandList[j]); 
                                 this.cmbEdgeBandL2.SelectedIndex = idx;
                             }
                         }
@@ -515,16 +515,16 @@ namespace IcToolbox
 
                         if (idxW1 == this.cmbEdgeBandW1.Items.Count)
                         {
-                            List<EdgeBandItem> intUsedEdgeBandList = Utility.GetUsedEdgeBandList(selElements[i]);
-                            for (int j = 0; j < intUsedEdgeBandList.Count; j++)
+                            List<EdgeBandItem> usedEdgeBandList = Utility.GetUsedEdgeBandList(selElements[i]);
+                            for (int j = 0; j < usedEdgeBandList.Count; j++)
                             {
-                                this.cmbEdgeBandL1.Items.Add(intUsedEdgeBandList[j]);
-                                this.cmbEdgeBandL2.Items.Add(intUsedEdgeBandList[j]);
-                                this.cmbEdgeBandW1.Items.Add(intUsedEdgeBandList[j]);
-                                this.cmbEdgeBandW2.Items.Add(intUsedEdgeBandList[j]);
-                                this.cmbEdgeBandOriginal.Items.Add(intUsedEdgeBandList[j]);
-                                this.cmbEdgeBandNew.Items.Add(intUsedEdgeBandList[j]);
-                                int idx = this.cmbEdgeBandAll.Items.Add(intUsedEdgeBandList[j]);
+                                this.cmbEdgeBandL1.Items.Add(usedEdgeBandList[j]);
+                                this.cmbEdgeBandL2.Items.Add(usedEdgeBandList[j]);
+                                this.cmbEdgeBandW1.Items.Add(usedEdgeBandList[j]);
+                                this.cmbEdgeBandW2.Items.Add(usedEdgeBandList[j]);
+                                this.cmbEdgeBandOriginal.Items.Add(usedEdgeBandList[j]);
+                                this.cmbEdgeBandNew.Items.Add(usedEdgeBandList[j]);
+                                int idx = this.cmbEdgeBandAll.Items.Add(usedEdgeBandList[j]);
                                 this.cmbEdgeBandW1.SelectedIndex = idx;
                             }
                         }
@@ -554,16 +554,16 @@ namespace IcToolbox
 
                         if (idxW2 == this.cmbEdgeBandW2.Items.Count)
                         {
-                            List<EdgeBandItem> intUsedEdgeBandList = Utility.GetUsedEdgeBandList(selElements[i]);
-                            for (int j = 0; j < intUsedEdgeBandList.Count; j++)
+                            List<EdgeBandItem> usedEdgeBandList = Utility.GetUsedEdgeBandList(selElements[i]);
+                            for (int j = 0; j < usedEdgeBandList.Count; j++)
                             {
-                                this.cmbEdgeBandL1.Items.Add(intUsedEdgeBandList[j]);
-                                this.cmbEdgeBandL2.Items.Add(intUsedEdgeBandList[j]);
-                                this.cmbEdgeBandW1.Items.Add(intUsedEdgeBandList[j]);
-                                this.cmbEdgeBandW2.Items.Add(intUsedEdgeBandList[j]);
-                                this.cmbEdgeBandOriginal.Items.Add(intUsedEdgeBandList[j]);
-                                this.cmbEdgeBandNew.Items.Add(intUsedEdgeBandList[j]);
-                                int idx = this.cmbEdgeBandAll.Items.Add(intUsedEdgeBandList[j]); 
+                                this.cmbEdgeBandL1.Items.Add(usedEdgeBandList[j]);
+                                this.cmbEdgeBandL2.Items.Add(usedEdgeBandList[j]);
+                                this.cmbEdgeBandW1.Items.Add(usedEdgeBandList[j]);
+                                this.cmbEdgeBandW2.Items.Add(usedEdgeBandList[j]);
+                                this.cmbEdgeBandOriginal.Items.Add(usedEdgeBandList[j]);
+                                this.cmbEdgeBandNew.Items.Add(usedEdgeBandList[j]);
+                                int idx = this.cmbEdgeBandAll.Items.Add(usedEdgeBandList[j]); 
                                 this.cmbEdgeBandW2.SelectedIndex = idx;
                             }
                         }
