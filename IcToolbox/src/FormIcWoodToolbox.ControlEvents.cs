@@ -180,7 +180,6 @@ namespace IcToolbox
                 List<IZElement> izSelectedElementList = this.IzSelectedElementList;
                 if (izSelectedElementList != null)
                 {
-                    string strSaw = string.Empty;
                     // With several elements selected, an Indeterminate check box means their
                     // templates differ. Typing here sets the box to Checked, so that the text is
                     // applied to all of them. Setting CheckState raises
@@ -195,8 +194,7 @@ namespace IcToolbox
                     {
                         if (this.chkSawTemplate.CheckState == CheckState.Checked)
                         {
-                            strSaw = this.txtSawTemplate.Text;
-                            this.SetSawTemplate(izSelectedElementList[intLoop], strSaw);
+                            this.SetSawTemplate(izSelectedElementList[intLoop], this.txtSawTemplate.Text);
                         }
                         else if (this.chkSawTemplate.CheckState == CheckState.Unchecked)
                         {
