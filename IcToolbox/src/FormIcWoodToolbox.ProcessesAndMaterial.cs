@@ -19,7 +19,7 @@ namespace IcToolbox
         {
             try
             {
-                // A part document always triggers a refresh. An assembly triggers one only when it
+                // A scene document always triggers a refresh. An assembly triggers one only when it
                 // differs by name from the current document, so reactivating the same assembly
                 // does nothing.
                 if (izDoc.Type == eZDocType.eZDocType_SceneDoc ||
