@@ -37,18 +37,16 @@ namespace Calronia.Optimize
             {
                 if (myRawMaterial.Material == materialToOptimize)
                 {
-                    // The names do not match the settings used: the top trim is passed as the
-                    // overall trim, bottom as right, left as bottom and right as left.
-                    Int32 overAllTrimSize = myRawMaterial.RawMaterialType == RawMaterialType.SheetMetal ? m_OptimizeSettings.TrimSheetTopSheetmetalCutting : m_OptimizeSettings.TrimSheetTopCutting;
-                    Int32 rightTrimSize = myRawMaterial.RawMaterialType == RawMaterialType.SheetMetal ? m_OptimizeSettings.TrimSheetBottomSheetmetalCutting : m_OptimizeSettings.TrimSheetBottomCutting;
-                    Int32 bottomTrimSize = myRawMaterial.RawMaterialType == RawMaterialType.SheetMetal ? m_OptimizeSettings.TrimSheetLeftSheetmetalCutting : m_OptimizeSettings.TrimSheetLeftCutting;
-                    Int32 leftTrimSize = myRawMaterial.RawMaterialType == RawMaterialType.SheetMetal ? m_OptimizeSettings.TrimSheetRightSheetmetalCutting : m_OptimizeSettings.TrimSheetRightCutting;
+                    Int32 topTrimSize = myRawMaterial.RawMaterialType == RawMaterialType.SheetMetal ? m_OptimizeSettings.TrimSheetTopSheetmetalCutting : m_OptimizeSettings.TrimSheetTopCutting;
+                    Int32 bottomTrimSize = myRawMaterial.RawMaterialType == RawMaterialType.SheetMetal ? m_OptimizeSettings.TrimSheetBottomSheetmetalCutting : m_OptimizeSettings.TrimSheetBottomCutting;
+                    Int32 leftTrimSize = myRawMaterial.RawMaterialType == RawMaterialType.SheetMetal ? m_OptimizeSettings.TrimSheetLeftSheetmetalCutting : m_OptimizeSettings.TrimSheetLeftCutting;
+                    Int32 rightTrimSize = myRawMaterial.RawMaterialType == RawMaterialType.SheetMetal ? m_OptimizeSettings.TrimSheetRightSheetmetalCutting : m_OptimizeSettings.TrimSheetRightCutting;
 
                     for (int i = 0; i < myRawMaterial.Quantity; i++)
                     {
                         // The trim settings are given in whole units and are scaled by 100 here to
                         // match the dimensions; length and width are scaled before the cast.
-                        m_Optimization.SetRepositoryPiece(rawMaterialIndex, (Int32)(myRawMaterial.Length * 100), (Int32)(myRawMaterial.Width * 100), overAllTrimSize * 100, bottomTrimSize * 100, rightTrimSize * 100, leftTrimSize * 100, myRawMaterial.Id, myRawMaterial.Priority, 0);
+                        m_Optimization.SetRepositoryPiece(rawMaterialIndex, (Int32)(myRawMaterial.Length * 100), (Int32)(myRawMaterial.Width * 100), topTrimSize * 100, leftTrimSize * 100, bottomTrimSize * 100, rightTrimSize * 100, myRawMaterial.Id, myRawMaterial.Priority, 0);
                         rawMaterialIndex++;
                     }
                 }
