@@ -42,7 +42,7 @@ namespace Calronia.Optimize
 
         public IEnumerator GetEnumerator()
 		{
-			return (IEnumerator)m_SheetList.GetEnumerator();
+			return m_SheetList.GetEnumerator();
 		}
 
 		public List<Bar1D> List

@@ -23,7 +23,7 @@ namespace Calronia.Optimize
 
         public System.Collections.IEnumerator GetEnumerator()
         {
-            return (IEnumerator)m_OptimizePartList.GetEnumerator();
+            return m_OptimizePartList.GetEnumerator();
         }
 
         public List<OptimizePart1D> List

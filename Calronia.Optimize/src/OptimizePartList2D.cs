@@ -24,7 +24,7 @@ namespace Calronia.Optimize
 
         public IEnumerator GetEnumerator()
         {
-            return (IEnumerator)this.m_OptimizePartList.GetEnumerator();
+            return this.m_OptimizePartList.GetEnumerator();
         }
 
         /// <summary>

@@ -43,7 +43,7 @@ namespace Calronia.Optimize
 
         public IEnumerator GetEnumerator()
         {
-            return (IEnumerator)this.m_SheetList.GetEnumerator();
+            return this.m_SheetList.GetEnumerator();
         }
 
         #endregion IEnumerable Members

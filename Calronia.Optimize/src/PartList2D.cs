@@ -26,7 +26,7 @@ namespace Calronia.Optimize
 
         public System.Collections.IEnumerator GetEnumerator()
         {
-            return (IEnumerator)m_PartList.GetEnumerator();
+            return m_PartList.GetEnumerator();
         }
 
         public int Count

@@ -22,7 +22,7 @@ namespace Calronia.Optimize
 
         public System.Collections.IEnumerator GetEnumerator()
         {
-            return (System.Collections.IEnumerator)this.m_RawMaterialList.GetEnumerator();
+            return this.m_RawMaterialList.GetEnumerator();
         }
 
         #endregion IEnumerable Members

@@ -15,12 +15,12 @@ namespace Calronia.Optimize.Utilities
         {
             // Gives zero when the two coordinates are equal. Otherwise it gives a quarter of
             // blade/100 plus the pen width. For example, blade 300 gives 0.75 + pen width.
-            if (x_bottom - x_top != 0) return ((float)(bladeWith) / 100 / 2 / 2) + penCuttingLineWidth;
+            if (x_bottom - x_top != 0) return (bladeWith / 100 / 2 / 2) + penCuttingLineWidth;
             return 0;
         }
         private static float VerticalCompensation(float y_bottom, float y_top, float bladeWith, float penCuttingLineWidth)
         {
-            if (y_bottom - y_top != 0) return ((float)(bladeWith) / 100 / 2 / 2) + penCuttingLineWidth;
+            if (y_bottom - y_top != 0) return (bladeWith / 100 / 2 / 2) + penCuttingLineWidth;
             return 0;
         }
 
