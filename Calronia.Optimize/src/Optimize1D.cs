@@ -205,8 +205,7 @@ namespace Calronia.Optimize
                         sheetGraphicCoordinates[2] = 0;
                         sheetGraphicCoordinates[3] = barWidth;
 
-                        Color whitePartColor = sheetLayoutSettings.ColorOptimizedPart;
-                        GraphicUtility.CreatePartBackGround(sheetGraphics, sheetGraphicCoordinates, sheetLayoutSettings, m_OptimizeSettings, whitePartColor);
+                        GraphicUtility.CreatePartBackGround(sheetGraphics, sheetGraphicCoordinates, sheetLayoutSettings, m_OptimizeSettings, sheetLayoutSettings.ColorOptimizedPart);
 
                         Part1D myPart = m_PartListToOptimize.List.Find(x => x.Id == extPartId);
                         OptimizePart1D barPart = optimalBarPartList.List.Find(x => x.Part.Id == extPartId);
@@ -215,8 +214,7 @@ namespace Calronia.Optimize
                         // unknown or of another material is drawn but not counted.
                         if (barPart != null && barPart.Part.Material == optimizeMaterial)
                         {
-                            OptimizePart1D sheetSheetPart = barPart;
-                            sheetSheetPart.OptimizeQuantity++;
+                            barPart.OptimizeQuantity++;
                         }
                         else if (myPart != null && myPart.Material == optimizeMaterial)
                         {
@@ -229,9 +227,8 @@ namespace Calronia.Optimize
 
                         if (partResult != null)
                         {
-                            OptimizePart1D opPart = partResult;
-                            opPart.OptimizeQuantity++;
-                            partIdCountInSheeting = opPart.OptimizeQuantity;
+                            partResult.OptimizeQuantity++;
+                            partIdCountInSheeting = partResult.OptimizeQuantity;
                         }
                         else if (myPart != null && myPart.Material == optimizeMaterial)
                         {
@@ -361,8 +358,7 @@ namespace Calronia.Optimize
                     }
                 }
 
-                Result1D theResult = new Result1D(optimalBarList, optimalPartList, overbleibsel, m_CostPriceSettings);
-                return theResult;
+                return new Result1D(optimalBarList, optimalPartList, overbleibsel, m_CostPriceSettings);
             }
             catch (Exception e)
             {

@@ -275,8 +275,7 @@ namespace Calronia.Optimize
                         points[3] = y2;
 
                         // get Part from Production List and increas quantity in result
-                        var optimizedColor = m_SheetLayoutSettings.ColorOptimizedPart;
-                        GraphicUtility.CreatePartBackGround(gfx, points, m_SheetLayoutSettings, m_OptimizeSettings, optimizedColor);
+                        GraphicUtility.CreatePartBackGround(gfx, points, m_SheetLayoutSettings, m_OptimizeSettings, m_SheetLayoutSettings.ColorOptimizedPart);
                         Part2D productionPart = m_PartListToOptimize.List.Find(x => x.Id == OutExtPartId);
 
                         #region add part to layoutResult

@@ -63,7 +63,6 @@ namespace Calronia.Optimize
                         // The existing group is reused, so the totals below add to it instead of
                         // starting a new entry.
                         oSummary = summary[j];
-                        OptimizeBar1D pp = summary[j].Bar;
                         oSummary.Quantity += 1;
                         add = true;
                         break;

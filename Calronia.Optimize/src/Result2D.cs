@@ -62,7 +62,6 @@ namespace Calronia.Optimize
                         OptimizeSheetList.List[i].RawMaterial.Thickness == summary[j].Sheet.RawMaterial.Thickness)
                     {
                         oSummary = summary[j];
-                        Sheet2D s = summary[j].Sheet;
                         oSummary.Quantity += 1;
                         add = true;
                         break;
