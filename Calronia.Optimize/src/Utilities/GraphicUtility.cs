@@ -122,16 +122,16 @@ namespace Calronia.Optimize.Utilities
         /// <param name="cuttingLine">Cutting Line</param>
         internal static void CreateCuttingLine(Graphics sheetLayoutGraphics, int[] cuttingLine, SheetLayoutSettings sheetLayoutSettings, OptimizeSettings optimizeSettings)
         {
-            float x_top = cuttingLine[0] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2;
-            float y_top = cuttingLine[1] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2;
-            float x_bottom = cuttingLine[2] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2 + sheetLayoutSettings.FontSheet.Height + sheetLayoutSettings.OffsetSheetText;
-            float y_bottom = cuttingLine[3] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2 + sheetLayoutSettings.FontSheet.Height + sheetLayoutSettings.OffsetSheetText;
+            float x1 = cuttingLine[0] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2;
+            float x2 = cuttingLine[1] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2;
+            float y1 = cuttingLine[2] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2 + sheetLayoutSettings.FontSheet.Height + sheetLayoutSettings.OffsetSheetText;
+            float y2 = cuttingLine[3] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2 + sheetLayoutSettings.FontSheet.Height + sheetLayoutSettings.OffsetSheetText;
 
             //Compensate to compensate blade diameter
-            HorizontalCompensation(y_top, x_top, optimizeSettings.BladeWidthCutting, sheetLayoutSettings.PenCuttingLine.Width);//compensate top
-            HorizontalCompensation(y_bottom, x_bottom, optimizeSettings.BladeWidthCutting, sheetLayoutSettings.PenCuttingLine.Width);//compensate bottom
+            HorizontalCompensation(x2, x1, optimizeSettings.BladeWidthCutting, sheetLayoutSettings.PenCuttingLine.Width);//compensate top
+            HorizontalCompensation(y2, y1, optimizeSettings.BladeWidthCutting, sheetLayoutSettings.PenCuttingLine.Width);//compensate bottom
 
-            sheetLayoutGraphics.DrawLine(sheetLayoutSettings.PenCuttingLine, x_top, x_bottom, y_top, y_bottom);
+            sheetLayoutGraphics.DrawLine(sheetLayoutSettings.PenCuttingLine, x1, y1, x2, y2);
         }
 
         /// <summary>
@@ -165,10 +165,8 @@ namespace Calronia.Optimize.Utilities
             float partStartY = partPosition[2] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2 + sheetLayoutSettings.FontSheet.Height + sheetLayoutSettings.OffsetSheetText;
             float partEndY = partPosition[3] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2 + sheetLayoutSettings.FontSheet.Height + sheetLayoutSettings.OffsetSheetText;
 
-            // partLengthY holds the horizontal extent (taken from indices 0 and 1) and partWidthX
-            // holds the vertical extent (from indices 2 and 3).
-            float partLengthY = (partPosition[1] - partPosition[0]) / 100 / 2;
-            float partWidthX = (partPosition[3] - partPosition[2]) / 100 / 2;
+            float partLengthX = (partPosition[1] - partPosition[0]) / 100 / 2;
+            float partWidthY = (partPosition[3] - partPosition[2]) / 100 / 2;
 
             var sizePartName = sheetLayoutGraphics.MeasureString(partText[0], sheetLayoutSettings.FontPartName);
             SizeF sizePartSize;
@@ -183,7 +181,7 @@ namespace Calronia.Optimize.Utilities
                 if (i == 0)
                 {
                     //Case : Part Name
-                    if (partWidthX > partLengthY)
+                    if (partWidthY > partLengthX)
                     {
                         textTooLarge = true;
                         x = middleX - sizePartName.Height / 2;
@@ -199,7 +197,7 @@ namespace Calronia.Optimize.Utilities
                 {
                     twoLineDisplay = true;
                     //Case : Part Size
-                    if (partWidthX > partLengthY)
+                    if (partWidthY > partLengthX)
                     {
                         textTooLarge = true;
                         // In vertical mode the size line sits one and a half line heights left of
@@ -223,7 +221,7 @@ namespace Calronia.Optimize.Utilities
                     {
                         // Two lines fit only if 1.5 × their combined height is less than the
                         // part's extent across the text.
-                        if (((sizePartSize.Height + sizePartName.Height) * 1.5 < partLengthY) && (sizePartSize.Width < partWidthX))
+                        if (((sizePartSize.Height + sizePartName.Height) * 1.5 < partLengthX) && (sizePartSize.Width < partWidthY))
                         {
                             sheetLayoutGraphics.DrawString(partText[1], sheetLayoutSettings.FontPartSize, sheetLayoutSettings.ColorFontPartSize, x, y, textPart);
                         }
@@ -232,9 +230,9 @@ namespace Calronia.Optimize.Utilities
                     {
                         // The 8-pixel allowance lets the name overlap the part edges slightly
                         // before it is dropped.
-                        if (sizePartName.Height < partLengthY + 8)
+                        if (sizePartName.Height < partLengthX + 8)
                         {
-                            if (sizePartName.Width < partWidthX + 8)
+                            if (sizePartName.Width < partWidthY + 8)
                             {
                                 sheetLayoutGraphics.DrawString(partText[0], sheetLayoutSettings.FontPartName, sheetLayoutSettings.ColorFontPartName, x, y, textPart);
                             }
@@ -243,7 +241,7 @@ namespace Calronia.Optimize.Utilities
                                 //Part name text too large, try to write the first word only
                                 string splitName = partText[0].Split(' ')[0];
                                 SizeF sizePartSplitName = sheetLayoutGraphics.MeasureString(splitName, sheetLayoutSettings.FontPartName);
-                                if (sizePartSplitName.Width < partWidthX + 8)
+                                if (sizePartSplitName.Width < partWidthY + 8)
                                 {
                                     sheetLayoutGraphics.DrawString(splitName, sheetLayoutSettings.FontPartName, sheetLayoutSettings.ColorFontPartName, middleX - sizePartSplitName.Height / 2, middleY - sizePartSplitName.Width / 2, textPart);
                                 }
@@ -256,16 +254,16 @@ namespace Calronia.Optimize.Utilities
                 {
                     if (twoLineDisplay)
                     {
-                        if (((sizePartSize.Height + sizePartName.Height) * 1.5 < partWidthX) && (sizePartSize.Width < partLengthY))
+                        if (((sizePartSize.Height + sizePartName.Height) * 1.5 < partWidthY) && (sizePartSize.Width < partLengthX))
                         {
                             sheetLayoutGraphics.DrawString(partText[1], sheetLayoutSettings.FontPartSize, sheetLayoutSettings.ColorFontPartSize, x, y);
                         }
                     }
                     else
                     {
-                        if (sizePartName.Height < partWidthX + 8)
+                        if (sizePartName.Height < partWidthY + 8)
                         {
-                            if (sizePartName.Width < partLengthY + 8)
+                            if (sizePartName.Width < partLengthX + 8)
                             {
                                 sheetLayoutGraphics.DrawString(partText[0], sheetLayoutSettings.FontPartName, sheetLayoutSettings.ColorFontPartName, x, y);
                             }
@@ -273,7 +271,7 @@ namespace Calronia.Optimize.Utilities
                             {
                                 string splitName = partText[0].Split(' ')[0];
                                 SizeF sizePartSplitName = sheetLayoutGraphics.MeasureString(splitName, sheetLayoutSettings.FontPartName);
-                                if (sizePartSplitName.Width < partLengthY + 8)
+                                if (sizePartSplitName.Width < partLengthX + 8)
                                 {
                                     sheetLayoutGraphics.DrawString(splitName, sheetLayoutSettings.FontPartName, sheetLayoutSettings.ColorFontPartName, middleX - sizePartSplitName.Width / 2, middleY - sizePartSplitName.Height / 2);
                                 }
