@@ -216,17 +216,17 @@ namespace Calronia.Optimize
                 int x1, y1, x2, y2, cut, layoutWidth, layoutLength, OutDx, OutDy, OutDz, currentPartCut, waste, quantity, repPieceType, repPieceInstance, layoutAmount, demandType;
                 double surfaceCovered;
                 OptimizeSheetList2D Sheets = new OptimizeSheetList2D();
-                OptimizePartList2D ToOptimizeParts = null;
+                OptimizePartList2D LayoutParts = null;
                 string material = string.Empty;
                 int UtilizedRepositoryPieces = m_Optimization.TotalNumberOfUtilizedRepositoryPieces;
                 int UtilizedDemandPieces = m_Optimization.NumberOfDemandPieces;
                 OptimizePartList2D allParts = new OptimizePartList2D();
-                for (int idxRemnant = 0; idxRemnant < UtilizedRepositoryPieces; idxRemnant++)
+                for (int idxSheet = 0; idxSheet < UtilizedRepositoryPieces; idxSheet++)
                 {
                     int OutExtPartId;
                     // Fills surfaceCovered and the repository piece type for this used sheet; the
                     // type then selects the stock dimensions read on the next line.
-                    m_Optimization.SurfaceCovered(idxRemnant, out surfaceCovered, out repPieceType, out repPieceInstance);
+                    m_Optimization.SurfaceCovered(idxSheet, out surfaceCovered, out repPieceType, out repPieceInstance);
                     m_Optimization.GetRepositoryPiece(repPieceType, out layoutLength, out layoutWidth, out OutDx, out OutDy, out OutDz, out waste, out OutExtRawMaterialId, out OutExtPartId, out currentPartCut);
 
                     // A new bitmap and Graphics are made for every used sheet; the bitmap is
@@ -253,17 +253,17 @@ namespace Calronia.Optimize
                         sheet.Length,
                         sheet.Width,
                         sheet.Thickness,
-                        idxRemnant + 1,
+                        idxSheet + 1,
                         UtilizedRepositoryPieces);
 
                     GraphicUtility.CreateSheetText(gfx, layoutName, m_SheetLayoutSettings);
 
-                    ToOptimizeParts = new OptimizePartList2D();
-                    m_Optimization.NumberOfUtilizedDemandPieces(idxRemnant, out layoutAmount, out repPieceType, out repPieceInstance);
+                    LayoutParts = new OptimizePartList2D();
+                    m_Optimization.NumberOfUtilizedDemandPieces(idxSheet, out layoutAmount, out repPieceType, out repPieceInstance);
                     for (int idxPartOptimized = 0; idxPartOptimized < layoutAmount; idxPartOptimized++)
                     {
                         // get coordinates of and the id of the optimized part
-                        m_Optimization.GetUtilizedDemandPiece(idxRemnant, idxPartOptimized, out x1, out y1, out x2, out y2, out demandType, out repPieceType, out quantity, out OutExtRawMaterialId, out OutExtPartId);
+                        m_Optimization.GetUtilizedDemandPiece(idxSheet, idxPartOptimized, out x1, out y1, out x2, out y2, out demandType, out repPieceType, out quantity, out OutExtRawMaterialId, out OutExtPartId);
                         // Integer coordinates are cast to decimal before dividing, so 123450
                         // becomes "1234.5" instead of a truncated integer.
                         string size = string.Format(CultureInfo.CurrentCulture, "{0:F1}x{1:F1}", (decimal)(x2 - x1) / 100, (decimal)(y2 - y1) / 100);
@@ -282,7 +282,7 @@ namespace Calronia.Optimize
                         // Per-sheet count: a part id already on this sheet is incremented,
                         // otherwise it is added with quantity 1, but only when its material
                         // matches this sheet.
-                        OptimizePart2D dstLayoutPart = (ToOptimizeParts.List.Find(x => x.Part.Id == OutExtPartId));
+                        OptimizePart2D dstLayoutPart = (LayoutParts.List.Find(x => x.Part.Id == OutExtPartId));
                         if (dstLayoutPart != null && dstLayoutPart.Part.Material == material)
                         {
                             dstLayoutPart.OptimizeQuantity++;
@@ -290,7 +290,7 @@ namespace Calronia.Optimize
                         else if (productionPart != null && productionPart.Material == material)
                         {
                             dstLayoutPart = new OptimizePart2D(productionPart, 1);
-                            ToOptimizeParts.Add(dstLayoutPart);
+                            LayoutParts.Add(dstLayoutPart);
                         }
                         #endregion
 
@@ -319,19 +319,19 @@ namespace Calronia.Optimize
                         {
                             partName = string.Format(CultureInfo.CurrentCulture, "[{0}] {1} [{2}/{3}]", productionPart.Id, productionPart.PartName, dstPartOptimizeQuantity, productionPart.QuantityRequired);
                         }
-                        string[] strValues1 = { partName, size };
-                        GraphicUtility.CreatePartText(gfx, strValues1, points, m_SheetLayoutSettings);
+                        string[] partText = { partName, size };
+                        GraphicUtility.CreatePartText(gfx, partText, points, m_SheetLayoutSettings);
                     }
 
                     // Create Waste Pieces
                     int UtilizedWastePieces;
-                    m_Optimization.NumberOfWastePieces(idxRemnant, out UtilizedWastePieces, out repPieceType, out repPieceInstance);
+                    m_Optimization.NumberOfWastePieces(idxSheet, out UtilizedWastePieces, out repPieceType, out repPieceInstance);
                     if (repPieceInstance == 192459)
                         Console.WriteLine("");
 
                     for (int idxWasteDecomposition = 0; idxWasteDecomposition < UtilizedWastePieces; idxWasteDecomposition++)
                     {
-                        m_Optimization.GetWastePiece(idxRemnant, idxWasteDecomposition, out x1, out y1, out x2, out y2, out repPieceType, out repPieceInstance);
+                        m_Optimization.GetWastePiece(idxSheet, idxWasteDecomposition, out x1, out y1, out x2, out y2, out repPieceType, out repPieceInstance);
 
                         int width = x2 - x1;
                         int length = y2 - y1;
@@ -357,25 +357,25 @@ namespace Calronia.Optimize
                         if (!isWaste)
                         {
                             string size = string.Format(CultureInfo.CurrentCulture, "{0:F1}x{1:F1}", (decimal)width / 100, (decimal)length / 100);
-                            string[] strValues1 = { wasteName, size };
-                            GraphicUtility.CreatePartText(gfx, strValues1, points, m_SheetLayoutSettings);
+                            string[] partText = { wasteName, size };
+                            GraphicUtility.CreatePartText(gfx, partText, points, m_SheetLayoutSettings);
                         }
                         else
                         {
-                            string[] strValues = { wasteName };
-                            GraphicUtility.CreatePartText(gfx, strValues, points, m_SheetLayoutSettings);
+                            string[] partText = { wasteName };
+                            GraphicUtility.CreatePartText(gfx, partText, points, m_SheetLayoutSettings);
                         }
                     }
                     // From here waste is reused to sum the cutting length, not waste area.
                     waste = 0;
 
                     int UtilizedCuts;
-                    m_Optimization.NumberOfCuttings(idxRemnant, out UtilizedCuts, out repPieceType, out repPieceInstance);
+                    m_Optimization.NumberOfCuttings(idxSheet, out UtilizedCuts, out repPieceType, out repPieceInstance);
                     for (int idxCuts = 0; idxCuts < UtilizedCuts; idxCuts++)
                     {
                         try
                         {
-                            m_Optimization.GetCut(idxRemnant, idxCuts, out x1, out y1, out x2, out y2, out cut, out repPieceType, out OutExtRawMaterialId);
+                            m_Optimization.GetCut(idxSheet, idxCuts, out x1, out y1, out x2, out y2, out cut, out repPieceType, out OutExtRawMaterialId);
 
                             points[0] = x1;
                             points[1] = x2;
@@ -400,7 +400,7 @@ namespace Calronia.Optimize
 
                     // waste / 100 is integer division, so any remainder below one unit of cutting
                     // length is dropped.
-                    Sheet2D layout = new Sheet2D(sheet, ToOptimizeParts, surfaceCovered, image, waste / 100);
+                    Sheet2D layout = new Sheet2D(sheet, LayoutParts, surfaceCovered, image, waste / 100);
                     Sheets.Add(layout);
 
                     if (m_OptimizeSettings.ResultLayoutToDisk)
@@ -421,7 +421,7 @@ namespace Calronia.Optimize
                                 // writes a fresh image.
                                 path = System.IO.Path.Combine(path, string.Format("{0}_[{1}_{2}].png",
                                     OptimizeUtilities.ReplaceInvalidCharactersFileName(sheet.ToString(), "_", false),
-                                    idxRemnant + 1,
+                                    idxSheet + 1,
                                     UtilizedRepositoryPieces));
 
                                 if (System.IO.File.Exists(path))
