@@ -113,10 +113,10 @@ namespace Calronia.Optimize
                 Graphics sheetGraphics = null;
                 Bitmap sheetBitmap = null;
                 Int32[] sheetGraphicCoordinates = new Int32[4];
-                Int32 utilizedDemandPieceIndex;
+                Int32 utilizedDemandPieceCount;
                 Int32 demandPieceIndex;
                 Int32 linkedRepositoryPieceIndex;
-                Int32 cuttingSequenceInPattern;
+                Int32 repositoryIndex;
                 Int32 pieceLength;
                 Int32 utilizedAngleStart;
                 Int32 utilizedAngleEnd;
@@ -142,13 +142,13 @@ namespace Calronia.Optimize
                 for (int barIndex = 0; barIndex < barCount; barIndex++)  // de patronen
                 {
                     double balkWaste = 0d;
-                    m_Optimization.GetWaste(barIndex, out balkWaste, out cuttingSequenceInPattern, out linkedRepositoryPieceIndex);
+                    m_Optimization.GetWaste(barIndex, out balkWaste, out repositoryIndex, out linkedRepositoryPieceIndex);
 
                     Int32 balkLength;
-                    Double balkAngleStart;
-                    Int32 balkAngleEnd;
+                    Double balkCost;
+                    Int32 balkPriority;
 
-                    m_Optimization.GetRepositoryPiece2(cuttingSequenceInPattern, out balkLength, out balkAngleStart, out balkAngleEnd, out extRawMaterialId);
+                    m_Optimization.GetRepositoryPiece2(repositoryIndex, out balkLength, out balkCost, out balkPriority, out extRawMaterialId);
 
                     // Find returns null when the engine reports an Id missing from the stock list,
                     // and the next line would then throw.
@@ -184,14 +184,14 @@ namespace Calronia.Optimize
                     GraphicUtility.CreateSheetText(sheetGraphics, layoutText, sheetLayoutSettings);
 
                     optimalBarPartList = new OptimizePartList1D();
-                    m_Optimization.GetNumberOfUtilizedDemandPieces(barIndex, out utilizedDemandPieceIndex, out cuttingSequenceInPattern, out extRawMaterialId);
+                    m_Optimization.GetNumberOfUtilizedDemandPieces(barIndex, out utilizedDemandPieceCount, out repositoryIndex, out extRawMaterialId);
                     Int32 lengthCounter = 0;
                     // The first pass draws each part's background and labels and counts the parts,
                     // both per bar and in total across all bars.
-                    for (Int32 i = 0; i < utilizedDemandPieceIndex; i++)  // de deelstukken
+                    for (Int32 i = 0; i < utilizedDemandPieceCount; i++)  // de deelstukken
                     {
                         System.Int32 extPartId = 0;
-                        m_Optimization.GetUtilizedDemandPiece(barIndex, i, out cuttingSequenceInPattern, out demandPieceIndex, out linkedRepositoryPieceIndex, out utilizedAngleStart, out utilizedAngleEnd, out extRawMaterialId, out extPartId);
+                        m_Optimization.GetUtilizedDemandPiece(barIndex, i, out repositoryIndex, out demandPieceIndex, out linkedRepositoryPieceIndex, out utilizedAngleStart, out utilizedAngleEnd, out extRawMaterialId, out extPartId);
                         m_Optimization.GetDemandPiece2(demandPieceIndex, out pieceLength, out pieceAngle2Start, out pieceAngle2End, out pieceExtra, out extPartId);
 
                         String pieceText;
@@ -251,14 +251,14 @@ namespace Calronia.Optimize
 
                     // The second pass draws the cut lines over the backgrounds, so the lines stay
                     // visible on top.
-                    m_Optimization.GetNumberOfUtilizedDemandPieces(barIndex, out utilizedDemandPieceIndex, out cuttingSequenceInPattern, out extRawMaterialId);
+                    m_Optimization.GetNumberOfUtilizedDemandPieces(barIndex, out utilizedDemandPieceCount, out repositoryIndex, out extRawMaterialId);
                     lengthCounter = 0;
-                    for (Int32 i = 0; i < utilizedDemandPieceIndex; i++)
+                    for (Int32 i = 0; i < utilizedDemandPieceCount; i++)
                     {
                         try
                         {
                             System.Int32 extPartId = 0;
-                            m_Optimization.GetUtilizedDemandPiece(barIndex, i, out cuttingSequenceInPattern, out demandPieceIndex, out linkedRepositoryPieceIndex, out utilizedAngleStart, out utilizedAngleEnd, out extRawMaterialId, out extPartId);
+                            m_Optimization.GetUtilizedDemandPiece(barIndex, i, out repositoryIndex, out demandPieceIndex, out linkedRepositoryPieceIndex, out utilizedAngleStart, out utilizedAngleEnd, out extRawMaterialId, out extPartId);
                             m_Optimization.GetDemandPiece2(demandPieceIndex, out pieceLength, out pieceAngle2Start, out pieceAngle2End, out pieceExtra, out extPartId);
 
                             // The line sits at the end of each part, so the running total is
