@@ -34,8 +34,8 @@ namespace Calronia.Optimize.Utilities
 
             // The integer division happens before the cast to decimal, so the remainder is already
             // lost. For example, 250099 / 100 / 2 = 1250.
-            int bitmapX = Convert.ToInt32(Math.Floor((decimal)(repositorySheetLength / 100 / 2)));
-            int bitmapY = Convert.ToInt32(Math.Floor((decimal)(repositorySheetWidth / 100 / 2)));
+            int bitmapX = Convert.ToInt32(Math.Floor((decimal)(repositorySheetLength / 100 / scale)));
+            int bitmapY = Convert.ToInt32(Math.Floor((decimal)(repositorySheetWidth / 100 / scale)));
 
             //increase size to write under sheet (sheet layout length, length sheet name, bitmap offset + widthpen/2)
             bitmapX = bitmapX + sheetLayoutSettings.OffsetBitmap + (int)sheetLayoutSettings.PenSheetBorder.Width / 2;
@@ -73,8 +73,8 @@ namespace Calronia.Optimize.Utilities
             y = sheetLayoutSettings.OffsetBitmap / 2 + sheetLayoutSettings.FontSheet.Height + sheetLayoutSettings.OffsetSheetText - optimizeSettings.BladeWidthCutting / 100 / 2;
 
             // Adds half a blade width plus 1 pixel so the right and bottom edges are not clipped.
-            rectangleLength = repositorySheetLength / 100 / 2 + (optimizeSettings.BladeWidthCutting / 100 / 2) + 1;
-            rectangleWidth = repositorySheetWidth / 100 / 2 + (optimizeSettings.BladeWidthCutting / 100 / 2) + 1;
+            rectangleLength = repositorySheetLength / 100 / scale + (optimizeSettings.BladeWidthCutting / 100 / 2) + 1;
+            rectangleWidth = repositorySheetWidth / 100 / scale + (optimizeSettings.BladeWidthCutting / 100 / 2) + 1;
             sheetLayoutGraphics.DrawRectangle(sheetLayoutSettings.PenSheetBorder, x, y, rectangleLength, rectangleWidth);
         }
 
@@ -87,29 +87,29 @@ namespace Calronia.Optimize.Utilities
             int x = 0, y = 0, hatchLengthX = 0, hatchLengthY = 0;
 
             // wastePosition order: index 0 is left, 1 is right, 2 is top, 3 is bottom.
-            leftBorder = (wastePosition[0]) / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2 + marginx;
-            topBorder = (wastePosition[2]) / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2 + marginy;
-            rightBorder = (wastePosition[1]) / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2 + marginx;
-            bottomBorder = (wastePosition[3]) / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2 + marginy;
+            leftBorder = (wastePosition[0]) / 100 / scale + sheetLayoutSettings.OffsetBitmap / 2 + marginx;
+            topBorder = (wastePosition[2]) / 100 / scale + sheetLayoutSettings.OffsetBitmap / 2 + marginy;
+            rightBorder = (wastePosition[1]) / 100 / scale + sheetLayoutSettings.OffsetBitmap / 2 + marginx;
+            bottomBorder = (wastePosition[3]) / 100 / scale + sheetLayoutSettings.OffsetBitmap / 2 + marginy;
 
             //hatch
-            x = (wastePosition[0]) / 100 / 2;
-            y = (wastePosition[2]) / 100 / 2;
+            x = (wastePosition[0]) / 100 / scale;
+            y = (wastePosition[2]) / 100 / scale;
 
-            hatchLengthX = (wastePosition[1] - wastePosition[0]) / 100 / 2;
-            hatchLengthY = (wastePosition[3] - wastePosition[2]) / 100 / 2;
+            hatchLengthX = (wastePosition[1] - wastePosition[0]) / 100 / scale;
+            hatchLengthY = (wastePosition[3] - wastePosition[2]) / 100 / scale;
         }
 
         internal static void CreatePartBackGround(Graphics sheetLayoutGraphics, int[] partPosition, SheetLayoutSettings sheetLayoutSettings, OptimizeSettings OptimizeSettings, Color backgroundColor)
         {
             // partPosition uses the same order: left, right, top, bottom. Moving left by the pen
             // width covers the cutting line.
-            float x = partPosition[0] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2 - sheetLayoutSettings.PenCuttingLine.Width;
-            float y = partPosition[2] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2 + sheetLayoutSettings.FontSheet.Height + sheetLayoutSettings.OffsetSheetText - OptimizeSettings.BladeWidthCutting / 2 / 100;
+            float x = partPosition[0] / 100 / scale + sheetLayoutSettings.OffsetBitmap / 2 - sheetLayoutSettings.PenCuttingLine.Width;
+            float y = partPosition[2] / 100 / scale + sheetLayoutSettings.OffsetBitmap / 2 + sheetLayoutSettings.FontSheet.Height + sheetLayoutSettings.OffsetSheetText - OptimizeSettings.BladeWidthCutting / 2 / 100;
             // Widened by half a blade width so the fill reaches the middle of the neighbouring
             // kerf.
-            float partLengthX = ((partPosition[1] - partPosition[0]) / 100 / 2) + OptimizeSettings.BladeWidthCutting / 100 / 2;
-            float partLengthY = ((partPosition[3] - partPosition[2]) / 100 / 2) + OptimizeSettings.BladeWidthCutting / 100 / 2;
+            float partLengthX = ((partPosition[1] - partPosition[0]) / 100 / scale) + OptimizeSettings.BladeWidthCutting / 100 / 2;
+            float partLengthY = ((partPosition[3] - partPosition[2]) / 100 / scale) + OptimizeSettings.BladeWidthCutting / 100 / 2;
             using (SolidBrush brush = new SolidBrush(backgroundColor))
             {
                 sheetLayoutGraphics.FillRectangle(brush, x, y, partLengthX, partLengthY);
@@ -122,10 +122,10 @@ namespace Calronia.Optimize.Utilities
         /// <param name="cuttingLine">Cutting Line</param>
         internal static void CreateCuttingLine(Graphics sheetLayoutGraphics, int[] cuttingLine, SheetLayoutSettings sheetLayoutSettings, OptimizeSettings optimizeSettings)
         {
-            float x1 = cuttingLine[0] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2;
-            float x2 = cuttingLine[1] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2;
-            float y1 = cuttingLine[2] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2 + sheetLayoutSettings.FontSheet.Height + sheetLayoutSettings.OffsetSheetText;
-            float y2 = cuttingLine[3] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2 + sheetLayoutSettings.FontSheet.Height + sheetLayoutSettings.OffsetSheetText;
+            float x1 = cuttingLine[0] / 100 / scale + sheetLayoutSettings.OffsetBitmap / 2;
+            float x2 = cuttingLine[1] / 100 / scale + sheetLayoutSettings.OffsetBitmap / 2;
+            float y1 = cuttingLine[2] / 100 / scale + sheetLayoutSettings.OffsetBitmap / 2 + sheetLayoutSettings.FontSheet.Height + sheetLayoutSettings.OffsetSheetText;
+            float y2 = cuttingLine[3] / 100 / scale + sheetLayoutSettings.OffsetBitmap / 2 + sheetLayoutSettings.FontSheet.Height + sheetLayoutSettings.OffsetSheetText;
 
             //Compensate to compensate blade diameter
             HorizontalCompensation(x2, x1, optimizeSettings.BladeWidthCutting, sheetLayoutSettings.PenCuttingLine.Width);//compensate top
@@ -160,13 +160,13 @@ namespace Calronia.Optimize.Utilities
             bool textTooLarge = false, twoLineDisplay = false;
             float x, y;
 
-            float partStartX = partPosition[0] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2;
-            float partEndX = partPosition[1] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2;
-            float partStartY = partPosition[2] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2 + sheetLayoutSettings.FontSheet.Height + sheetLayoutSettings.OffsetSheetText;
-            float partEndY = partPosition[3] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2 + sheetLayoutSettings.FontSheet.Height + sheetLayoutSettings.OffsetSheetText;
+            float partStartX = partPosition[0] / 100 / scale + sheetLayoutSettings.OffsetBitmap / 2;
+            float partEndX = partPosition[1] / 100 / scale + sheetLayoutSettings.OffsetBitmap / 2;
+            float partStartY = partPosition[2] / 100 / scale + sheetLayoutSettings.OffsetBitmap / 2 + sheetLayoutSettings.FontSheet.Height + sheetLayoutSettings.OffsetSheetText;
+            float partEndY = partPosition[3] / 100 / scale + sheetLayoutSettings.OffsetBitmap / 2 + sheetLayoutSettings.FontSheet.Height + sheetLayoutSettings.OffsetSheetText;
 
-            float partLengthX = (partPosition[1] - partPosition[0]) / 100 / 2;
-            float partWidthY = (partPosition[3] - partPosition[2]) / 100 / 2;
+            float partLengthX = (partPosition[1] - partPosition[0]) / 100 / scale;
+            float partWidthY = (partPosition[3] - partPosition[2]) / 100 / scale;
 
             var sizePartName = sheetLayoutGraphics.MeasureString(partText[0], sheetLayoutSettings.FontPartName);
             SizeF sizePartSize;
