@@ -6,16 +6,16 @@ namespace Calronia.Optimize
 
     public class OptimizeBarList1D : IEnumerable
 	{
-		private List<Bar1D> m_SheetList;
+		private List<Bar1D> m_BarList;
 
 		public OptimizeBarList1D()
 		{
-			m_SheetList = new List<Bar1D>();
+			m_BarList = new List<Bar1D>();
 		}
 
-		public void Add(Bar1D sheet)
+		public void Add(Bar1D bar)
 		{
-			m_SheetList.Add(sheet);
+			m_BarList.Add(bar);
 		}
 
         public override string ToString()
@@ -31,9 +31,9 @@ namespace Calronia.Optimize
         {
             get
             {
-                if (m_SheetList.Count > 0)
+                if (m_BarList.Count > 0)
                 {
-                    return m_SheetList[0].RawMaterial.Material;
+                    return m_BarList[0].RawMaterial.Material;
                 }
                 return string.Empty;
                 
@@ -42,12 +42,12 @@ namespace Calronia.Optimize
 
         public IEnumerator GetEnumerator()
 		{
-			return m_SheetList.GetEnumerator();
+			return m_BarList.GetEnumerator();
 		}
 
 		public List<Bar1D> List
 		{
-			get { return m_SheetList; }
+			get { return m_BarList; }
 		}
 	}
 }
