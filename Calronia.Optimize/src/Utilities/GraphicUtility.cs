@@ -15,12 +15,12 @@ namespace Calronia.Optimize.Utilities
         {
             // Gives zero when the two coordinates are equal. Otherwise it gives a quarter of
             // blade/100 plus the pen width. For example, blade 300 gives 0.75 + pen width.
-            if (x_bottom - x_top != 0) return ((float)(bladeWith) / 100 / 2 / 2) + penCuttingLineWidth;
+            if (x_bottom - x_top != 0) return (bladeWith / 100 / 2 / 2) + penCuttingLineWidth;
             return 0;
         }
         private static float VerticalCompensation(float y_bottom, float y_top, float bladeWith, float penCuttingLineWidth)
         {
-            if (y_bottom - y_top != 0) return ((float)(bladeWith) / 100 / 2 / 2) + penCuttingLineWidth;
+            if (y_bottom - y_top != 0) return (bladeWith / 100 / 2 / 2) + penCuttingLineWidth;
             return 0;
         }
 
@@ -34,8 +34,8 @@ namespace Calronia.Optimize.Utilities
 
             // The integer division happens before the cast to decimal, so the remainder is already
             // lost. For example, 250099 / 100 / 2 = 1250.
-            int bitmapX = Convert.ToInt32(Math.Floor((decimal)(repositorySheetLength / 100 / 2)));
-            int bitmapY = Convert.ToInt32(Math.Floor((decimal)(repositorySheetWidth / 100 / 2)));
+            int bitmapX = Convert.ToInt32(Math.Floor((decimal)(repositorySheetLength / 100 / scale)));
+            int bitmapY = Convert.ToInt32(Math.Floor((decimal)(repositorySheetWidth / 100 / scale)));
 
             //increase size to write under sheet (sheet layout length, length sheet name, bitmap offset + widthpen/2)
             bitmapX = bitmapX + sheetLayoutSettings.OffsetBitmap + (int)sheetLayoutSettings.PenSheetBorder.Width / 2;
@@ -73,8 +73,8 @@ namespace Calronia.Optimize.Utilities
             y = sheetLayoutSettings.OffsetBitmap / 2 + sheetLayoutSettings.FontSheet.Height + sheetLayoutSettings.OffsetSheetText - optimizeSettings.BladeWidthCutting / 100 / 2;
 
             // Adds half a blade width plus 1 pixel so the right and bottom edges are not clipped.
-            rectangleLength = repositorySheetLength / 100 / 2 + (optimizeSettings.BladeWidthCutting / 100 / 2) + 1;
-            rectangleWidth = repositorySheetWidth / 100 / 2 + (optimizeSettings.BladeWidthCutting / 100 / 2) + 1;
+            rectangleLength = repositorySheetLength / 100 / scale + (optimizeSettings.BladeWidthCutting / 100 / 2) + 1;
+            rectangleWidth = repositorySheetWidth / 100 / scale + (optimizeSettings.BladeWidthCutting / 100 / 2) + 1;
             sheetLayoutGraphics.DrawRectangle(sheetLayoutSettings.PenSheetBorder, x, y, rectangleLength, rectangleWidth);
         }
 
@@ -87,29 +87,29 @@ namespace Calronia.Optimize.Utilities
             int x = 0, y = 0, hatchLengthX = 0, hatchLengthY = 0;
 
             // wastePosition order: index 0 is left, 1 is right, 2 is top, 3 is bottom.
-            leftBorder = (wastePosition[0]) / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2 + marginx;
-            topBorder = (wastePosition[2]) / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2 + marginy;
-            rightBorder = (wastePosition[1]) / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2 + marginx;
-            bottomBorder = (wastePosition[3]) / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2 + marginy;
+            leftBorder = (wastePosition[0]) / 100 / scale + sheetLayoutSettings.OffsetBitmap / 2 + marginx;
+            topBorder = (wastePosition[2]) / 100 / scale + sheetLayoutSettings.OffsetBitmap / 2 + marginy;
+            rightBorder = (wastePosition[1]) / 100 / scale + sheetLayoutSettings.OffsetBitmap / 2 + marginx;
+            bottomBorder = (wastePosition[3]) / 100 / scale + sheetLayoutSettings.OffsetBitmap / 2 + marginy;
 
             //hatch
-            x = (wastePosition[0]) / 100 / 2;
-            y = (wastePosition[2]) / 100 / 2;
+            x = (wastePosition[0]) / 100 / scale;
+            y = (wastePosition[2]) / 100 / scale;
 
-            hatchLengthX = (wastePosition[1] - wastePosition[0]) / 100 / 2;
-            hatchLengthY = (wastePosition[3] - wastePosition[2]) / 100 / 2;
+            hatchLengthX = (wastePosition[1] - wastePosition[0]) / 100 / scale;
+            hatchLengthY = (wastePosition[3] - wastePosition[2]) / 100 / scale;
         }
 
         internal static void CreatePartBackGround(Graphics sheetLayoutGraphics, int[] partPosition, SheetLayoutSettings sheetLayoutSettings, OptimizeSettings OptimizeSettings, Color backgroundColor)
         {
             // partPosition uses the same order: left, right, top, bottom. Moving left by the pen
             // width covers the cutting line.
-            float x = partPosition[0] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2 - sheetLayoutSettings.PenCuttingLine.Width;
-            float y = partPosition[2] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2 + sheetLayoutSettings.FontSheet.Height + sheetLayoutSettings.OffsetSheetText - OptimizeSettings.BladeWidthCutting / 2 / 100;
+            float x = partPosition[0] / 100 / scale + sheetLayoutSettings.OffsetBitmap / 2 - sheetLayoutSettings.PenCuttingLine.Width;
+            float y = partPosition[2] / 100 / scale + sheetLayoutSettings.OffsetBitmap / 2 + sheetLayoutSettings.FontSheet.Height + sheetLayoutSettings.OffsetSheetText - OptimizeSettings.BladeWidthCutting / 2 / 100;
             // Widened by half a blade width so the fill reaches the middle of the neighbouring
             // kerf.
-            float partLengthX = ((partPosition[1] - partPosition[0]) / 100 / 2) + OptimizeSettings.BladeWidthCutting / 100 / 2;
-            float partLengthY = ((partPosition[3] - partPosition[2]) / 100 / 2) + OptimizeSettings.BladeWidthCutting / 100 / 2;
+            float partLengthX = ((partPosition[1] - partPosition[0]) / 100 / scale) + OptimizeSettings.BladeWidthCutting / 100 / 2;
+            float partLengthY = ((partPosition[3] - partPosition[2]) / 100 / scale) + OptimizeSettings.BladeWidthCutting / 100 / 2;
             using (SolidBrush brush = new SolidBrush(backgroundColor))
             {
                 sheetLayoutGraphics.FillRectangle(brush, x, y, partLengthX, partLengthY);
@@ -122,16 +122,16 @@ namespace Calronia.Optimize.Utilities
         /// <param name="cuttingLine">Cutting Line</param>
         internal static void CreateCuttingLine(Graphics sheetLayoutGraphics, int[] cuttingLine, SheetLayoutSettings sheetLayoutSettings, OptimizeSettings optimizeSettings)
         {
-            float x_top = cuttingLine[0] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2;
-            float y_top = cuttingLine[1] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2;
-            float x_bottom = cuttingLine[2] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2 + sheetLayoutSettings.FontSheet.Height + sheetLayoutSettings.OffsetSheetText;
-            float y_bottom = cuttingLine[3] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2 + sheetLayoutSettings.FontSheet.Height + sheetLayoutSettings.OffsetSheetText;
+            float x1 = cuttingLine[0] / 100 / scale + sheetLayoutSettings.OffsetBitmap / 2;
+            float x2 = cuttingLine[1] / 100 / scale + sheetLayoutSettings.OffsetBitmap / 2;
+            float y1 = cuttingLine[2] / 100 / scale + sheetLayoutSettings.OffsetBitmap / 2 + sheetLayoutSettings.FontSheet.Height + sheetLayoutSettings.OffsetSheetText;
+            float y2 = cuttingLine[3] / 100 / scale + sheetLayoutSettings.OffsetBitmap / 2 + sheetLayoutSettings.FontSheet.Height + sheetLayoutSettings.OffsetSheetText;
 
             //Compensate to compensate blade diameter
-            HorizontalCompensation(y_top, x_top, optimizeSettings.BladeWidthCutting, sheetLayoutSettings.PenCuttingLine.Width);//compensate top
-            HorizontalCompensation(y_bottom, x_bottom, optimizeSettings.BladeWidthCutting, sheetLayoutSettings.PenCuttingLine.Width);//compensate bottom
+            HorizontalCompensation(x2, x1, optimizeSettings.BladeWidthCutting, sheetLayoutSettings.PenCuttingLine.Width);//compensate top
+            HorizontalCompensation(y2, y1, optimizeSettings.BladeWidthCutting, sheetLayoutSettings.PenCuttingLine.Width);//compensate bottom
 
-            sheetLayoutGraphics.DrawLine(sheetLayoutSettings.PenCuttingLine, x_top, x_bottom, y_top, y_bottom);
+            sheetLayoutGraphics.DrawLine(sheetLayoutSettings.PenCuttingLine, x1, y1, x2, y2);
         }
 
         /// <summary>
@@ -160,15 +160,13 @@ namespace Calronia.Optimize.Utilities
             bool textTooLarge = false, twoLineDisplay = false;
             float x, y;
 
-            float partStartX = partPosition[0] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2;
-            float partEndX = partPosition[1] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2;
-            float partStartY = partPosition[2] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2 + sheetLayoutSettings.FontSheet.Height + sheetLayoutSettings.OffsetSheetText;
-            float partEndY = partPosition[3] / 100 / 2 + sheetLayoutSettings.OffsetBitmap / 2 + sheetLayoutSettings.FontSheet.Height + sheetLayoutSettings.OffsetSheetText;
+            float partStartX = partPosition[0] / 100 / scale + sheetLayoutSettings.OffsetBitmap / 2;
+            float partEndX = partPosition[1] / 100 / scale + sheetLayoutSettings.OffsetBitmap / 2;
+            float partStartY = partPosition[2] / 100 / scale + sheetLayoutSettings.OffsetBitmap / 2 + sheetLayoutSettings.FontSheet.Height + sheetLayoutSettings.OffsetSheetText;
+            float partEndY = partPosition[3] / 100 / scale + sheetLayoutSettings.OffsetBitmap / 2 + sheetLayoutSettings.FontSheet.Height + sheetLayoutSettings.OffsetSheetText;
 
-            // partLengthY holds the horizontal extent (taken from indices 0 and 1) and partWidthX
-            // holds the vertical extent (from indices 2 and 3).
-            float partLengthY = (partPosition[1] - partPosition[0]) / 100 / 2;
-            float partWidthX = (partPosition[3] - partPosition[2]) / 100 / 2;
+            float partLengthX = (partPosition[1] - partPosition[0]) / 100 / scale;
+            float partWidthY = (partPosition[3] - partPosition[2]) / 100 / scale;
 
             var sizePartName = sheetLayoutGraphics.MeasureString(partText[0], sheetLayoutSettings.FontPartName);
             SizeF sizePartSize;
@@ -183,7 +181,7 @@ namespace Calronia.Optimize.Utilities
                 if (i == 0)
                 {
                     //Case : Part Name
-                    if (partWidthX > partLengthY)
+                    if (partWidthY > partLengthX)
                     {
                         textTooLarge = true;
                         x = middleX - sizePartName.Height / 2;
@@ -199,7 +197,7 @@ namespace Calronia.Optimize.Utilities
                 {
                     twoLineDisplay = true;
                     //Case : Part Size
-                    if (partWidthX > partLengthY)
+                    if (partWidthY > partLengthX)
                     {
                         textTooLarge = true;
                         // In vertical mode the size line sits one and a half line heights left of
@@ -223,7 +221,7 @@ namespace Calronia.Optimize.Utilities
                     {
                         // Two lines fit only if 1.5 × their combined height is less than the
                         // part's extent across the text.
-                        if (((sizePartSize.Height + sizePartName.Height) * 1.5 < partLengthY) && (sizePartSize.Width < partWidthX))
+                        if (((sizePartSize.Height + sizePartName.Height) * 1.5 < partLengthX) && (sizePartSize.Width < partWidthY))
                         {
                             sheetLayoutGraphics.DrawString(partText[1], sheetLayoutSettings.FontPartSize, sheetLayoutSettings.ColorFontPartSize, x, y, textPart);
                         }
@@ -232,9 +230,9 @@ namespace Calronia.Optimize.Utilities
                     {
                         // The 8-pixel allowance lets the name overlap the part edges slightly
                         // before it is dropped.
-                        if (sizePartName.Height < partLengthY + 8)
+                        if (sizePartName.Height < partLengthX + 8)
                         {
-                            if (sizePartName.Width < partWidthX + 8)
+                            if (sizePartName.Width < partWidthY + 8)
                             {
                                 sheetLayoutGraphics.DrawString(partText[0], sheetLayoutSettings.FontPartName, sheetLayoutSettings.ColorFontPartName, x, y, textPart);
                             }
@@ -243,7 +241,7 @@ namespace Calronia.Optimize.Utilities
                                 //Part name text too large, try to write the first word only
                                 string splitName = partText[0].Split(' ')[0];
                                 SizeF sizePartSplitName = sheetLayoutGraphics.MeasureString(splitName, sheetLayoutSettings.FontPartName);
-                                if (sizePartSplitName.Width < partWidthX + 8)
+                                if (sizePartSplitName.Width < partWidthY + 8)
                                 {
                                     sheetLayoutGraphics.DrawString(splitName, sheetLayoutSettings.FontPartName, sheetLayoutSettings.ColorFontPartName, middleX - sizePartSplitName.Height / 2, middleY - sizePartSplitName.Width / 2, textPart);
                                 }
@@ -256,16 +254,16 @@ namespace Calronia.Optimize.Utilities
                 {
                     if (twoLineDisplay)
                     {
-                        if (((sizePartSize.Height + sizePartName.Height) * 1.5 < partWidthX) && (sizePartSize.Width < partLengthY))
+                        if (((sizePartSize.Height + sizePartName.Height) * 1.5 < partWidthY) && (sizePartSize.Width < partLengthX))
                         {
                             sheetLayoutGraphics.DrawString(partText[1], sheetLayoutSettings.FontPartSize, sheetLayoutSettings.ColorFontPartSize, x, y);
                         }
                     }
                     else
                     {
-                        if (sizePartName.Height < partWidthX + 8)
+                        if (sizePartName.Height < partWidthY + 8)
                         {
-                            if (sizePartName.Width < partLengthY + 8)
+                            if (sizePartName.Width < partLengthX + 8)
                             {
                                 sheetLayoutGraphics.DrawString(partText[0], sheetLayoutSettings.FontPartName, sheetLayoutSettings.ColorFontPartName, x, y);
                             }
@@ -273,7 +271,7 @@ namespace Calronia.Optimize.Utilities
                             {
                                 string splitName = partText[0].Split(' ')[0];
                                 SizeF sizePartSplitName = sheetLayoutGraphics.MeasureString(splitName, sheetLayoutSettings.FontPartName);
-                                if (sizePartSplitName.Width < partLengthY + 8)
+                                if (sizePartSplitName.Width < partLengthX + 8)
                                 {
                                     sheetLayoutGraphics.DrawString(splitName, sheetLayoutSettings.FontPartName, sheetLayoutSettings.ColorFontPartName, middleX - sizePartSplitName.Width / 2, middleY - sizePartSplitName.Height / 2);
                                 }
