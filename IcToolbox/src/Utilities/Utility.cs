@@ -108,7 +108,7 @@ namespace IcToolbox.Utilities
         {
             double[] boxSize = new double[]{0, 0, 0};
             double[] izNewBox;
-            IZElement izNewSizeBox1;
+            IZElement izFirstChild;
             IZPart izPart;
             IZSizeBox izSizeBox;
             IZSheetMetalPart izSheetMetalPart;
@@ -131,9 +131,9 @@ namespace IcToolbox.Utilities
                 throw new Exception(string.Format(CultureInfo.CurrentCulture, "Element does not exitst. Refresh tree."));
             }
 
-            izNewSizeBox1 = izElement.GetFirstChild();
+            izFirstChild = izElement.GetFirstChild();
 
-            if (izNewSizeBox1 != null && izNewSizeBox1.Type == eZElementType.eZElementType_SheetMetalFeature)
+            if (izFirstChild != null && izFirstChild.Type == eZElementType.eZElementType_SheetMetalFeature)
             {
                 IZElement unfoldElement  = GetUnfoldedElement(izElement);
                 izPart = (IZPart)unfoldElement;
@@ -193,11 +193,11 @@ namespace IcToolbox.Utilities
                 return boxSize;
             }
 
-            if (izNewSizeBox1 != null && izNewSizeBox1.Type == eZElementType.eZElementType_Feature)
+            if (izFirstChild != null && izFirstChild.Type == eZElementType.eZElementType_Feature)
                 {
                 // A first child that is an additive feature marks the element as not measurable
                 // here. The caller receives {-1, -1, -1} as a marker instead of sizes.
-                if (((IZFeature)izNewSizeBox1).OperationType == eZOperationType.eZOperationType_Additive)
+                if (((IZFeature)izFirstChild).OperationType == eZOperationType.eZOperationType_Additive)
                 {
                     boxSize[0] = -1;
                     boxSize[1] = -1;
@@ -241,10 +241,10 @@ namespace IcToolbox.Utilities
             // assembly child and true otherwise before its sizes are read.
             if (izElement.Type != eZElementType.eZElementType_Assembly && isSizebox)
             {
-                izSizeBox = (IZSizeBox)izNewSizeBox1;
+                izSizeBox = (IZSizeBox)izFirstChild;
                 
 
-                if (izNewSizeBox1.Type == eZElementType.eZElementType_Assembly)
+                if (izFirstChild.Type == eZElementType.eZElementType_Assembly)
                 {
                     izSizeBox.Reset(false);
                 }
@@ -526,16 +526,16 @@ namespace IcToolbox.Utilities
                         {
                             if (izElement.Type == eZElementType.eZElementType_Assembly || izElement.Type == eZElementType.eZElementType_Part || izElement.Type == eZElementType.eZElementType_SheetMetal)
                             {
-                                IZSceneElement izSceneElement1 = (IZSceneElement)izElement;
+                                IZSceneElement izSceneElement = (IZSceneElement)izElement;
 
                                 bool found = false;
 
                                 //See if it is a linked element
-                                if (izSceneElement1.GetInternallyLinkedElementsCount() > 1)
+                                if (izSceneElement.GetInternallyLinkedElementsCount() > 1)
                                 {
-                                    int linkedDocCount = izSceneElement1.GetInternallyLinkedElementsCount();
+                                    int linkedDocCount = izSceneElement.GetInternallyLinkedElementsCount();
 
-                                    foreach (IZElement linkedElement in ((object[])izSceneElement1.GetInternallyLinkedElements()))
+                                    foreach (IZElement linkedElement in ((object[])izSceneElement.GetInternallyLinkedElements()))
                                     {
 
                                         for (int i = 0; i < izElementList.Count; i++)
@@ -625,7 +625,7 @@ namespace IcToolbox.Utilities
                     {
                         if (izElement.Type == eZElementType.eZElementType_Assembly || izElement.Type == eZElementType.eZElementType_Part || izElement.Type == eZElementType.eZElementType_SheetMetal)
                         {
-                            IZSceneElement izSceneElement1 = (IZSceneElement)izElement;
+                            IZSceneElement izSceneElement = (IZSceneElement)izElement;
                             string str = string.Empty;
 
                             if (string.IsNullOrEmpty(GetCustomParameter(izElement, Processes.ictb_CalroniaProduct.ToString())))
@@ -955,7 +955,7 @@ namespace IcToolbox.Utilities
                     }
 
                     /*Recursive call to get all materialcodes from a document SEE-439 */
-                    CallRecursiveElement2(izElement, izMaterialItemList, izMaterialCodeList, commonConfiguration, okeQuery);
+                    CallRecursiveElementWithCodeList(izElement, izMaterialItemList, izMaterialCodeList, commonConfiguration, okeQuery);
                     izElement = izSceneDoc.GetNextChild();
 
                 }
@@ -1070,7 +1070,7 @@ namespace IcToolbox.Utilities
                     }
 
                     /*Recursive call to get all edgebandcodes from a document SEE-439 */
-                    CallRecursiveElement2(izElement, izEdgeBandItemList, izEdgeBandCodeList, commonConfiguration, okeQuery);
+                    CallRecursiveElementWithCodeList(izElement, izEdgeBandItemList, izEdgeBandCodeList, commonConfiguration, okeQuery);
                     izElement = izSceneDoc.GetNextChild();
 
                 }
@@ -1488,7 +1488,7 @@ namespace IcToolbox.Utilities
             }
         }
 
-        private static void CallRecursiveElement2(IZElement izElement, IList<MaterialItem> materialItemList, List<string> materialCodeList, CommonConfiguration commonConfiguration, OKEQuery.OKEQuery okeQuery)
+        private static void CallRecursiveElementWithCodeList(IZElement izElement, IList<MaterialItem> materialItemList, List<string> materialCodeList, CommonConfiguration commonConfiguration, OKEQuery.OKEQuery okeQuery)
         {
             if (izElement == null)
             {
@@ -1713,7 +1713,7 @@ namespace IcToolbox.Utilities
                             }
 
                             //Call recursive element until the bottom
-                            CallRecursiveElement2(izChildElement, materialItemList, materialCodeList, commonConfiguration, okeQuery);
+                            CallRecursiveElementWithCodeList(izChildElement, materialItemList, materialCodeList, commonConfiguration, okeQuery);
                         }
                     }
                 }
@@ -1953,7 +1953,7 @@ namespace IcToolbox.Utilities
         /// <param name="list">
         ///  The list.
         /// </param>
-        private static void CallRecursiveElement2(IZElement izElement, IList<EdgeBandItem> edgeBandlist, List<string> edgebandCodeList, CommonConfiguration commonConfiguration, OKEQuery.OKEQuery okeQuery)
+        private static void CallRecursiveElementWithCodeList(IZElement izElement, IList<EdgeBandItem> edgeBandlist, List<string> edgebandCodeList, CommonConfiguration commonConfiguration, OKEQuery.OKEQuery okeQuery)
         {
             if (izElement == null)
             {
@@ -2094,7 +2094,7 @@ namespace IcToolbox.Utilities
                             }
 
                             //Call recursive element until the bottom
-                            CallRecursiveElement2(izChildElement, edgeBandlist, edgebandCodeList, commonConfiguration, okeQuery);
+                            CallRecursiveElementWithCodeList(izChildElement, edgeBandlist, edgebandCodeList, commonConfiguration, okeQuery);
                         }
                     }
                 }
@@ -2144,15 +2144,15 @@ namespace IcToolbox.Utilities
                             string calroniaProduct = string.Empty;
                             calroniaProduct = GetCustomParameter(izChildElement, Processes.ictb_CalroniaProduct.ToString());
 
-                            IZSceneElement izSceneElement1 = (IZSceneElement)izChildElement;
+                            IZSceneElement izSceneElement = (IZSceneElement)izChildElement;
 
                             bool found = false;
 
                             //See if it is a linked element
                             int linkedDocCountRun = 1;
-                            if (izSceneElement1.GetInternallyLinkedElementsCount() > 1)
+                            if (izSceneElement.GetInternallyLinkedElementsCount() > 1)
                             {
-                                linkedDocCountRun = izSceneElement1.GetInternallyLinkedElementsCount();
+                                linkedDocCountRun = izSceneElement.GetInternallyLinkedElementsCount();
                             }
                             
                             // A child is skipped when another instance of its link group is
@@ -2160,7 +2160,7 @@ namespace IcToolbox.Utilities
                             // represents the group.
                             if (linkedDocCountRun > 1)
                             {
-                                foreach (IZElement linkedElement in ((object[])izSceneElement1.GetInternallyLinkedElements()))
+                                foreach (IZElement linkedElement in ((object[])izSceneElement.GetInternallyLinkedElements()))
                                 {
                                     if (linkedElement == null)
                                     {
@@ -2254,7 +2254,7 @@ namespace IcToolbox.Utilities
                             string calroniaProduct = string.Empty;
                             calroniaProduct = GetCustomParameter(izChildElement, Processes.ictb_CalroniaProduct.ToString());
 
-                            IZSceneElement izSceneElement1 = (IZSceneElement)izChildElement;
+                            IZSceneElement izSceneElement = (IZSceneElement)izChildElement;
 
                             // No linked-element check is made here, so every visible instance is
                             // added.
@@ -2373,12 +2373,12 @@ namespace IcToolbox.Utilities
             bool found = false;
 
             // The element must be a scene element, or the cast throws.
-            IZSceneElement izSceneElement1 = (IZSceneElement)izElement;
+            IZSceneElement izSceneElement = (IZSceneElement)izElement;
             
             //See if it is a linked element
-            if (izSceneElement1.GetInternallyLinkedElementsCount() > 1)
+            if (izSceneElement.GetInternallyLinkedElementsCount() > 1)
             {
-                object[] izLinkedElements = (object[])izSceneElement1.GetInternallyLinkedElements();
+                object[] izLinkedElements = (object[])izSceneElement.GetInternallyLinkedElements();
 
                 aantal = 0;
                 foreach (IZElement lElement in izLinkedElements)
