@@ -1319,16 +1319,16 @@ namespace IcToolbox.Utilities
 
             if (izElement.GetChildrenCount() > 0)
             {
-                int number = 0;
-                object obj;
+                int childCount = 0;
+                object childObject;
                 IZElement izChildElement;
                 ZArray zarray = izElement.GetChildrenZArray();
-                zarray.Count(out number);
+                zarray.Count(out childCount);
 
-                for (int i = 0; i < number; i++)
+                for (int i = 0; i < childCount; i++)
                 {
-                    zarray.Get(i, out obj);
-                    izChildElement = obj as IZElement;
+                    zarray.Get(i, out childObject);
+                    izChildElement = childObject as IZElement;
 
                     if (!izChildElement.GetStateStatus(eZElementState.eZElementState_HideAll))//Alleen zichtbare element
                     {
@@ -1502,16 +1502,16 @@ namespace IcToolbox.Utilities
 
             if (izElement.GetChildrenCount() > 0)
             {
-                int number = 0;
-                object obj;
+                int childCount = 0;
+                object childObject;
                 IZElement izChildElement;
                 ZArray zarray = izElement.GetChildrenZArray();
-                zarray.Count(out number);
+                zarray.Count(out childCount);
 
-                for (int i = 0; i < number; i++)
+                for (int i = 0; i < childCount; i++)
                 {
-                    zarray.Get(i, out obj);
-                    izChildElement = obj as IZElement;
+                    zarray.Get(i, out childObject);
+                    izChildElement = childObject as IZElement;
 
                     if (!izChildElement.GetStateStatus(eZElementState.eZElementState_HideAll))//Alleen zichtbare element
                     {
@@ -1745,16 +1745,16 @@ namespace IcToolbox.Utilities
 
             if (izElement.GetChildrenCount() > 0)
             {
-                int number = 0;
-                object obj;
+                int childCount = 0;
+                object childObject;
                 IZElement izChildElement;
                 ZArray zarray = izElement.GetChildrenZArray();
-                zarray.Count(out number);
+                zarray.Count(out childCount);
                 
-                for (int i = 0; i < number; i++)
+                for (int i = 0; i < childCount; i++)
                 {
-                    zarray.Get(i, out obj);
-                    izChildElement = obj as IZElement;
+                    zarray.Get(i, out childObject);
+                    izChildElement = childObject as IZElement;
 
                     if (!izChildElement.GetStateStatus(eZElementState.eZElementState_HideAll))//Alleen zichtbare element
                     { 
@@ -1967,16 +1967,16 @@ namespace IcToolbox.Utilities
 
             if (izElement.GetChildrenCount() > 0)
             {
-                int number = 0;
-                object obj;
+                int childCount = 0;
+                object childObject;
                 IZElement izChildElement;
                 ZArray zarray = izElement.GetChildrenZArray();
-                zarray.Count(out number);
+                zarray.Count(out childCount);
                 
-                for (int i = 0; i < number; i++)
+                for (int i = 0; i < childCount; i++)
                 {
-                    zarray.Get(i, out obj);
-                    izChildElement = obj as IZElement;
+                    zarray.Get(i, out childObject);
+                    izChildElement = childObject as IZElement;
 
                     if (!izChildElement.GetStateStatus(eZElementState.eZElementState_HideAll))//Alleen zichtbare elementen
                     {
@@ -2126,16 +2126,16 @@ namespace IcToolbox.Utilities
 
             if (izElement.GetChildrenCount() > 0)
             {
-                int number = 0;
-                object obj;
+                int childCount = 0;
+                object childObject;
                 IZElement izChildElement;
                 ZArray zarray = izElement.GetChildrenZArray();
-                zarray.Count(out number);
+                zarray.Count(out childCount);
 
-                for (int i = 0; i < number; i++)
+                for (int i = 0; i < childCount; i++)
                 {
-                    zarray.Get(i, out obj);
-                    izChildElement = obj as IZElement;
+                    zarray.Get(i, out childObject);
+                    izChildElement = childObject as IZElement;
                     if (!izChildElement.GetStateStatus(eZElementState.eZElementState_HideAll)) //Alleen zichtbare element
                     {
                     
@@ -2237,16 +2237,16 @@ namespace IcToolbox.Utilities
 
             if (izElement.GetChildrenCount() > 0)
             {
-                int number = 0;
-                object obj;
+                int childCount = 0;
+                object childObject;
                 IZElement izChildElement;
                 ZArray zarray = izElement.GetChildrenZArray();
-                zarray.Count(out number);
+                zarray.Count(out childCount);
 
-                for (int i = 0; i < number; i++)
+                for (int i = 0; i < childCount; i++)
                 {
-                    zarray.Get(i, out obj);
-                    izChildElement = obj as IZElement;
+                    zarray.Get(i, out childObject);
+                    izChildElement = childObject as IZElement;
                     if (!izChildElement.GetStateStatus(eZElementState.eZElementState_HideAll)) //Alleen zichtbare element
                     {
                         if (izChildElement.Type == eZElementType.eZElementType_Assembly || izChildElement.Type == eZElementType.eZElementType_Part || izChildElement.Type == eZElementType.eZElementType_SheetMetal)
