@@ -89,9 +89,9 @@ namespace IcToolbox.Utilities
 
             // Tabs become four spaces. GetBytes never writes a byte-order mark, so the text goes
             // straight into the stream.
-            string value1 = value.Replace("\t", "    ");
+            string tabExpandedValue = value.Replace("\t", "    ");
             // we use UTF8 instead of UNICODE
-            byte[] values = new UTF8Encoding(true).GetBytes(value1);
+            byte[] values = new UTF8Encoding(true).GetBytes(tabExpandedValue);
             fileStream.Write(values, 0, values.Length);
         }
         #endregion
@@ -2988,7 +2988,7 @@ namespace IcToolbox.Utilities
 
         internal static string CreateCncBarcode(IZElement izElement, IcToolboxConfiguration icToolboxConfiguration, CncBarcodePropertiesFileInfo cncBarcodePropertiesFileInfo, CncBarCodePropertiesElementInfo cncBarCodePropertiesElementInfo)
         {
-            string cnGsmTemplate = !string.IsNullOrEmpty(icToolboxConfiguration.CncBarCodeFormat) ? icToolboxConfiguration.CncBarCodeFormat : string.Empty;
+            string barcodeTemplate = !string.IsNullOrEmpty(icToolboxConfiguration.CncBarCodeFormat) ? icToolboxConfiguration.CncBarCodeFormat : string.Empty;
             string property1 = !string.IsNullOrEmpty(icToolboxConfiguration.CncBarCodeFormatProperty1) ? icToolboxConfiguration.CncBarCodeFormatProperty1 : string.Empty;
             string property2 = !string.IsNullOrEmpty(icToolboxConfiguration.CncBarCodeFormatProperty2) ? icToolboxConfiguration.CncBarCodeFormatProperty2 : string.Empty;
             string property3 = !string.IsNullOrEmpty(icToolboxConfiguration.CncBarCodeFormatProperty3) ? icToolboxConfiguration.CncBarCodeFormatProperty3 : string.Empty;
@@ -3003,7 +3003,7 @@ namespace IcToolbox.Utilities
             string value = string.Empty;
 
             // An empty template returns an empty string.
-            if (!string.IsNullOrEmpty(cnGsmTemplate))
+            if (!string.IsNullOrEmpty(barcodeTemplate))
             {
                 for (int i = 0; i < 5; i++)
                 {
@@ -3094,7 +3094,7 @@ namespace IcToolbox.Utilities
 
                 // The values fill placeholders {0} to {4} in order. For example, the template
                 // "{0}_{1}" with cadid 123 and partname "Side" gives "123_Side".
-                return string.Format(CultureInfo.CurrentCulture, cnGsmTemplate, value1, value2, value3, value4, value5);
+                return string.Format(CultureInfo.CurrentCulture, barcodeTemplate, value1, value2, value3, value4, value5);
             }
 
             return string.Empty;
