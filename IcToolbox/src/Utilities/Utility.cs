@@ -2667,9 +2667,9 @@ namespace IcToolbox.Utilities
             // that is in the list.
             if (commonConfiguration.OptimizeConfiguration.CalculationMethode == CalculationMethode.IcToolBox)
             {
-                string calroniaProduct = string.Empty;
-                calroniaProduct = GetCustomParameter(izElement, Processes.ictb_Cutting.ToString());
-                if (!string.IsNullOrEmpty(calroniaProduct))
+                string cutting = string.Empty;
+                cutting = GetCustomParameter(izElement, Processes.ictb_Cutting.ToString());
+                if (!string.IsNullOrEmpty(cutting))
                 {
                     isOptimizeElement = true;
                 }
@@ -2681,8 +2681,8 @@ namespace IcToolbox.Utilities
 	                {
                         int processId;
                         string customParameterName = string.Format("CalroniaProcessId{0}", (i +1));
-                        string parameterName = GetCustomParameter(izElement, customParameterName);
-                        if (int.TryParse(parameterName, out processId))
+                        string parameterValue = GetCustomParameter(izElement, customParameterName);
+                        if (int.TryParse(parameterValue, out processId))
                         {
                             if (calroniaProcessIdList.Contains(processId))
 		                    {
@@ -2711,20 +2711,20 @@ namespace IcToolbox.Utilities
             // An ictb_Purchase flag makes an element a purchase element under both methods.
             if (commonConfiguration.OptimizeConfiguration.CalculationMethode == CalculationMethode.IcToolBox)
             {
-                string calroniaProduct = string.Empty;
-                calroniaProduct = GetCustomParameter(izElement, Processes.ictb_Purchase.ToString());
+                string purchase = string.Empty;
+                purchase = GetCustomParameter(izElement, Processes.ictb_Purchase.ToString());
 
-                if (!string.IsNullOrEmpty(calroniaProduct))
+                if (!string.IsNullOrEmpty(purchase))
                 {
                     return isPurchaseLement = true;
                 }
             }
             else
             {
-                string calroniaProduct = string.Empty;
-                calroniaProduct = GetCustomParameter(izElement, Processes.ictb_Purchase.ToString());
+                string purchase = string.Empty;
+                purchase = GetCustomParameter(izElement, Processes.ictb_Purchase.ToString());
 
-                if (!string.IsNullOrEmpty(calroniaProduct))
+                if (!string.IsNullOrEmpty(purchase))
                 {
                     return isPurchaseLement = true;
                 }
@@ -2787,8 +2787,8 @@ namespace IcToolbox.Utilities
                     {
                         int processId;
                         string customParameterName = string.Format("CalroniaProcessId{0}", (i + 1));
-                        string parameterName = GetCustomParameter(izElement, customParameterName);
-                        if (int.TryParse(parameterName, out processId))
+                        string parameterValue = GetCustomParameter(izElement, customParameterName);
+                        if (int.TryParse(parameterValue, out processId))
                         {
                             if (calroniaProcessIdList.Contains(processId))
                             {
