@@ -333,7 +333,7 @@ namespace IcToolbox.Utilities
                 // when the name is absent, or when COM fails. Callers test it with IsNullOrEmpty.
                 if (izCustomPropertyMgr != null && izCustomPropertyMgr.Count > 0)
                 {
-                    return  GetPropertyIndex(izCustomPropertyMgr, customDataProperty) == -1 ? string.Empty : izCustomPropertyMgr.GetValueByName(customDataProperty).ToString().ToString();
+                    return  GetPropertyIndex(izCustomPropertyMgr, customDataProperty) == -1 ? string.Empty : izCustomPropertyMgr.GetValueByName(customDataProperty).ToString();
                 }
             }
             catch (COMException)
@@ -366,14 +366,14 @@ namespace IcToolbox.Utilities
                 // appears twice.
                 if (GetPropertyIndex(izCustomPropMgr, customDataProperty) != -1)
                 {
-                    izCustomPropMgr.RemoveByName(customDataProperty.ToString());
+                    izCustomPropMgr.RemoveByName(customDataProperty);
                 }
 
                 // A null or empty value leaves the property removed. That is how a flag such as
                 // ictb_Cutting is cleared.
                 if (!string.IsNullOrEmpty(stringValue))
                 {
-                    izCustomPropMgr.AddCustomProp(customDataProperty.ToString(), stringValue, true);
+                    izCustomPropMgr.AddCustomProp(customDataProperty, stringValue, true);
                 }
             }
             catch (COMException exception)
