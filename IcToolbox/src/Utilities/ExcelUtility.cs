@@ -103,10 +103,9 @@ namespace IcToolbox.Utilities
                 excelCellName = Convert.ToChar(65 + modulo).ToString() + excelCellName;
                 // After removing the digit, the division is exact; for 28, modulo 1 gives (28 - 1)
                 // / 26 = 1, which yields the leading 'A'.
-                dividend = (int)((dividend - modulo) / 26);
+                dividend = (dividend - modulo) / 26;
             }
-            string separator = string.Format("{0}{1}", excelCellName, row);
-            return separator;
+            return string.Format("{0}{1}", excelCellName, row);
         }
         #endregion
         #endregion B. Member Functions

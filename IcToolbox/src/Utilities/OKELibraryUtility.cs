@@ -108,10 +108,8 @@ internal static class OKELibraryUtility
                                 // Blank, unparsable and zero thicknesses produce no material.
                                 if (materialThickness > decimal.Zero)
                                 {
-                                    var Material = new ParaFlexMaterial(materialCategory, materialName, selectedMaterial[0] ?? string.Empty, selectedMaterial[1],
-                                                                        materialTransparacy, materialThickness, grainValue);
-
-                                    materials.Add(Material);
+                                    materials.Add(new ParaFlexMaterial(materialCategory, materialName, selectedMaterial[0] ?? string.Empty, selectedMaterial[1],
+                                                                       materialTransparacy, materialThickness, grainValue));
                                 }
                             }
                         }
@@ -179,9 +177,7 @@ internal static class OKELibraryUtility
                             // added with thickness 0.
                             decimal.TryParse(outLineSizes[j].Replace(",", "."), m_LibraryNumberStyle, m_LibraryNumberCulture, out materialThickness);
 
-                            var Material = new ParaFlexEdgeband(materialCategory, materialName, materialData[0] ?? string.Empty, materialData[1], materialTransparacy, materialThickness);
-
-                            materials.Add(Material);
+                            materials.Add(new ParaFlexEdgeband(materialCategory, materialName, materialData[0] ?? string.Empty, materialData[1], materialTransparacy, materialThickness));
                         }
                     }
                 }

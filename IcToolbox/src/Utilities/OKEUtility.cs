@@ -79,8 +79,7 @@ namespace IcToolbox.Utilities
                                 if (izParameter.Name.Equals("S"))
                                 {
                                     ((IZSizeBox)izSceneElement).HeightExpression = "S";
-                                    double dSI_ = newThickness / 1000;
-                                    izParameter.Value = dSI_;
+                                    izParameter.Value = newThickness / 1000;
                                     // The child is flagged dirty before the document update so the
                                     // change is regenerated and redrawn.
                                     izChildElement.SetDirtyFlag(eZDirtyFlag.zDirtyEntity);

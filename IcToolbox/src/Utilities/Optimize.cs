@@ -229,7 +229,7 @@ namespace IcToolbox.Utilities
                                 thickness,
                                 material,
                                 grain ? 0 : 1,
-                                itemquantity * (int)quantity);
+                                itemquantity * quantity);
 
                         m_PartListToOptimize.Add(part);
                     }
