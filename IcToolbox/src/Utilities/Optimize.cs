@@ -330,18 +330,18 @@ namespace IcToolbox.Utilities
                     m_TimeoutTimer.Start();
                 }
 
-                Optimize2D Optimization1 = null;
+                Optimize2D optimization = null;
 
                 try
                 {
-                    Optimization1 = new Optimize2D();
+                    optimization = new Optimize2D();
                 }
                 catch (OptimizeException ex)
                 {
                     throw ex;
                 }
 
-                if (Optimization1 != null)
+                if (optimization != null)
                 {
                     // Voorinstellingen ophalen
                     OptimizeSettings optimizeSettings = new OptimizeSettings();
@@ -392,12 +392,12 @@ namespace IcToolbox.Utilities
 
                     // The handler is subscribed before DoOptimization so a quick finish is not
                     // missed.
-                    Optimization1.OptimizationFinished += Optimize2D_Optimization1Finished;
+                    optimization.OptimizationFinished += Optimize2D_OptimizationFinished;
 
                     try
                     {
                         // Do optimize process
-                        Optimization1.DoOptimization(m_RawMaterialListToOptimize, m_PartListToOptimize, optimizeSettings, costPriceSettings, sheetLayoutSettings);
+                        optimization.DoOptimization(m_RawMaterialListToOptimize, m_PartListToOptimize, optimizeSettings, costPriceSettings, sheetLayoutSettings);
 
                         while (m_OptimizeIsRunning)
                         {
@@ -408,9 +408,9 @@ namespace IcToolbox.Utilities
                     }
                     finally
                     {
-                        Optimization1.OptimizationFinished -= Optimize2D_Optimization1Finished;
-                        Optimization1.Dispose();
-                        Optimization1 = null;
+                        optimization.OptimizationFinished -= Optimize2D_OptimizationFinished;
+                        optimization.Dispose();
+                        optimization = null;
                     }
                 }
             }
@@ -432,7 +432,7 @@ namespace IcToolbox.Utilities
         /// <summary>
         /// Clears the running flag first, then hands the results on to subscribers.
         /// </summary>
-        private void Optimize2D_Optimization1Finished(object sender, Calronia.Optimize.Optimize2D.OptimisationFinishedEventArgs e)
+        private void Optimize2D_OptimizationFinished(object sender, Calronia.Optimize.Optimize2D.OptimisationFinishedEventArgs e)
         {
             m_OptimizeIsRunning = false;
 
