@@ -438,8 +438,8 @@ internal static class OKELibraryUtility
     {
         // A non-zero grain adds "[G]" to the file name, so "Oak" with grain 1 becomes
         // "Oak[G].dat". Grained and plain variants of a material live in separate files.
-        var grainPrefix = grain == 0 ? string.Empty : "[G]";
-        var materialFile = Path.Combine(rootPath, Utility.ReplaceInvalidCharactersFileName(material) + grainPrefix + ".dat");
+        var grainSuffix = grain == 0 ? string.Empty : "[G]";
+        var materialFile = Path.Combine(rootPath, Utility.ReplaceInvalidCharactersFileName(material) + grainSuffix + ".dat");
         FileInfo result;
         try
         {
@@ -534,11 +534,11 @@ internal static class OKELibraryUtility
     /// <returns></returns>
     internal static FileInfo CreateMaterialLibraryFile(string rootPath, string material, int grain)
     {
-        var grainPrefix = grain == 0 ? string.Empty : "[G]";
+        var grainSuffix = grain == 0 ? string.Empty : "[G]";
 
         // Uses the same name cleaning and "[G]" suffix rule as GetOikemaMaterialLibraryFile, so
         // the file name matches what that method checks for.
-        var materialFile = Path.Combine(rootPath, Utility.ReplaceInvalidCharactersFileName(material) + grainPrefix + ".dat");
+        var materialFile = Path.Combine(rootPath, Utility.ReplaceInvalidCharactersFileName(material) + grainSuffix + ".dat");
 
         var fileBuilder = new StringBuilder();
         fileBuilder.Append("#\r\n");

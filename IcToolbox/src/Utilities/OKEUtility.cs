@@ -274,10 +274,10 @@ namespace IcToolbox.Utilities
 
             if (materialItem != null)
             {
-                // Grain "1" gives reference 2 and a "[G]" suffix on the name; anything else gives
+                // Grain "1" gives grain code 2 and a "[G]" suffix on the name; anything else gives
                 // 0 and no suffix.
-                int material_reference = materialItem.Grain == "1" ? 2 : 0;
-                string grain = material_reference == 0 ? string.Empty : "[G]";
+                int grain = materialItem.Grain == "1" ? 2 : 0;
+                string grainSuffix = grain == 0 ? string.Empty : "[G]";
 
                 int lengthLibraryFileTemplate = 0;
                 int.TryParse(commonConfiguration.IcToolboxConfiguration.ParaflexMaterialLibraryFileTemplate, out lengthLibraryFileTemplate);
@@ -296,7 +296,7 @@ namespace IcToolbox.Utilities
                 {
                     materialName = materialItem.Material;
                 }
-                var lib = OKELibraryUtility.GetOikemaMaterialLibraryFile(Path.Combine(commonConfiguration.IcToolboxConfiguration.ParaflexMaterialLibraryDirectory, materialCategory) ?? "", materialName, material_reference);
+                var lib = OKELibraryUtility.GetOikemaMaterialLibraryFile(Path.Combine(commonConfiguration.IcToolboxConfiguration.ParaflexMaterialLibraryDirectory, materialCategory) ?? "", materialName, grain);
 
                 string material_name = OKELibraryUtility.ReplaceInvalidCharactersLibraryName(materialItem.Material ?? "");
                 var listPF = OKELibraryUtility.OikemaMaterialReader(lib, materialCategory);
@@ -319,7 +319,7 @@ namespace IcToolbox.Utilities
                     textureRGB = materialItem.TextureRGB;
                 }
 
-                materialName = materialName + grain;
+                materialName = materialName + grainSuffix;
                 pfMaterial = new Custom.ParaFlexMaterial(
                 materialCategory,
                 materialName ?? "",
@@ -327,7 +327,7 @@ namespace IcToolbox.Utilities
                 textureRGB ?? "",
                 100,
                 (decimal)materialItem.Thickness,
-                material_reference);
+                grain);
 
                 if (OKELibraryUtility.FindOikemaMaterial(listPF, pfMaterial) == null)
                 {
