@@ -204,13 +204,13 @@ namespace IcToolbox.Utilities
             {
                 Custom.ParaFlexMaterial pfMaterial = null;
 
-                string material_reference = Utility.GetCustomParameter(izElement, Enumeration.Material.ictb_SwitchLW.ToString());
+                string switchLW = Utility.GetCustomParameter(izElement, Enumeration.Material.ictb_SwitchLW.ToString());
 
                 string grain = Utility.GetCustomParameter(izElement, Enumeration.Material.ictb_Grain.ToString());
                 // Grain counts as on for "true" in any case or for "1"; any other value, empty
                 // included, means off.
                 bool grainBool = !string.IsNullOrEmpty(grain) && (grain.ToLower() == "true" || grain == "1");
-                bool materialBool = !string.IsNullOrEmpty(material_reference);
+                bool hasSwitchLW = !string.IsNullOrEmpty(switchLW);
                 int materialGrainMaterialLW = 0;
 
                 // Grain code: 0 without grain, 1 with grain and a non-empty ictb_SwitchLW value, 2
@@ -219,11 +219,11 @@ namespace IcToolbox.Utilities
                 {
                     materialGrainMaterialLW = 0;
                 }
-                else if (grainBool && materialBool)
+                else if (grainBool && hasSwitchLW)
                 {
                     materialGrainMaterialLW = 1;
                 }
-                else if (grainBool && materialBool == false)
+                else if (grainBool && hasSwitchLW == false)
                 {
                     materialGrainMaterialLW = 2;
                 }

@@ -147,10 +147,10 @@ namespace IcToolbox.Utilities
                 if (Utility.IsOptimizeElement(izElement, m_CommonConfiguration.OptimizeConfiguration.CalroniaCuttingIds, m_CommonConfiguration))
                 {
                     // Ophalen grain, materiaal en lengte/breedte zwaar licht doorrstekkers
-                    string material_reference = Utility.GetCustomParameter(izElement, Enumeration.Material.ictb_SwitchLW.ToString());
+                    string switchLW = Utility.GetCustomParameter(izElement, Enumeration.Material.ictb_SwitchLW.ToString());
                     // When ictb_SwitchLW is "true" in any case, the X and Y extents are swapped,
                     // so the part length follows Y.
-                    bool direction = !string.IsNullOrEmpty(material_reference) && material_reference.ToLower() == "true";
+                    bool direction = !string.IsNullOrEmpty(switchLW) && switchLW.ToLower() == "true";
 
                     double[] boxes = new double[3];
                     boxes = Utility.CalculateSizeBoxes(izElement, false);
