@@ -79,8 +79,7 @@ namespace IcToolbox.Utilities
                                 if (izParameter.Name.Equals("S"))
                                 {
                                     ((IZSizeBox)izSceneElement).HeightExpression = "S";
-                                    double dSI_ = newThickness / 1000;
-                                    izParameter.Value = dSI_;
+                                    izParameter.Value = newThickness / 1000;
                                     // The child is flagged dirty before the document update so the
                                     // change is regenerated and redrawn.
                                     izChildElement.SetDirtyFlag(eZDirtyFlag.zDirtyEntity);
@@ -205,13 +204,13 @@ namespace IcToolbox.Utilities
             {
                 Custom.ParaFlexMaterial pfMaterial = null;
 
-                string material_reference = Utility.GetCustomParameter(izElement, Enumeration.Material.ictb_SwitchLW.ToString());
+                string switchLW = Utility.GetCustomParameter(izElement, Enumeration.Material.ictb_SwitchLW.ToString());
 
                 string grain = Utility.GetCustomParameter(izElement, Enumeration.Material.ictb_Grain.ToString());
                 // Grain counts as on for "true" in any case or for "1"; any other value, empty
                 // included, means off.
                 bool grainBool = !string.IsNullOrEmpty(grain) && (grain.ToLower() == "true" || grain == "1");
-                bool materialBool = !string.IsNullOrEmpty(material_reference);
+                bool hasSwitchLW = !string.IsNullOrEmpty(switchLW);
                 int materialGrainMaterialLW = 0;
 
                 // Grain code: 0 without grain, 1 with grain and a non-empty ictb_SwitchLW value, 2
@@ -220,11 +219,11 @@ namespace IcToolbox.Utilities
                 {
                     materialGrainMaterialLW = 0;
                 }
-                else if (grainBool && materialBool)
+                else if (grainBool && hasSwitchLW)
                 {
                     materialGrainMaterialLW = 1;
                 }
-                else if (grainBool && materialBool == false)
+                else if (grainBool && hasSwitchLW == false)
                 {
                     materialGrainMaterialLW = 2;
                 }
@@ -275,10 +274,10 @@ namespace IcToolbox.Utilities
 
             if (materialItem != null)
             {
-                // Grain "1" gives reference 2 and a "[G]" suffix on the name; anything else gives
+                // Grain "1" gives grain code 2 and a "[G]" suffix on the name; anything else gives
                 // 0 and no suffix.
-                int material_reference = materialItem.Grain == "1" ? 2 : 0;
-                string grain = material_reference == 0 ? string.Empty : "[G]";
+                int grain = materialItem.Grain == "1" ? 2 : 0;
+                string grainSuffix = grain == 0 ? string.Empty : "[G]";
 
                 int lengthLibraryFileTemplate = 0;
                 int.TryParse(commonConfiguration.IcToolboxConfiguration.ParaflexMaterialLibraryFileTemplate, out lengthLibraryFileTemplate);
@@ -297,7 +296,7 @@ namespace IcToolbox.Utilities
                 {
                     materialName = materialItem.Material;
                 }
-                var lib = OKELibraryUtility.GetOikemaMaterialLibraryFile(Path.Combine(commonConfiguration.IcToolboxConfiguration.ParaflexMaterialLibraryDirectory, materialCategory) ?? "", materialName, material_reference);
+                var lib = OKELibraryUtility.GetOikemaMaterialLibraryFile(Path.Combine(commonConfiguration.IcToolboxConfiguration.ParaflexMaterialLibraryDirectory, materialCategory) ?? "", materialName, grain);
 
                 string material_name = OKELibraryUtility.ReplaceInvalidCharactersLibraryName(materialItem.Material ?? "");
                 var listPF = OKELibraryUtility.OikemaMaterialReader(lib, materialCategory);
@@ -320,7 +319,7 @@ namespace IcToolbox.Utilities
                     textureRGB = materialItem.TextureRGB;
                 }
 
-                materialName = materialName + grain;
+                materialName = materialName + grainSuffix;
                 pfMaterial = new Custom.ParaFlexMaterial(
                 materialCategory,
                 materialName ?? "",
@@ -328,7 +327,7 @@ namespace IcToolbox.Utilities
                 textureRGB ?? "",
                 100,
                 (decimal)materialItem.Thickness,
-                material_reference);
+                grain);
 
                 if (OKELibraryUtility.FindOikemaMaterial(listPF, pfMaterial) == null)
                 {

@@ -89,9 +89,9 @@ namespace IcToolbox.Utilities
 
             // Tabs become four spaces. GetBytes never writes a byte-order mark, so the text goes
             // straight into the stream.
-            string value1 = value.Replace("\t", "    ");
+            string tabExpandedValue = value.Replace("\t", "    ");
             // we use UTF8 instead of UNICODE
-            byte[] values = new UTF8Encoding(true).GetBytes(value1);
+            byte[] values = new UTF8Encoding(true).GetBytes(tabExpandedValue);
             fileStream.Write(values, 0, values.Length);
         }
         #endregion
@@ -108,7 +108,7 @@ namespace IcToolbox.Utilities
         {
             double[] boxSize = new double[]{0, 0, 0};
             double[] izNewBox;
-            IZElement izNewSizeBox1;
+            IZElement izFirstChild;
             IZPart izPart;
             IZSizeBox izSizeBox;
             IZSheetMetalPart izSheetMetalPart;
@@ -131,9 +131,9 @@ namespace IcToolbox.Utilities
                 throw new Exception(string.Format(CultureInfo.CurrentCulture, "Element does not exitst. Refresh tree."));
             }
 
-            izNewSizeBox1 = izElement.GetFirstChild();
+            izFirstChild = izElement.GetFirstChild();
 
-            if (izNewSizeBox1 != null && izNewSizeBox1.Type == eZElementType.eZElementType_SheetMetalFeature)
+            if (izFirstChild != null && izFirstChild.Type == eZElementType.eZElementType_SheetMetalFeature)
             {
                 IZElement unfoldElement  = GetUnfoldedElement(izElement);
                 izPart = (IZPart)unfoldElement;
@@ -193,11 +193,11 @@ namespace IcToolbox.Utilities
                 return boxSize;
             }
 
-            if (izNewSizeBox1 != null && izNewSizeBox1.Type == eZElementType.eZElementType_Feature)
+            if (izFirstChild != null && izFirstChild.Type == eZElementType.eZElementType_Feature)
                 {
                 // A first child that is an additive feature marks the element as not measurable
                 // here. The caller receives {-1, -1, -1} as a marker instead of sizes.
-                if (((IZFeature)izNewSizeBox1).OperationType == eZOperationType.eZOperationType_Additive)
+                if (((IZFeature)izFirstChild).OperationType == eZOperationType.eZOperationType_Additive)
                 {
                     boxSize[0] = -1;
                     boxSize[1] = -1;
@@ -241,10 +241,10 @@ namespace IcToolbox.Utilities
             // assembly child and true otherwise before its sizes are read.
             if (izElement.Type != eZElementType.eZElementType_Assembly && isSizebox)
             {
-                izSizeBox = (IZSizeBox)izNewSizeBox1;
+                izSizeBox = (IZSizeBox)izFirstChild;
                 
 
-                if (izNewSizeBox1.Type == eZElementType.eZElementType_Assembly)
+                if (izFirstChild.Type == eZElementType.eZElementType_Assembly)
                 {
                     izSizeBox.Reset(false);
                 }
@@ -333,7 +333,7 @@ namespace IcToolbox.Utilities
                 // when the name is absent, or when COM fails. Callers test it with IsNullOrEmpty.
                 if (izCustomPropertyMgr != null && izCustomPropertyMgr.Count > 0)
                 {
-                    return  GetPropertyIndex(izCustomPropertyMgr, customDataProperty) == -1 ? string.Empty : izCustomPropertyMgr.GetValueByName(customDataProperty).ToString().ToString();
+                    return  GetPropertyIndex(izCustomPropertyMgr, customDataProperty) == -1 ? string.Empty : izCustomPropertyMgr.GetValueByName(customDataProperty).ToString();
                 }
             }
             catch (COMException)
@@ -366,14 +366,14 @@ namespace IcToolbox.Utilities
                 // appears twice.
                 if (GetPropertyIndex(izCustomPropMgr, customDataProperty) != -1)
                 {
-                    izCustomPropMgr.RemoveByName(customDataProperty.ToString());
+                    izCustomPropMgr.RemoveByName(customDataProperty);
                 }
 
                 // A null or empty value leaves the property removed. That is how a flag such as
                 // ictb_Cutting is cleared.
                 if (!string.IsNullOrEmpty(stringValue))
                 {
-                    izCustomPropMgr.AddCustomProp(customDataProperty.ToString(), stringValue, true);
+                    izCustomPropMgr.AddCustomProp(customDataProperty, stringValue, true);
                 }
             }
             catch (COMException exception)
@@ -526,16 +526,16 @@ namespace IcToolbox.Utilities
                         {
                             if (izElement.Type == eZElementType.eZElementType_Assembly || izElement.Type == eZElementType.eZElementType_Part || izElement.Type == eZElementType.eZElementType_SheetMetal)
                             {
-                                IZSceneElement izSceneElement1 = (IZSceneElement)izElement;
+                                IZSceneElement izSceneElement = (IZSceneElement)izElement;
 
                                 bool found = false;
 
                                 //See if it is a linked element
-                                if (izSceneElement1.GetInternallyLinkedElementsCount() > 1)
+                                if (izSceneElement.GetInternallyLinkedElementsCount() > 1)
                                 {
-                                    int linkedDocCount = izSceneElement1.GetInternallyLinkedElementsCount();
+                                    int linkedDocCount = izSceneElement.GetInternallyLinkedElementsCount();
 
-                                    foreach (IZElement linkedElement in ((object[])izSceneElement1.GetInternallyLinkedElements()))
+                                    foreach (IZElement linkedElement in ((object[])izSceneElement.GetInternallyLinkedElements()))
                                     {
 
                                         for (int i = 0; i < izElementList.Count; i++)
@@ -625,7 +625,7 @@ namespace IcToolbox.Utilities
                     {
                         if (izElement.Type == eZElementType.eZElementType_Assembly || izElement.Type == eZElementType.eZElementType_Part || izElement.Type == eZElementType.eZElementType_SheetMetal)
                         {
-                            IZSceneElement izSceneElement1 = (IZSceneElement)izElement;
+                            IZSceneElement izSceneElement = (IZSceneElement)izElement;
                             string str = string.Empty;
 
                             if (string.IsNullOrEmpty(GetCustomParameter(izElement, Processes.ictb_CalroniaProduct.ToString())))
@@ -955,7 +955,7 @@ namespace IcToolbox.Utilities
                     }
 
                     /*Recursive call to get all materialcodes from a document SEE-439 */
-                    CallRecursiveElement2(izElement, izMaterialItemList, izMaterialCodeList, commonConfiguration, okeQuery);
+                    CallRecursiveElementWithCodeList(izElement, izMaterialItemList, izMaterialCodeList, commonConfiguration, okeQuery);
                     izElement = izSceneDoc.GetNextChild();
 
                 }
@@ -1070,7 +1070,7 @@ namespace IcToolbox.Utilities
                     }
 
                     /*Recursive call to get all edgebandcodes from a document SEE-439 */
-                    CallRecursiveElement2(izElement, izEdgeBandItemList, izEdgeBandCodeList, commonConfiguration, okeQuery);
+                    CallRecursiveElementWithCodeList(izElement, izEdgeBandItemList, izEdgeBandCodeList, commonConfiguration, okeQuery);
                     izElement = izSceneDoc.GetNextChild();
 
                 }
@@ -1319,16 +1319,16 @@ namespace IcToolbox.Utilities
 
             if (izElement.GetChildrenCount() > 0)
             {
-                int number = 0;
-                object obj;
+                int childCount = 0;
+                object childObject;
                 IZElement izChildElement;
                 ZArray zarray = izElement.GetChildrenZArray();
-                zarray.Count(out number);
+                zarray.Count(out childCount);
 
-                for (int i = 0; i < number; i++)
+                for (int i = 0; i < childCount; i++)
                 {
-                    zarray.Get(i, out obj);
-                    izChildElement = obj as IZElement;
+                    zarray.Get(i, out childObject);
+                    izChildElement = childObject as IZElement;
 
                     if (!izChildElement.GetStateStatus(eZElementState.eZElementState_HideAll))//Alleen zichtbare element
                     {
@@ -1488,7 +1488,7 @@ namespace IcToolbox.Utilities
             }
         }
 
-        private static void CallRecursiveElement2(IZElement izElement, IList<MaterialItem> materialItemList, List<string> materialCodeList, CommonConfiguration commonConfiguration, OKEQuery.OKEQuery okeQuery)
+        private static void CallRecursiveElementWithCodeList(IZElement izElement, IList<MaterialItem> materialItemList, List<string> materialCodeList, CommonConfiguration commonConfiguration, OKEQuery.OKEQuery okeQuery)
         {
             if (izElement == null)
             {
@@ -1502,16 +1502,16 @@ namespace IcToolbox.Utilities
 
             if (izElement.GetChildrenCount() > 0)
             {
-                int number = 0;
-                object obj;
+                int childCount = 0;
+                object childObject;
                 IZElement izChildElement;
                 ZArray zarray = izElement.GetChildrenZArray();
-                zarray.Count(out number);
+                zarray.Count(out childCount);
 
-                for (int i = 0; i < number; i++)
+                for (int i = 0; i < childCount; i++)
                 {
-                    zarray.Get(i, out obj);
-                    izChildElement = obj as IZElement;
+                    zarray.Get(i, out childObject);
+                    izChildElement = childObject as IZElement;
 
                     if (!izChildElement.GetStateStatus(eZElementState.eZElementState_HideAll))//Alleen zichtbare element
                     {
@@ -1713,7 +1713,7 @@ namespace IcToolbox.Utilities
                             }
 
                             //Call recursive element until the bottom
-                            CallRecursiveElement2(izChildElement, materialItemList, materialCodeList, commonConfiguration, okeQuery);
+                            CallRecursiveElementWithCodeList(izChildElement, materialItemList, materialCodeList, commonConfiguration, okeQuery);
                         }
                     }
                 }
@@ -1745,16 +1745,16 @@ namespace IcToolbox.Utilities
 
             if (izElement.GetChildrenCount() > 0)
             {
-                int number = 0;
-                object obj;
+                int childCount = 0;
+                object childObject;
                 IZElement izChildElement;
                 ZArray zarray = izElement.GetChildrenZArray();
-                zarray.Count(out number);
+                zarray.Count(out childCount);
                 
-                for (int i = 0; i < number; i++)
+                for (int i = 0; i < childCount; i++)
                 {
-                    zarray.Get(i, out obj);
-                    izChildElement = obj as IZElement;
+                    zarray.Get(i, out childObject);
+                    izChildElement = childObject as IZElement;
 
                     if (!izChildElement.GetStateStatus(eZElementState.eZElementState_HideAll))//Alleen zichtbare element
                     { 
@@ -1953,7 +1953,7 @@ namespace IcToolbox.Utilities
         /// <param name="list">
         ///  The list.
         /// </param>
-        private static void CallRecursiveElement2(IZElement izElement, IList<EdgeBandItem> edgeBandlist, List<string> edgebandCodeList, CommonConfiguration commonConfiguration, OKEQuery.OKEQuery okeQuery)
+        private static void CallRecursiveElementWithCodeList(IZElement izElement, IList<EdgeBandItem> edgeBandlist, List<string> edgebandCodeList, CommonConfiguration commonConfiguration, OKEQuery.OKEQuery okeQuery)
         {
             if (izElement == null)
             {
@@ -1967,16 +1967,16 @@ namespace IcToolbox.Utilities
 
             if (izElement.GetChildrenCount() > 0)
             {
-                int number = 0;
-                object obj;
+                int childCount = 0;
+                object childObject;
                 IZElement izChildElement;
                 ZArray zarray = izElement.GetChildrenZArray();
-                zarray.Count(out number);
+                zarray.Count(out childCount);
                 
-                for (int i = 0; i < number; i++)
+                for (int i = 0; i < childCount; i++)
                 {
-                    zarray.Get(i, out obj);
-                    izChildElement = obj as IZElement;
+                    zarray.Get(i, out childObject);
+                    izChildElement = childObject as IZElement;
 
                     if (!izChildElement.GetStateStatus(eZElementState.eZElementState_HideAll))//Alleen zichtbare elementen
                     {
@@ -2094,7 +2094,7 @@ namespace IcToolbox.Utilities
                             }
 
                             //Call recursive element until the bottom
-                            CallRecursiveElement2(izChildElement, edgeBandlist, edgebandCodeList, commonConfiguration, okeQuery);
+                            CallRecursiveElementWithCodeList(izChildElement, edgeBandlist, edgebandCodeList, commonConfiguration, okeQuery);
                         }
                     }
                 }
@@ -2126,16 +2126,16 @@ namespace IcToolbox.Utilities
 
             if (izElement.GetChildrenCount() > 0)
             {
-                int number = 0;
-                object obj;
+                int childCount = 0;
+                object childObject;
                 IZElement izChildElement;
                 ZArray zarray = izElement.GetChildrenZArray();
-                zarray.Count(out number);
+                zarray.Count(out childCount);
 
-                for (int i = 0; i < number; i++)
+                for (int i = 0; i < childCount; i++)
                 {
-                    zarray.Get(i, out obj);
-                    izChildElement = obj as IZElement;
+                    zarray.Get(i, out childObject);
+                    izChildElement = childObject as IZElement;
                     if (!izChildElement.GetStateStatus(eZElementState.eZElementState_HideAll)) //Alleen zichtbare element
                     {
                     
@@ -2144,15 +2144,15 @@ namespace IcToolbox.Utilities
                             string calroniaProduct = string.Empty;
                             calroniaProduct = GetCustomParameter(izChildElement, Processes.ictb_CalroniaProduct.ToString());
 
-                            IZSceneElement izSceneElement1 = (IZSceneElement)izChildElement;
+                            IZSceneElement izSceneElement = (IZSceneElement)izChildElement;
 
                             bool found = false;
 
                             //See if it is a linked element
                             int linkedDocCountRun = 1;
-                            if (izSceneElement1.GetInternallyLinkedElementsCount() > 1)
+                            if (izSceneElement.GetInternallyLinkedElementsCount() > 1)
                             {
-                                linkedDocCountRun = izSceneElement1.GetInternallyLinkedElementsCount();
+                                linkedDocCountRun = izSceneElement.GetInternallyLinkedElementsCount();
                             }
                             
                             // A child is skipped when another instance of its link group is
@@ -2160,7 +2160,7 @@ namespace IcToolbox.Utilities
                             // represents the group.
                             if (linkedDocCountRun > 1)
                             {
-                                foreach (IZElement linkedElement in ((object[])izSceneElement1.GetInternallyLinkedElements()))
+                                foreach (IZElement linkedElement in ((object[])izSceneElement.GetInternallyLinkedElements()))
                                 {
                                     if (linkedElement == null)
                                     {
@@ -2237,16 +2237,16 @@ namespace IcToolbox.Utilities
 
             if (izElement.GetChildrenCount() > 0)
             {
-                int number = 0;
-                object obj;
+                int childCount = 0;
+                object childObject;
                 IZElement izChildElement;
                 ZArray zarray = izElement.GetChildrenZArray();
-                zarray.Count(out number);
+                zarray.Count(out childCount);
 
-                for (int i = 0; i < number; i++)
+                for (int i = 0; i < childCount; i++)
                 {
-                    zarray.Get(i, out obj);
-                    izChildElement = obj as IZElement;
+                    zarray.Get(i, out childObject);
+                    izChildElement = childObject as IZElement;
                     if (!izChildElement.GetStateStatus(eZElementState.eZElementState_HideAll)) //Alleen zichtbare element
                     {
                         if (izChildElement.Type == eZElementType.eZElementType_Assembly || izChildElement.Type == eZElementType.eZElementType_Part || izChildElement.Type == eZElementType.eZElementType_SheetMetal)
@@ -2254,7 +2254,7 @@ namespace IcToolbox.Utilities
                             string calroniaProduct = string.Empty;
                             calroniaProduct = GetCustomParameter(izChildElement, Processes.ictb_CalroniaProduct.ToString());
 
-                            IZSceneElement izSceneElement1 = (IZSceneElement)izChildElement;
+                            IZSceneElement izSceneElement = (IZSceneElement)izChildElement;
 
                             // No linked-element check is made here, so every visible instance is
                             // added.
@@ -2373,12 +2373,12 @@ namespace IcToolbox.Utilities
             bool found = false;
 
             // The element must be a scene element, or the cast throws.
-            IZSceneElement izSceneElement1 = (IZSceneElement)izElement;
+            IZSceneElement izSceneElement = (IZSceneElement)izElement;
             
             //See if it is a linked element
-            if (izSceneElement1.GetInternallyLinkedElementsCount() > 1)
+            if (izSceneElement.GetInternallyLinkedElementsCount() > 1)
             {
-                object[] izLinkedElements = (object[])izSceneElement1.GetInternallyLinkedElements();
+                object[] izLinkedElements = (object[])izSceneElement.GetInternallyLinkedElements();
 
                 aantal = 0;
                 foreach (IZElement lElement in izLinkedElements)
@@ -2667,9 +2667,9 @@ namespace IcToolbox.Utilities
             // that is in the list.
             if (commonConfiguration.OptimizeConfiguration.CalculationMethode == CalculationMethode.IcToolBox)
             {
-                string calroniaProduct = string.Empty;
-                calroniaProduct = GetCustomParameter(izElement, Processes.ictb_Cutting.ToString());
-                if (!string.IsNullOrEmpty(calroniaProduct))
+                string cutting = string.Empty;
+                cutting = GetCustomParameter(izElement, Processes.ictb_Cutting.ToString());
+                if (!string.IsNullOrEmpty(cutting))
                 {
                     isOptimizeElement = true;
                 }
@@ -2681,8 +2681,8 @@ namespace IcToolbox.Utilities
 	                {
                         int processId;
                         string customParameterName = string.Format("CalroniaProcessId{0}", (i +1));
-                        string parameterName = GetCustomParameter(izElement, customParameterName);
-                        if (int.TryParse(parameterName, out processId))
+                        string parameterValue = GetCustomParameter(izElement, customParameterName);
+                        if (int.TryParse(parameterValue, out processId))
                         {
                             if (calroniaProcessIdList.Contains(processId))
 		                    {
@@ -2711,20 +2711,20 @@ namespace IcToolbox.Utilities
             // An ictb_Purchase flag makes an element a purchase element under both methods.
             if (commonConfiguration.OptimizeConfiguration.CalculationMethode == CalculationMethode.IcToolBox)
             {
-                string calroniaProduct = string.Empty;
-                calroniaProduct = GetCustomParameter(izElement, Processes.ictb_Purchase.ToString());
+                string purchase = string.Empty;
+                purchase = GetCustomParameter(izElement, Processes.ictb_Purchase.ToString());
 
-                if (!string.IsNullOrEmpty(calroniaProduct))
+                if (!string.IsNullOrEmpty(purchase))
                 {
                     return isPurchaseLement = true;
                 }
             }
             else
             {
-                string calroniaProduct = string.Empty;
-                calroniaProduct = GetCustomParameter(izElement, Processes.ictb_Purchase.ToString());
+                string purchase = string.Empty;
+                purchase = GetCustomParameter(izElement, Processes.ictb_Purchase.ToString());
 
-                if (!string.IsNullOrEmpty(calroniaProduct))
+                if (!string.IsNullOrEmpty(purchase))
                 {
                     return isPurchaseLement = true;
                 }
@@ -2787,8 +2787,8 @@ namespace IcToolbox.Utilities
                     {
                         int processId;
                         string customParameterName = string.Format("CalroniaProcessId{0}", (i + 1));
-                        string parameterName = GetCustomParameter(izElement, customParameterName);
-                        if (int.TryParse(parameterName, out processId))
+                        string parameterValue = GetCustomParameter(izElement, customParameterName);
+                        if (int.TryParse(parameterValue, out processId))
                         {
                             if (calroniaProcessIdList.Contains(processId))
                             {
@@ -2988,7 +2988,7 @@ namespace IcToolbox.Utilities
 
         internal static string CreateCncBarcode(IZElement izElement, IcToolboxConfiguration icToolboxConfiguration, CncBarcodePropertiesFileInfo cncBarcodePropertiesFileInfo, CncBarCodePropertiesElementInfo cncBarCodePropertiesElementInfo)
         {
-            string cnGsmTemplate = !string.IsNullOrEmpty(icToolboxConfiguration.CncBarCodeFormat) ? icToolboxConfiguration.CncBarCodeFormat : string.Empty;
+            string barcodeTemplate = !string.IsNullOrEmpty(icToolboxConfiguration.CncBarCodeFormat) ? icToolboxConfiguration.CncBarCodeFormat : string.Empty;
             string property1 = !string.IsNullOrEmpty(icToolboxConfiguration.CncBarCodeFormatProperty1) ? icToolboxConfiguration.CncBarCodeFormatProperty1 : string.Empty;
             string property2 = !string.IsNullOrEmpty(icToolboxConfiguration.CncBarCodeFormatProperty2) ? icToolboxConfiguration.CncBarCodeFormatProperty2 : string.Empty;
             string property3 = !string.IsNullOrEmpty(icToolboxConfiguration.CncBarCodeFormatProperty3) ? icToolboxConfiguration.CncBarCodeFormatProperty3 : string.Empty;
@@ -3003,7 +3003,7 @@ namespace IcToolbox.Utilities
             string value = string.Empty;
 
             // An empty template returns an empty string.
-            if (!string.IsNullOrEmpty(cnGsmTemplate))
+            if (!string.IsNullOrEmpty(barcodeTemplate))
             {
                 for (int i = 0; i < 5; i++)
                 {
@@ -3094,7 +3094,7 @@ namespace IcToolbox.Utilities
 
                 // The values fill placeholders {0} to {4} in order. For example, the template
                 // "{0}_{1}" with cadid 123 and partname "Side" gives "123_Side".
-                return string.Format(CultureInfo.CurrentCulture, cnGsmTemplate, value1, value2, value3, value4, value5);
+                return string.Format(CultureInfo.CurrentCulture, barcodeTemplate, value1, value2, value3, value4, value5);
             }
 
             return string.Empty;
